@@ -1,0 +1,256 @@
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+/// <summary>
+/// Aircraft type with five flap positions, 60-degree spoilers, doubled elevators and per-flap drag
+/// taken from a table.
+/// </summary>
+public class Aircraft_R50 : Aircraft
+{
+	protected override void FixedUpdate()
+	{
+		base.FixedUpdate();
+		// -1 marks flaps not yet shown, so the first tick snaps to the target position without
+		// transition sound.
+		if (this.currenFlapsPositionIndex == -1)
+		{
+			Debug.Log("Init Flaps to :" + this.targetFlapsPositionIndex);
+			this.currenFlapsPositionIndex = this.targetFlapsPositionIndex;
+			this.lastFlapsAnimationName = "flaps" + this.currenFlapsPositionIndex.ToString();
+			// The single-position clip "flapsN" starts from 0 at triple speed so the model settles
+			// quickly.
+			this.goModel.GetComponent<Animation>()[this.lastFlapsAnimationName].normalizedTime = 0f;
+			this.goModel.GetComponent<Animation>()[this.lastFlapsAnimationName].speed = 3f;
+			this.goModel.GetComponent<Animation>().Blend(this.lastFlapsAnimationName, 1f, 0f);
+		}
+		// A new move waits until the previous clip has finished, so changes made mid-move run
+		// afterwards from the position reached.
+		if (this.targetFlapsPositionIndex != this.currenFlapsPositionIndex && (this.lastFlapsAnimationName == null || !this.goModel.GetComponent<Animation>().IsPlaying(this.lastFlapsAnimationName)))
+		{
+			this.goAudioFlap_Start.GetComponent<AudioSource>().Play();
+			this.goAudioFlap_Loop.GetComponent<AudioSource>().Play();
+			if (this.targetFlapsPositionIndex > this.currenFlapsPositionIndex)
+			{
+				// Extending plays clip lower-then-higher forward, e.g. 0 to 2 gives "flaps02" from
+				// 0.
+				this.lastFlapsAnimationName = "flaps" + this.currenFlapsPositionIndex.ToString() + this.targetFlapsPositionIndex.ToString();
+				this.goModel.GetComponent<Animation>()[this.lastFlapsAnimationName].normalizedTime = 0f;
+				this.goModel.GetComponent<Animation>()[this.lastFlapsAnimationName].speed = 1f;
+				this.goModel.GetComponent<Animation>().Blend(this.lastFlapsAnimationName, 1f, 0f);
+			}
+			else if (this.targetFlapsPositionIndex < this.currenFlapsPositionIndex)
+			{
+				// Retracting plays that same clip backwards from its end, e.g. 2 to 0 runs
+				// "flaps02" at speed -1 from 1.
+				this.lastFlapsAnimationName = "flaps" + this.targetFlapsPositionIndex.ToString() + this.currenFlapsPositionIndex.ToString();
+				this.goModel.GetComponent<Animation>()[this.lastFlapsAnimationName].normalizedTime = 1f;
+				this.goModel.GetComponent<Animation>()[this.lastFlapsAnimationName].speed = -1f;
+				this.goModel.GetComponent<Animation>().Blend(this.lastFlapsAnimationName, 1f, 0f);
+			}
+			// Set only once the clip starts so this block runs once per change.
+			this.currenFlapsPositionIndex = this.targetFlapsPositionIndex;
+		}
+		// The end sound plays once, when the move clip stops while the loop still sounds.
+		if (this.goAudioFlap_Loop.GetComponent<AudioSource>().isPlaying && !this.goModel.GetComponent<Animation>().IsPlaying(this.lastFlapsAnimationName))
+		{
+			this.goAudioFlap_Loop.GetComponent<AudioSource>().Stop();
+			this.goAudioFlap_End.GetComponent<AudioSource>().Play();
+		}
+	}
+
+	protected override void SetAirbrake()
+	{
+		// Full airbrake (1) gives -60 degrees of spoiler pitch.
+		float lastAirBrakeAngle = -this.AirBrake * 60f;
+		if (lastAirBrakeAngle != this.lastAirBrakeAngle)
+		{
+			// Each frame closes 2*deltaTime of the remaining gap, easing the spoilers.
+			float num = Mathf.LerpAngle(this.lastAirBrakeAngle, lastAirBrakeAngle, Time.deltaTime * 2f);
+			// 99999 is the starting "no angle yet" value; the first call jumps to the target.
+			if (this.lastAirBrakeAngle == 99999f)
+			{
+				num = lastAirBrakeAngle;
+			}
+			// Snapping within 0.01 degree makes the angles equal so later calls do nothing.
+			if (Mathf.Abs(num - lastAirBrakeAngle) < 0.01f)
+			{
+				num = lastAirBrakeAngle;
+			}
+			foreach (GameObject gameObject in this.goSpoilersx)
+			{
+				gameObject.transform.localEulerAngles = new Vector3(num, gameObject.transform.localEulerAngles.y, gameObject.transform.localEulerAngles.z);
+			}
+			this.lastAirBrakeAngle = num;
+		}
+	}
+
+	protected override void SetTail()
+	{
+		// Ailerons deflect opposite ways, up to 30 degrees each.
+		this.aileronLeftAngle = -this.AsseH * 30f;
+		this.aileronRightAngle = this.AsseH * 30f;
+		this.goAileronLeft.transform.localEulerAngles = new Vector3(-this.aileronLeftAngle, this.goAileronLeft.transform.localEulerAngles.y, this.goAileronLeft.transform.localEulerAngles.z);
+		this.goAileronRight.transform.localEulerAngles = new Vector3(-this.aileronRightAngle, this.goAileronRight.transform.localEulerAngles.y, this.goAileronRight.transform.localEulerAngles.z);
+		float y = -this.RudderValue * 15f;
+		this.goRudder.transform.localEulerAngles = new Vector3(this.goRudder.transform.localEulerAngles.x, y, this.goRudder.transform.localEulerAngles.z);
+		// Elevator transforms are rewritten only when the input changes; -999999 as the start
+		// value forces the first write.
+		if (this.AsseV == this.lastAssetV)
+		{
+			return;
+		}
+		// All four elevator parts get the same pitch, up to 20 degrees at full input.
+		this.goRudderV.transform.localEulerAngles = new Vector3(this.AsseV * 20f, this.goRudderV.transform.localEulerAngles.y, this.goRudderV.transform.localEulerAngles.z);
+		this.goRudderVb.transform.localEulerAngles = new Vector3(this.AsseV * 20f, this.goRudderVb.transform.localEulerAngles.y, this.goRudderVb.transform.localEulerAngles.z);
+		this.goRudderV2.transform.localEulerAngles = new Vector3(this.AsseV * 20f, this.goRudderV2.transform.localEulerAngles.y, this.goRudderV2.transform.localEulerAngles.z);
+		this.goRudderV2b.transform.localEulerAngles = new Vector3(this.AsseV * 20f, this.goRudderV2b.transform.localEulerAngles.y, this.goRudderV2b.transform.localEulerAngles.z);
+		this.lastAssetV = this.AsseV;
+	}
+
+	public override void HideLandingGears()
+	{
+		this.LandingGearVisible = false;
+		this.wheelFrontScript.SetActive(false);
+		this.wheelLeftScript.SetActive(false);
+		this.wheelRightScript.SetActive(false);
+		this.wheelBackScript.SetActive(false);
+		foreach (GameObject gameObject in this.goLandingMeshesOn)
+		{
+			gameObject.SetActive(false);
+		}
+	}
+
+	public override void ShowLandingGears()
+	{
+		this.LandingGearVisible = true;
+		// A wheel is hidden only if gear damage involves that wheel; the back wheel always shows.
+		this.wheelFrontScript.SetActive(!this.damageManager.gear.isCurrentyDamaged || this.damageManager.gearInvolved != DamagesManager.GearInvolved.Front);
+		this.wheelLeftScript.SetActive(!this.damageManager.gear.isCurrentyDamaged || this.damageManager.gearInvolved != DamagesManager.GearInvolved.Left);
+		this.wheelRightScript.SetActive(!this.damageManager.gear.isCurrentyDamaged || this.damageManager.gearInvolved != DamagesManager.GearInvolved.Right);
+		this.wheelBackScript.SetActive(true);
+		if (this.damageManager.gear.isCurrentyDamaged)
+		{
+			if (this.damageManager.gearInvolved == DamagesManager.GearInvolved.Right)
+			{
+				// The back wheel shifts 0.245 toward the side whose wheel is gone.
+				this.wheelBack.transform.localPosition = this.wheelBackPosition + Vector3.right * 0.245f;
+			}
+			else if (this.damageManager.gearInvolved == DamagesManager.GearInvolved.Left)
+			{
+				this.wheelBack.transform.localPosition = this.wheelBackPosition - Vector3.right * 0.245f;
+			}
+			if (this.damageManager.gearInvolved == DamagesManager.GearInvolved.Front)
+			{
+				// A missing front wheel moves the front wheel object 1.245 up and 1.145 forward.
+				this.wheelFront.transform.localPosition = this.wheelFrontPosition + Vector3.up * 1.245f + Vector3.forward * 1.145f;
+			}
+		}
+		else
+		{
+			// Undamaged gear puts wheels back at their stored positions.
+			this.wheelBack.transform.localPosition = this.wheelBackPosition;
+			this.wheelFront.transform.localPosition = this.wheelFrontPosition;
+		}
+		foreach (GameObject gameObject in this.goLandingMeshesOn)
+		{
+			gameObject.SetActive(true);
+		}
+	}
+
+	protected override void RenderInversor()
+	{
+		// Loop bound uses the level's active aircraft but indexing uses this one's engines, so
+		// counts must match.
+		for (int i = 0; i < Level.ActiveLevel.ActiveAircraft.goEngineManager.engines.Length; i++)
+		{
+			float num = this.inversori;
+			// Reversers on engines not running return to 0.
+			if (this.goEngineManager.engines[i].CurrentEngineState != Engine.EngineState.Started)
+			{
+				num = 0f;
+			}
+			if (num != this.inversorLerpingState[i])
+			{
+				// Eases by deltaTime of the gap per frame, snapping within 0.01 so the update
+				// stops.
+				this.inversorLerpingState[i] = Mathf.Lerp(this.inversorLerpingState[i], num, Time.deltaTime);
+				if (Mathf.Abs(num - this.inversorLerpingState[i]) < 0.01)
+				{
+					this.inversorLerpingState[i] = num;
+				}
+				// Full reverser moves the part 0.4 units forward.
+				this.InversorsPositive[i].localPosition = Vector3.forward * 0.4f * this.inversorLerpingState[i];
+			}
+		}
+	}
+
+	public override void SetFlaps(float Value)
+	{
+		this.Flaps = Value;
+		// Each band picks the flap index, which also selects the drag value from the table below.
+		if (Value < 5f)
+		{
+			this.targetFlapsPositionIndex = 0;
+			this.StallSpeed = 58f;
+			// The index must stay within the five-entry table.
+			this.CoefficienteAerodinamica = this.CoefficienteAerodinamicitaPerFlaps[this.targetFlapsPositionIndex];
+			this.CoefficientePortanzaFlap = 0f;
+			return;
+		}
+		if (Value >= 5f && Value < 12.5f)
+		{
+			this.targetFlapsPositionIndex = 1;
+			this.StallSpeed = 56f;
+			this.CoefficienteAerodinamica = this.CoefficienteAerodinamicitaPerFlaps[this.targetFlapsPositionIndex];
+			this.CoefficientePortanzaFlap = 0f;
+			return;
+		}
+		if (Value >= 12.5f && Value < 20f)
+		{
+			this.targetFlapsPositionIndex = 2;
+			this.StallSpeed = 54f;
+			this.CoefficienteAerodinamica = this.CoefficienteAerodinamicitaPerFlaps[this.targetFlapsPositionIndex];
+			this.CoefficientePortanzaFlap = 0.1f;
+			return;
+		}
+		if (Value >= 20f && Value < 32.5f)
+		{
+			this.targetFlapsPositionIndex = 3;
+			this.StallSpeed = 52f;
+			this.CoefficienteAerodinamica = this.CoefficienteAerodinamicitaPerFlaps[this.targetFlapsPositionIndex];
+			this.CoefficientePortanzaFlap = 0.15f;
+			return;
+		}
+		// Only strictly above 32.5 selects the last position.
+		if (Value > 32.5f)
+		{
+			this.targetFlapsPositionIndex = 4;
+			this.StallSpeed = 50f;
+			this.CoefficienteAerodinamica = this.CoefficienteAerodinamicitaPerFlaps[this.targetFlapsPositionIndex];
+			this.CoefficientePortanzaFlap = 0.2f;
+		}
+	}
+
+	/// <summary>
+	/// Drag per flap position, indexed 0 to 4 by targetFlapsPositionIndex.
+	/// </summary>
+	public float[] CoefficienteAerodinamicitaPerFlaps = new float[]
+	{
+		12.5f,
+		13f,
+		13.5f,
+		14f,
+		14.5f
+	};
+
+	public GameObject goRudderV2;
+
+	public GameObject goRudderV2b;
+
+	private float lastAirBrakeAngle = 99999f;
+
+	/// <summary>
+	/// Start value chosen so the first SetTail call always writes the elevators.
+	/// </summary>
+	private float lastAssetV = -999999f;
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows the native build code and build code separated by a space.
+/// </summary>
+public class DynamicBuildCodeNGUILabel : MonoBehaviour {
+
+    private void Start()
+    {
+        GetComponent<UILabel>().text = DynamicBuildCode.NativeBuildCode + " " + DynamicBuildCode.BuildCode;
+    }
+
+}

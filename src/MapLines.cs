@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Draws longitude and latitude grid lines over the map. Their thickness stays constant on screen
+/// as the camera zooms.
+/// </summary>
+public class MapLines : MonoBehaviour
+{
+    public Camera RefCamera;
+    protected float lastOrthographicSize;
+    public string ResourceName = "mapline";
+    public float LineWidth = 1f;
+    public float SpaceX = 10f;
+    public float SpaceY = 10f;
+    protected List<Transform> hLines = new List<Transform>();
+    protected List<Transform> vLines = new List<Transform>();
+
+    public void Start()
+    {
+        // Existing children are cleared so the grid is always rebuilt from the current map.
+        foreach (Transform transform in base.transform)
+        {
+            UnityEngine.Object.Destroy(transform.gameObject);
+        }
+        // Polar maps get no grid, and disabling the component also stops Update from rescaling.
+        if (!MapManager.ActiveMapManager.Polar)
+        {
+            hLines = new List<Transform>();
+            // Floor(360 / SpaceX) lines starting at -180: with SpaceX 10 that is 36 lines, -180 to
+            // 170, so +180 does not repeat -180.
+            for (int i = 0; i < Mathf.FloorToInt(360f / SpaceX); i++)
+            {
+                // The map-space offset is divided by Map1's world scale to get a value relative to
+                // the map. Only values strictly inside (-1, 1) get a line, then they are rescaled
+                // by this object's own world scale.
+                float x_rel = MapManager.ActiveMapManager.CalculateRelativePosition(0f, -180f + (float)i * SpaceX).x / MapManager.ActiveMapManager.MapMove.Map1.transform.lossyScale.x;
+                if (x_rel > -1f && x_rel < 1f)
+                {
+                    GameObject gameObject = (GameObject)(UnityEngine.Object.Instantiate(Resources.Load(string.Format("Menu/{0}", ResourceName)), base.transform.position + new Vector3(x_rel * base.transform.lossyScale.x, 0f, base.transform.position.z), Quaternion.identity));
+                    gameObject.transform.parent = base.transform;
+                    // Scale proportional to orthographicSize / screen width keeps a constant pixel
+                    // width. Size 5, LineWidth 1, width 1000 gives 0.005.
+                    gameObject.transform.localScale = new Vector3(1f / (float)Screen.width * RefCamera.orthographicSize * LineWidth, 1f, 1f);
+                    gameObject.GetComponent<Renderer>().enabled = (true);
+                    hLines.Add(gameObject.transform);
+                }
+            }
+            vLines = new List<Transform>();
+            // This loop covers the northern latitudes from 0; the next covers the southern ones.
+            for (int j = 0; j < Mathf.FloorToInt(90f / SpaceY); j++)
+            {
+                float y_rel = MapManager.ActiveMapManager.CalculateRelativePosition((float)j * SpaceY, 0f).y / MapManager.ActiveMapManager.MapMove.Map1.transform.lossyScale.y;
+                if (y_rel > -1f && y_rel < 1f)
+                {
+                    GameObject gameObject2 = (GameObject)(UnityEngine.Object.Instantiate(Resources.Load(string.Format("Menu/{0}", ResourceName)), base.transform.position + new Vector3(0f, y_rel * base.transform.lossyScale.y, base.transform.position.z), Quaternion.identity));
+                    gameObject2.transform.parent = base.transform;
+                    gameObject2.transform.localScale = new Vector3(1f, 1f / (float)Screen.height * RefCamera.orthographicSize * LineWidth, 1f);
+                    gameObject2.GetComponent<Renderer>().enabled = (true);
+                    vLines.Add(gameObject2.transform);
+                }
+            }
+            for (int k = 0; k < Mathf.FloorToInt(90f / SpaceY); k++)
+            {
+                float y_rel2 = MapManager.ActiveMapManager.CalculateRelativePosition((float)(-(float)k) * SpaceY, 0f).y / MapManager.ActiveMapManager.MapMove.Map1.transform.lossyScale.y;
+                if (y_rel2 > -1f && y_rel2 < 1f)
+                {
+                    GameObject gameObject3 = (GameObject)(UnityEngine.Object.Instantiate(Resources.Load(string.Format("Menu/{0}", ResourceName)), base.transform.position + new Vector3(0f, y_rel2 * base.transform.lossyScale.y, base.transform.position.z), Quaternion.identity));
+                    gameObject3.transform.parent = base.transform;
+                    gameObject3.transform.localScale = new Vector3(1f, 1f / (float)Screen.height * RefCamera.orthographicSize * LineWidth, 1f);
+                    gameObject3.GetComponent<Renderer>().enabled = (true);
+                    vLines.Add(gameObject3.transform);
+                }
+            }
+            base.enabled = true;
+            return;
+        }
+        base.enabled = false;
+    }
+
+    private void Update()
+    {
+        // lastOrthographicSize starts at 0, so the first frame with a nonzero size always applies
+        // the scale.
+        if (RefCamera.orthographicSize != lastOrthographicSize)
+        {
+            lastOrthographicSize = RefCamera.orthographicSize;
+            foreach (Transform item in hLines)
+            {
+                item.transform.localScale = new Vector3(1f / (float)Screen.width * RefCamera.orthographicSize * LineWidth, 1f, 1f);
+            }
+            foreach (Transform item2 in vLines)
+            {
+                item2.transform.localScale = new Vector3(1f, 1f / (float)Screen.height * RefCamera.orthographicSize * LineWidth, 1f);
+            }
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using PaperPlaneTools;
+using UnityEngine;
+
+public class RateBoxScript : MonoBehaviour
+{
+    [SerializeField]
+    private string liteAppStoreAppId;
+    
+    [SerializeField]
+    private string litePlayMarketAppBundleId;
+    
+    [SerializeField]
+    private string proAppStoreAppId;
+    
+    [SerializeField]
+    private string proPlayMarketAppBundleId;
+    
+    [SerializeField]
+    private RateBoxPrefabScript rateBoxPrefabScript;
+    
+    void Awake()
+    {
+        rateBoxPrefabScript.appStoreAppId = liteAppStoreAppId;
+        rateBoxPrefabScript.playMarketAppBundleId = litePlayMarketAppBundleId;
+        
+        rateBoxPrefabScript.title = string.Format(Localization.Get("rate_popup_title"),Application.productName);
+        rateBoxPrefabScript.message = string.Format(Localization.Get("rate_popup_message"),Application.productName);
+        
+        rateBoxPrefabScript.rateButton = Localization.Get("rate_popup_rate_button");
+        rateBoxPrefabScript.postponeButton = Localization.Get("rate_popup_postpone_button");
+        rateBoxPrefabScript.rejectButton = Localization.Get("rate_popup_reject_button");
+    }
+}

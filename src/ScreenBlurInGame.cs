@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class ScreenBlurInGame : ScreenBlurBase
+{
+	
+	protected override void InitCamera()
+	{
+		// Views 0 and above 2 use the main camera; views 1 and 2 use the cockpit camera.
+		if (Level.ActiveLevel.CameraView == 0 || Level.ActiveLevel.CameraView > 2)
+		{
+			this.flareCamera = (this.sourceCamera = Level.ActiveLevel.MainCameraComponent);
+			if (Master.MultiCamera)
+			{
+				// With several cameras, flares sit on the detail camera, not the source camera.
+				this.flareCamera = Level.ActiveLevel.MainDetailCamera.GetComponent<Camera>();
+			}
+			Behaviour behaviour = this.flareCamera.GetComponent("FlareLayer") as Behaviour;
+			if (behaviour != null)
+			{
+				behaviour.enabled = false;
+			}
+		}
+		else
+		{
+			this.flareCamera = (this.sourceCamera = Level.ActiveLevel.CockpitCameraComponent);
+			Behaviour behaviour2 = this.flareCamera.GetComponent("FlareLayer") as Behaviour;
+			if (behaviour2 != null)
+			{
+				behaviour2.enabled = false;
+			}
+		}
+		this.originalNearClipPlane = this.sourceCamera.nearClipPlane;
+		// Saved first so UnsetCamera can restore it.
+		this.sourceCamera.nearClipPlane = 1f;
+	}
+
+	
+	protected override void UnsetCamera()
+	{
+		if (Level.ActiveLevel.CameraView == 0 || Level.ActiveLevel.CameraView > 2)
+		{
+			// Only the main view path re-enables flares; the cockpit flare layer stays off.
+			Behaviour behaviour = this.flareCamera.GetComponent("FlareLayer") as Behaviour;
+			if (behaviour != null)
+			{
+				behaviour.enabled = true;
+			}
+		}
+		this.sourceCamera.nearClipPlane = this.originalNearClipPlane;
+	}
+
+	private Camera flareCamera;
+
+	private float originalNearClipPlane = 1f;
+}

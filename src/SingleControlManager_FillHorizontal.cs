@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SingleControlManager_FillHorizontal : SingleControlManager
+{
+	public override Vector2 getTargetSize()
+	{
+		Vector2 result = base.getTargetSize();
+		// Keeps the base height but stretches width to the screen.
+		result = new Vector2((float)Screen.width, result.y);
+		return result;
+	}
+}

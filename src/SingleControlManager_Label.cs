@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class SingleControlManager_Label : SingleControlManager
+{
+	private UIWidget valueLabel;
+
+	private Color valueLabelOriginalColor;
+
+	public override UIWidget getBoundWidget()
+	{
+		return base.GetComponent<UIWidget>();
+	}
+
+	protected override void Awake()
+	{
+		this.valueLabel = base.GetComponent<UIWidget>();
+		// Saved so hiding evidence restores the authored color.
+		this.valueLabelOriginalColor = this.valueLabel.color;
+		base.Awake();
+	}
+
+	protected override void showEvidenceVerb(string verb)
+	{
+	}
+
+	public override void setEvidence(float evidence, string verb)
+	{
+		// Red stays full; green and blue follow evidence: 1 gives white, 0 pure red.
+		Color color = new Color(1f, evidence, evidence, 1f);
+		this.valueLabel.color = color;
+	}
+
+	protected override void hideEvidenceVerb(string verb)
+	{
+		this.valueLabel.color = this.valueLabelOriginalColor;
+	}
+}

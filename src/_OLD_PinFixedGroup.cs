@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members or base class.
+/// </summary>
+public class _OLD_PinFixedGroup
+{
+}
