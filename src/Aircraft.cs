@@ -1,6 +1,4 @@
 using UnityEngine;
-using Stores;
-using Security;
 
 /// <summary>
 /// Aircraft flight model. It reads input, runs the autopilot, simulates flight, stalls, ground and

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class AircraftWind : UpdateEveryBase
+public class AircraftWind : GUI_UpdateEvery
 {
 	private WindZone wind;
 

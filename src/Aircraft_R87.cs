@@ -1,4 +1,3 @@
-using GEF;
 using UnityEngine;
 
 public class Aircraft_R87 : Aircraft

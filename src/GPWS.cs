@@ -53,7 +53,7 @@ public class GPWS : UpdateEveryBase
 		{
 			return;
 		}
-		if (activeAircraft.Stato != Body.eState.IN_FLIGHT)
+		if (activeAircraft.Stato != eAereoState.INVOLO)
 		{
 			// Any state other than in flight resets the pause, keeping callouts silent for 5
 			// seconds after becoming airborne.

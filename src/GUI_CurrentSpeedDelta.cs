@@ -4,6 +4,7 @@ using UnityEngine;
 /// Bar grows from its start position; negative deltas are shifted down by their length so the bar
 /// extends below.
 /// </summary>
+[RequireComponent(typeof(UISprite))]
 public class GUI_CurrentSpeedDelta : UpdateEveryBase {
 
     UIWidget sprite;

@@ -3,6 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Arc gauge: fill and rotation both follow currentAmount, expected in [0, 1].
 /// </summary>
+[RequireComponent(typeof(UISprite))]
 public class GUI_Engine_Display : MonoBehaviour
 {
 	protected UISprite sprite;

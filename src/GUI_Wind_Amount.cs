@@ -1,3 +1,4 @@
+[UnityEngine.RequireComponent(typeof(UILabel))]
 public class GUI_Wind_Amount : GUI_UpdateEvery
 {
 	protected override void UpdateEvery()

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class InGameTimeEditor : UpdateEveryBase
+public class InGameTimeEditor : GUI_UpdateEvery
 {
 	protected override void OnEnable()
 	{

@@ -1,5 +1,6 @@
 using UnityEngine;
 
+[RequireComponent(typeof(GUIText))]
 public class LockedControl : MonoBehaviour
 {
     /// <summary>

@@ -188,7 +188,7 @@ public class Master
         for (int product = 0; product < campaignCount; product++) //Chapters
         {
             // A chapter counts as completed only when exactly 6 of its missions succeeded.
-            int successMissions = MissionSummary.getMissions(product).Where(a => a.success).Count();
+            int successMissions = MissionSummary.getMissions((int)ProductScenarioInformations.getCampaignInformations()[product] - 1).Where(a => a.success).Count();
             if (successMissions == 6) scenariosCompleated++;
         }
 
@@ -558,7 +558,7 @@ public class Master
             {
                 if (!string.IsNullOrEmpty(itemsBought)) itemsBought += ";";
                 itemsBought += item;
-                Master.Ads = false;
+                if (!string.IsNullOrEmpty(item)) Master.Ads = false;
             }
             PlayerPrefs.SetString("PurchasedItems", itemsBought);
         }

@@ -49,6 +49,12 @@ public class MenuViewShopAndMore : MenuView {
 
         iAD.HideBannerIfNeeded();
 
+        if (Panels.Count == 0) foreach (string panel in new[] { "Content", "Store", "Moregames" }) {
+            Panels.Add(new GameObject(panel));
+            Panels[Panels.Count - 1].transform.SetParent(transform, false);
+        }
+        CrossFade.Target = gameObject;
+
         foreach (var item in Panels) {
             item.SetActive(false);
         }

@@ -4,16 +4,16 @@ using UnityEngine;
 public class RateBoxScript : MonoBehaviour
 {
     [SerializeField]
-    private string liteAppStoreAppId;
+    private string liteAppStoreAppId = "896180361";
     
     [SerializeField]
-    private string litePlayMarketAppBundleId;
+    private string litePlayMarketAppBundleId = "it.cyvavan.extremelandings";
     
     [SerializeField]
-    private string proAppStoreAppId;
+    private string proAppStoreAppId = "900404152";
     
     [SerializeField]
-    private string proPlayMarketAppBundleId;
+    private string proPlayMarketAppBundleId = "it.cyvavan.extremelandingspro";
     
     [SerializeField]
     private RateBoxPrefabScript rateBoxPrefabScript;

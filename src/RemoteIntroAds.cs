@@ -5,6 +5,7 @@ using System.Collections;
 using System.Timers;
 using UnityEngine;
 
+[RequireComponent(typeof(UITexture), typeof(UIStretch))]
 public class RemoteIntroAds : MonoBehaviour
 {
 	public string DefaultUrlTarget_GOOGLE;
@@ -12,7 +13,7 @@ public class RemoteIntroAds : MonoBehaviour
 	public string DefaultUrlTarget_MAC;
 	public string DefaultUrlTarget_WINDOWS_STORE;
 	public string DefaultUrlTarget_STEAM;
-	public string DefaultUrlTarget_DEFAULT;
+	public string DefaultUrlTarget_DEFAULT = "http://www.cyvavan.com";
 	
 	protected string urlTarget = String.Empty;
 

@@ -37,7 +37,7 @@ public class SolarZenith {
         }
         // Integer division throughout the date terms; minutes are left out, and float precision
         // near 2.4 million is coarser than an hour.
-        float juliandate = Date.Hour / 24f + day + (153 * month - 457) / 5 + 365 * year + year / 4 - year / 100 + year / 400 + 1721119f;
+        float juliandate = Date.Hour / 24f + day + (153 * month - 457) / 5 + 365 * year + year / 4 - year / 100 + year / 400 + 1721118.5f;
         // Days from the J2000 epoch; 2000-01-01 12:00 gives 0.
         return juliandate - 2451545.0f;
     }

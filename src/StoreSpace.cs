@@ -15,5 +15,5 @@ public class StoreSpace : MonoBehaviour
 
 	public UIWidget tab;
 
-	public Color[] colors;
+	public Color[] colors = { Color.yellow, Color.white, Color.green };
 }

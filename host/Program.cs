@@ -1,0 +1,74 @@
+// The start: does the engine's part for the game's scripts (see design.md). It registers the
+// scenes, loads one, runs frames and reads typed commands from standard input, one a line.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+static class Program
+{
+    static int Main(string[] args)
+    {
+        SceneManager.Register("menu", typeof(MenuMasterMenu));
+        SceneManager.LoadScene(args.Length > 0 ? args[0] : "menu");
+        foreach (string name in args.Skip(1))
+        {
+            Type type = typeof(Master).Assembly.GetType(name);
+            if (type == null) Console.WriteLine("no component " + name);
+            else new GameObject(name).AddComponent(type);
+        }
+        EngineLoop.Frame();
+        string line;
+        while (!EngineLoop.QuitRequested && (line = Console.ReadLine()) != null)
+        {
+            string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (w.Length == 0 || w[0].StartsWith("#")) continue;
+            switch (w[0])
+            {
+                case "frames": EngineLoop.Run(int.Parse(w[1])); break;
+                case "key": Input.TapKey(Key(w[1])); EngineLoop.Run(2); break;
+                case "hold": Input.SetKey(Key(w[1]), true); break;
+                case "release": Input.SetKey(Key(w[1]), false); break;
+                case "axis": Input.SetAxis(w[1], float.Parse(w[2])); break;
+                case "click": Click(w[1], w.Length > 2 ? w[2] : null); EngineLoop.Frame(); break;
+                case "slide": Slide(w[1], float.Parse(w[2])); EngineLoop.Frame(); break;
+                case "dump": EngineLoop.Dump(Console.Out); break;
+                case "prefs": PlayerPrefs.Save(); Console.Write(File.ReadAllText(Path.Combine(Application.persistentDataPath, "prefs.txt"))); break;
+                case "quit": return 0;
+                default: Console.WriteLine("unknown command " + w[0]); break;
+            }
+        }
+        if (!EngineLoop.QuitRequested) EngineLoop.Run(10);
+        return 0;
+    }
+
+    static KeyCode Key(string name) => (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
+
+    // A button: OnClick to the active object named so, else the public method of that name on the
+    // active view, as the scene's button wiring does.
+    static void Click(string name, string arg)
+    {
+        GameObject button = GameObject.Find(name);
+        if (button != null && button.GetComponents<MonoBehaviour>().Any(c => c.GetType().GetMethod("OnClick", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance) != null))
+        {
+            button.SendMessage("OnClick");
+            return;
+        }
+        MenuView view = MenuMaster.instance != null ? MenuMaster.instance.ActiveMenuView : null;
+        MethodInfo method = view == null ? null : view.GetType().GetMethods()
+            .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == (arg == null ? 0 : 1));
+        if (method == null) { Console.WriteLine("no button " + name); return; }
+        object[] values = arg == null ? null : new[] { Convert.ChangeType(arg, method.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
+        method.Invoke(view, values);
+    }
+
+    static void Slide(string name, float value)
+    {
+        GameObject go = GameObject.Find(name);
+        UISlider slider = go == null ? null : go.GetComponent<UISlider>();
+        if (slider == null) Console.WriteLine("no slider " + name);
+        else slider.value = value;
+    }
+}

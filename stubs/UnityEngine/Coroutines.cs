@@ -1,0 +1,45 @@
+// Stand-in for the Unity engine (UnityEngine): coroutine and yield instruction types. Not Unity's code.
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+    public class YieldInstruction { }
+
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal MonoBehaviour owner;
+        internal IEnumerator routine;
+        internal string methodName;
+        internal bool done;
+        internal object waitOn;      // what the routine last yielded
+        internal float waitUntil;    // for WaitForSeconds
+        internal int resumeFrame;    // earliest frame to resume
+        internal Coroutine child;    // nested IEnumerator
+    }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal float seconds;
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+    public sealed class WaitForEndOfFrame : YieldInstruction { }
+    public sealed class WaitForFixedUpdate : YieldInstruction { }
+
+    public abstract class CustomYieldInstruction : IEnumerator
+    {
+        public abstract bool keepWaiting { get; }
+        public object Current => null;
+        public bool MoveNext() => keepWaiting;
+        public virtual void Reset() { }
+    }
+
+    public class AsyncOperation : YieldInstruction
+    {
+        public bool isDone { get; internal set; } = true;
+        public float progress => isDone ? 1f : 0f;
+        public int priority { get; set; }
+        public bool allowSceneActivation { get; set; } = true;
+        public event Action<AsyncOperation> completed { add { value?.Invoke(this); } remove { } }
+    }
+}

@@ -1,0 +1,98 @@
+// Stand-in for the Unity engine (UnityEngine.SceneManagement): scenes are made, not read: a root object named after the
+// scene carrying the registered MonoBehaviour (stand-in only: SceneManager.Register). Not Unity's code.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode { Single = 0, Additive = 1 }
+
+    public struct Scene
+    {
+        internal string sceneName;
+        internal int index;
+        public string name => sceneName ?? "";
+        public string path => sceneName == null ? "" : "Assets/Scenes/" + sceneName + ".unity";
+        public int buildIndex => index;
+        public bool isLoaded => sceneName != null;
+        public bool IsValid() => sceneName != null;
+        public int rootCount => GetRootGameObjects().Length;
+        public GameObject[] GetRootGameObjects() => EngineLoop.objects.Where(g => !g.destroyed && g.transform.parentT == null && g.InScene).ToArray();
+        public static bool operator ==(Scene a, Scene b) => a.sceneName == b.sceneName;
+        public static bool operator !=(Scene a, Scene b) => a.sceneName != b.sceneName;
+        public override bool Equals(object o) => o is Scene s && s == this;
+        public override int GetHashCode() => (sceneName ?? "").GetHashCode();
+    }
+
+    public static class SceneManager
+    {
+        static readonly List<KeyValuePair<string, Type>> registered = new List<KeyValuePair<string, Type>>();
+        static Scene active;
+        static string pending;
+        static bool hooked;
+        public static event Action<Scene, LoadSceneMode> sceneLoaded;
+        public static event Action<Scene> sceneUnloaded;
+        public static event Action<Scene, Scene> activeSceneChanged;
+
+        /// <summary>Stand-in only: the MonoBehaviour the scene's root object carries.</summary>
+        public static void Register(string sceneName, Type behaviour)
+        {
+            registered.RemoveAll(kv => kv.Key == sceneName);
+            registered.Add(new KeyValuePair<string, Type>(sceneName, behaviour));
+        }
+        internal static void ResetState() { active = default(Scene); pending = null; loading = false; }
+
+        public static Scene GetActiveScene() => active;
+        public static int sceneCount => active.isLoaded ? 1 : 0;
+        public static int sceneCountInBuildSettings => registered.Count;
+        public static Scene GetSceneByName(string name) => active.name == name ? active : default(Scene);
+        public static Scene GetSceneAt(int index) => active;
+        public static bool SetActiveScene(Scene s) => s == active;
+
+        public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
+        public static void LoadScene(string sceneName, LoadSceneMode mode)
+        {
+            pending = sceneName;
+            if (!hooked) { hooked = true; EngineLoop.AfterFrame += LoadPending; }
+            if (!EngineLoop.inFrame && !loading) LoadPending();
+        }
+        static bool loading;
+        static void LoadPending()
+        {
+            if (loading) return;
+            loading = true;
+            try { for (int guard = 0; pending != null && guard < 16; guard++) { string s = pending; pending = null; LoadNow(s); } }
+            finally { loading = false; }
+        }
+        public static void LoadScene(int sceneBuildIndex)
+        {
+            if (sceneBuildIndex >= 0 && sceneBuildIndex < registered.Count) LoadScene(registered[sceneBuildIndex].Key);
+            else Debug.LogError("Cannot load scene: Invalid scene index " + sceneBuildIndex);
+        }
+        public static AsyncOperation LoadSceneAsync(string sceneName) { LoadScene(sceneName); return new AsyncOperation(); }
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { LoadScene(sceneName, mode); return new AsyncOperation(); }
+        public static AsyncOperation LoadSceneAsync(int index) { LoadScene(index); return new AsyncOperation(); }
+        public static AsyncOperation UnloadSceneAsync(string sceneName) => new AsyncOperation();
+
+        static void LoadNow(string sceneName)
+        {
+            Type type = registered.FirstOrDefault(kv => kv.Key == sceneName).Value ?? EngineLoop.FindType(sceneName, typeof(MonoBehaviour));
+            if (type == null)
+            {
+                Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
+                return;
+            }
+            Scene old = active;
+            EngineLoop.DestroyScene();
+            sceneUnloaded?.Invoke(old);
+            Time.timeSinceLevelLoad = 0f;
+            active = new Scene { sceneName = sceneName, index = Math.Max(0, registered.FindIndex(kv => kv.Key == sceneName)) };
+            activeSceneChanged?.Invoke(old, active);
+            new GameObject(sceneName).AddComponent(type);
+            EngineLoop.SendToAll("OnLevelWasLoaded", active.buildIndex);
+            sceneLoaded?.Invoke(active, LoadSceneMode.Single);
+        }
+    }
+}

@@ -1,0 +1,75 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Loader;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// What the tests share: a clean save folder, a typed host session, and a fresh launch of the game
+/// library (its static start-up runs again in a new load context).
+/// </summary>
+static class Support
+{
+    public static string NewDataDir()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "flightgame-tests", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        return dir;
+    }
+
+    /// <summary>Clean engine and save folder for an in-process test.</summary>
+    public static string Fresh()
+    {
+        string dir = NewDataDir();
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
+        EngineLoop.Reset();
+        return dir;
+    }
+
+    public static void WritePrefs(string dir, params string[] lines)
+    {
+        File.WriteAllLines(Path.Combine(dir, "prefs.txt"), lines);
+    }
+
+    public static string ReadPrefs(string dir) => File.ReadAllText(Path.Combine(dir, "prefs.txt"));
+
+    /// <summary>Runs the host as a person would, with the typed lines; returns what it printed.</summary>
+    public static string Host(string dataDir, string input, params string[] args)
+    {
+        var start = new ProcessStartInfo("dotnet")
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+            WorkingDirectory = AppContext.BaseDirectory,
+        };
+        start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Host.dll"));
+        foreach (string a in args) start.ArgumentList.Add(a);
+        start.Environment["GAME_DATA_DIR"] = dataDir;
+        using Process p = Process.Start(start);
+        p.StandardInput.Write(input);
+        p.StandardInput.Close();
+        string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
+        Assert.True(p.WaitForExit(120000), "host did not exit");
+        return output;
+    }
+
+    /// <summary>A new launch of the game in this process: the library loaded again, statics new.</summary>
+    public static Assembly Launch(string dataDir)
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
+        var context = new AssemblyLoadContext("launch", true);
+        return context.LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, "Game.dll"));
+    }
+
+    public static object Static(Assembly game, string type, string member)
+    {
+        Type t = game.GetType(type);
+        FieldInfo f = t.GetField(member);
+        return f != null ? f.GetValue(null) : t.GetProperty(member).GetValue(null);
+    }
+}
