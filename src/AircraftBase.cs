@@ -262,6 +262,9 @@ public class AircraftBase : ReplayObject
 		wheelRight.transform.localPosition = wheelRightPosition;
 		wheelBack.transform.localPosition = wheelBackPosition;
 
+		// The hull is solid: it meets the ground (a crash) and the zones of the airport.
+		transform.Find("Colliders_Physic").GetComponent<Collider>().isTrigger = false;
+
 		wingDxTrailRenderer = goWingDxTrailRenderer.GetComponent<TrailRenderer>();
 		wingSxTrailRenderer = goWingSxTrailRenderer.GetComponent<TrailRenderer>();
 
@@ -643,13 +646,8 @@ public class AircraftBase : ReplayObject
 		goModelDestroyed.SetActive(true);
 		goModelDestroyed.GetComponent<AircraftBrokeManager>().Reset();
 
-		// The pieces fly on with the aircraft's speed; the replay camera follows the first one.
-		foreach (Rigidbody piece in goModelDestroyed.GetComponentsInChildren<Rigidbody>())
-			piece.velocity = collisionVelocity;
-
-		crashLookTarget = goModelDestroyed.GetComponentInChildren<Rigidbody>();
-		if (crashLookTarget == null)
-			crashLookTarget = RigidBody;
+		// The replay camera follows the wreck.
+		crashLookTarget = RigidBody;
 
 		foreach (ParticleEmitter pe in goExplosion.GetComponentsInChildren<ParticleEmitter>())
 			pe.emit = true;
