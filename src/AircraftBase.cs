@@ -112,7 +112,7 @@ public class AircraftBase : ReplayObject
 
 	public float StallSpeed = 60f;
 	public float StableFlight = 120f;
-	public float MaxLandingSpeed = 100f;
+	public float MaxLandingSpeed = 120f;
 	public float MaxTaxiSpeed = 20f;
 	public float MaxVerticalLandingSpeed = 5f;
 

@@ -5,6 +5,7 @@ using UnityEngine;
 /// Mercator map (longitude -180..180 and latitude about -85..85 span -1..1 of Map1's scale), or a
 /// polar one (the north pole in the centre, the equator at 1).
 /// </summary>
+[RequireComponent(typeof(Camera))]
 public class MapManager : MonoBehaviour
 {
 	public static MapManager ActiveMapManager;

@@ -73,3 +73,32 @@ static class Support
         return f != null ? f.GetValue(null) : t.GetProperty(member).GetValue(null);
     }
 }
+
+static class Menu
+{
+    /// <summary>The menu scene loaded as the host loads it, on a clean save; returns its master.</summary>
+    public static MenuMaster Start()
+    {
+        Support.Fresh();
+        Master.ActiveMenu = string.Empty;
+        UnityEngine.SceneManagement.SceneManager.Register("menu", typeof(MenuMasterMenu));
+        UnityEngine.SceneManagement.SceneManager.LoadScene("menu");
+        EngineLoop.Run(3);
+        return MenuMaster.instance;
+    }
+
+    public static T View<T>() where T : MenuView => Assert.IsType<T>(MenuMaster.instance.ActiveMenuView);
+
+    public static string Screen()
+    {
+        var w = new StringWriter();
+        EngineLoop.Dump(w);
+        return w.ToString();
+    }
+
+    public static void Win(int chapter, params int[] missions)
+    {
+        foreach (int m in missions) PlayerPrefs.SetInt(string.Format("el_mission_{0:00}{1:00}_Success", chapter, m), 1);
+        MissionSummary.ResetAll();
+    }
+}

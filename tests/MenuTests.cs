@@ -1,0 +1,105 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests
+{
+    [Fact]
+    public void HomeButtonsOpenTheirViewsEscapeOpensExitAndExitQuits()
+    {
+        MenuMaster menu = Menu.Start();
+        MenuViewHome home = Menu.View<MenuViewHome>();
+        home.Campaign();
+        Assert.IsType<MenuViewCampaign>(menu.ActiveMenuView);
+        Assert.False(home.gameObject.activeSelf);
+        menu.LoadView("ConsiglioAtterraOra");
+        Assert.Equal(typeof(MenuView), menu.ActiveMenuView.GetType());
+
+        menu.LoadView("Home");
+        Input.TapKey(KeyCode.Escape);
+        EngineLoop.Run(2);
+        Menu.View<MenuViewExit>().Back();
+        Assert.Same(home, menu.ActiveMenuView);
+        menu.LoadView("Exit");
+        Menu.View<MenuViewExit>().Exit();
+        Assert.True(EngineLoop.QuitRequested);
+    }
+
+    [Fact]
+    public void LandNowAdvisesUntilThreeChapterZeroWinsThenSelectsTheFastLand()
+    {
+        MenuMaster menu = Menu.Start();
+        Menu.Win(1, 0, 1, 2);
+        Menu.View<MenuViewHome>().FastLand();
+        Assert.Equal("ConsiglioAtterraOra", menu.ActiveMenuView.name);
+
+        menu.LoadView("Home");
+        Menu.Win(0, 0, 1, 2);
+        Menu.View<MenuViewHome>().FastLand();
+        Assert.True(Master.currentPlayBox.isFastLand);
+        Assert.Equal("level1", Master.SelectedSceneName);
+        Assert.True(menu.Loading.activeSelf);
+    }
+
+    [Fact]
+    public void CampaignStartsTheChosenMissionInItsScene()
+    {
+        Menu.Start();
+        Menu.View<MenuViewHome>().Campaign();
+        MenuViewCampaign campaign = Menu.View<MenuViewCampaign>();
+        campaign.SelectChapter(5);
+        Assert.Contains("mission0500_title", Menu.Screen());
+        campaign.PlayMission(0);
+        EngineLoop.Run(3);
+        Assert.IsType<EL_Mission0500>(Level.ActiveLevel);
+        Assert.True(Master.currentPlayBox.isMission);
+        Assert.Equal("0500", Master.currentPlayBox.PlayID);
+    }
+
+    [Fact]
+    public void ShopListsProductsRestoreOwnsNothingAndBackReturns()
+    {
+        MenuMaster menu = Menu.Start();
+        Menu.View<MenuViewHome>().Shop();
+        EngineLoop.Run(10);
+        MenuViewShopAndMore shop = Menu.View<MenuViewShopAndMore>();
+        Assert.Equal(Master.PRODUCT_BASE_STRING + "scenario1", Rows(shop).First());
+        shop.Restore();
+        EngineLoop.Run(10);
+        Assert.True(Master.Ads);
+        Assert.DoesNotContain(Master.PurchasedItems, p => p.Length > 0);
+        menu.LoadView("ShopAndMore");
+        Menu.View<MenuViewShopAndMore>().Back();
+        Assert.IsType<MenuViewHome>(menu.ActiveMenuView);
+    }
+
+    [Fact]
+    public void ShopForALockedAircraftPutsItsProductFirstThenAHeading()
+    {
+        Menu.Start();
+        Master.ShowedAircraft = "R47";
+        Menu.View<MenuViewHome>().AircraftViewOrBy();
+        EngineLoop.Run(10);
+        string[] rows = Rows(Menu.View<MenuViewShopAndMore>());
+        Assert.Equal(Master.PRODUCT_BASE_STRING + "product_47", rows[0]);
+        Assert.DoesNotContain(Master.PRODUCT_BASE_STRING + "product_47", rows.Skip(1));
+        Master.ShowedAircraft = "R340";
+    }
+
+    [Fact]
+    public void RemoveAdsPopupShowsOnItsSchedule()
+    {
+        Support.Fresh();
+        PlayerPrefs.SetString("POPUPNOADS_REPETITIONS", "1;3");
+        PopupNoAds popup = new GameObject("PopupNoAds").AddComponent<PopupNoAds>();
+        Assert.True(popup.showIfNeeded());
+        Assert.Equal(0f, Time.timeScale);
+        popup.Close();
+        Assert.Equal(1f, Time.timeScale);
+        bool[] shown = Enumerable.Range(0, 6).Select(_ => popup.showIfNeeded()).ToArray();
+        Assert.Equal(new[] { false, false, true, false, false, true }, shown);
+    }
+
+    static string[] Rows(MenuViewShopAndMore shop) =>
+        shop.gridShop.GetComponentsInChildren<StoreBox>().Select(b => b.LblTitle.text).ToArray();
+}
