@@ -12,6 +12,7 @@ static class Program
     static int Main(string[] args)
     {
         SceneManager.Register("menu", typeof(MenuMasterMenu));
+        SceneManager.Register("intro", typeof(IntroScene));
         SceneManager.LoadScene(args.Length > 0 ? args[0] : "menu");
         foreach (string name in args.Skip(1))
         {
@@ -33,6 +34,7 @@ static class Program
                 case "release": Input.SetKey(Key(w[1]), false); break;
                 case "axis": Input.SetAxis(w[1], float.Parse(w[2])); break;
                 case "click": Click(w[1], w.Length > 2 ? w[2] : null); EngineLoop.Frame(); break;
+                case "gui": GUI.PressButton(line.Substring(4)); EngineLoop.Frame(); break;
                 case "slide": Slide(w[1], float.Parse(w[2])); EngineLoop.Frame(); break;
                 case "dump": EngineLoop.Dump(Console.Out); break;
                 case "prefs": PlayerPrefs.Save(); Console.Write(File.ReadAllText(Path.Combine(Application.persistentDataPath, "prefs.txt"))); break;
@@ -56,12 +58,25 @@ static class Program
             button.SendMessage("OnClick");
             return;
         }
-        MenuView view = MenuMaster.instance != null ? MenuMaster.instance.ActiveMenuView : null;
-        MethodInfo method = view == null ? null : view.GetType().GetMethods()
-            .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == (arg == null ? 0 : 1));
+        MenuView active = MenuMaster.instance != null ? MenuMaster.instance.ActiveMenuView : null;
+        // The active view first, then any active script with a public method of that name.
+        var scripts = new MonoBehaviour[] { active }.Concat(UnityEngine.Object.FindObjectsOfType<MonoBehaviour>());
+        MonoBehaviour view = null;
+        MethodInfo method = null;
+        foreach (MonoBehaviour s in scripts.Where(s => s != null && s.gameObject.activeInHierarchy))
+        {
+            method = s.GetType().GetMethods().FirstOrDefault(m => m.Name == name && m.DeclaringType.Namespace != "UnityEngine" && m.GetParameters().Length == (arg == null ? 0 : 1));
+            if (method != null) { view = s; break; }
+        }
         if (method == null) { Console.WriteLine("no button " + name); return; }
         object[] values = arg == null ? null : new[] { Convert.ChangeType(arg, method.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
         method.Invoke(view, values);
+    }
+
+    // The intro scene (logo, then the menu) is not among the scripts: it goes straight to the menu.
+    class IntroScene : MonoBehaviour
+    {
+        void Start() => SceneManager.LoadScene("menu");
     }
 
     static void Slide(string name, float value)

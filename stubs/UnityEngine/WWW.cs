@@ -27,7 +27,8 @@ namespace UnityEngine
                 if (!string.IsNullOrEmpty(dir)) task = Task.FromResult(ReadLocal(Path.Combine(dir, uri.Host, Uri.UnescapeDataString(uri.AbsolutePath.TrimStart('/')))));
                 else task = Fetch(uri, postData, headers);
             }
-            else if (uri != null && uri.IsFile) task = Task.FromResult(ReadLocal(uri.LocalPath));
+            // Unity reads "file:////abs/path" (file:/// + an absolute path) as a local file, not a share.
+            else if (uri != null && uri.IsFile) task = Task.FromResult(ReadLocal(uri.IsUnc ? "/" + Uri.UnescapeDataString(url.Substring(5)).TrimStart('/') : uri.LocalPath));
             else task = Task.FromResult<(byte[], string, Dictionary<string, string>)>((new byte[0], "Malformed URL", new Dictionary<string, string>()));
         }
 
