@@ -13,7 +13,11 @@ static class Program
     {
         SceneManager.Register("menu", typeof(MenuMasterMenu));
         SceneManager.Register("intro", typeof(IntroScene));
-        SceneManager.LoadScene(args.Length > 0 ? args[0] : "menu");
+        string scene = args.Length > 0 ? args[0] : "menu";
+        // A mission scene started on its own gets its mission, as the Campaign view gives it.
+        if (scene.StartsWith("EL_Mission") && scene.Length == 14)
+            Master.currentPlayBox = PlayBox.GetMission(MissionSummary.getMission(int.Parse(scene.Substring(10, 2)), int.Parse(scene.Substring(12, 2))));
+        SceneManager.LoadScene(scene);
         foreach (string name in args.Skip(1))
         {
             Type type = typeof(Master).Assembly.GetType(name);
@@ -34,6 +38,7 @@ static class Program
                 case "release": Input.SetKey(Key(w[1]), false); break;
                 case "axis": Input.SetAxis(w[1], float.Parse(w[2])); break;
                 case "click": Click(w[1], w.Length > 2 ? w[2] : null); EngineLoop.Frame(); break;
+                case "send": GameObject.Find(w[1]).SendMessage(w[2], float.Parse(w[3], System.Globalization.CultureInfo.InvariantCulture)); EngineLoop.Frame(); break;
                 case "gui": GUI.PressButton(line.Substring(4)); EngineLoop.Frame(); break;
                 case "slide": Slide(w[1], float.Parse(w[2])); EngineLoop.Frame(); break;
                 case "dump": EngineLoop.Dump(Console.Out); break;

@@ -1,0 +1,86 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class LevelTests
+{
+    /// <summary>The mission flown from the menu: Campaign, chapter, mission; then the Start view.</summary>
+    static Level_Replay Fly(int chapter, int mission)
+    {
+        Menu.Start();
+        Menu.View<MenuViewHome>().Campaign();
+        MenuViewCampaign campaign = Menu.View<MenuViewCampaign>();
+        campaign.SelectChapter(chapter);
+        campaign.PlayMission(mission);
+        EngineLoop.Run(5);
+        return Assert.IsAssignableFrom<Level_Replay>(Level.ActiveLevel);
+    }
+
+    static void Start()
+    {
+        Menu.View<MenuViewStart>().StartLevel();
+        EngineLoop.Run(2);
+    }
+
+    [Fact]
+    public void Mission0500StartsOnTheGroundAtWarsawAndTypesItsFirstMessage()
+    {
+        Level_Replay level = Fly(5, 0);
+        Assert.Equal(eAereoState.ATERRA, level.ActiveAircraft.Stato);
+        Start();
+        EngineLoop.Run(150);
+        Assert.Contains("msg_mss_50_intro1", Manager.instance.GUIMessage.Label.text);
+    }
+
+    [Fact]
+    public void Mission0302StartsInFlightWithItsStartState()
+    {
+        Level_Replay level = Fly(3, 2);
+        Start();
+        Assert.Equal(eAereoState.INVOLO, level.ActiveAircraft.Stato);
+        Assert.True(level.ActiveAircraft.transform.position.y > 50f, "y=" + level.ActiveAircraft.transform.position.y);
+        Assert.Equal(level.StartPotenza, InputManager.ActiveInputManager.Potenza, 3);
+    }
+
+    [Fact]
+    public void GameOverShowsTheEndViewWithTheReasonAndSavesTheTry()
+    {
+        Level_Replay level = Fly(3, 2);
+        Start();
+        level.GameOver("msg_gameover_crash");
+        EngineLoop.Run(5);
+        Assert.IsType<MenuViewEnd>(MenuMaster.instance.ActiveMenuView);
+        Assert.Equal("msg_gameover_crash", level.EndMessage);
+        Assert.Equal(1, PlayerPrefs.GetInt("el_mission_0302_keyTriedAlmostOne"));
+        Menu.View<MenuViewEnd>().Restart();
+        EngineLoop.Run(5);
+        Assert.NotSame(level, Level.ActiveLevel);
+        Assert.IsType<EL_Mission0302>(Level.ActiveLevel);
+    }
+
+    [Fact]
+    public void TheLastStepWinsTheMissionAndSavesIt()
+    {
+        Level_Replay level = Fly(3, 2);
+        Start();
+        level.SetStep(level.Steps.Count - 1);
+        EngineLoop.Run(400);
+        Assert.Equal(1, PlayerPrefs.GetInt("el_mission_0302_Success"));
+    }
+
+    [Fact]
+    public void AStepWaitsForItsRadioMessageBeforeTheNextBegins()
+    {
+        Level_Replay level = Fly(5, 0);
+        Start();
+        level.Steps = new System.Collections.Generic.List<LevelStep> {
+            new LevelStep(TextMessageEntity.CreateLocalized("a_long_first_radio_message_to_type")),
+            new LevelStep(TextMessageEntity.CreateLocalized("second")),
+            new LevelStep(TextMessageEntity.CreateLocalized("third")) };
+        level.SetStep(0);
+        EngineLoop.Run(10);
+        Assert.Same(level.Steps[0], level.CurrentStep);
+        EngineLoop.Run(600);
+        Assert.NotSame(level.Steps[0], level.CurrentStep);
+    }
+}
