@@ -56,7 +56,7 @@ public class Aircraft : AircraftBase
 	/// </summary>
 	public float[] baseTurbinePitchForView		= new float[3]{0.85f, 0.25f, 0.1f};
 
-	public EnginesManager.EnginePowerResult powerResult;
+	public EnginesManager.EnginePowerResult powerResult = new EnginesManager.EnginePowerResult();
 
 	public float RayCastHeight					= 2f;
 

@@ -277,12 +277,15 @@ public class AircraftBase : ReplayObject
 
 		lastPosition = transform.position;
 
-		// Reverser parts: one per engine, two for models that split them; a prefab without them
-		// gets blank ones.
+		// Reverser parts: one per engine, two for models that split them; spoilers: one per wing. A
+		// prefab without them gets blank ones.
 		int engines = goEngineManager.engines.Length;
 		inversorLerpingState = new float[engines];
 		InversorsPositive = CompleteParts(InversorsPositive, engines * 2, "InversorPositive");
 		InversorsNegative = CompleteParts(InversorsNegative, engines * 2, "InversorNegative");
+
+		if (goSpoilersx == null || goSpoilersx.Length == 0)
+			goSpoilersx = new GameObject[] { BlankPart("SpoilerSx").gameObject, BlankPart("SpoilerDx").gameObject };
 
 		if (LandingGearState == eGearState.UP || LandingGearState == eGearState.TOUP)
 		{
@@ -306,18 +309,20 @@ public class AircraftBase : ReplayObject
 		for (int i = 0; i < count; i++)
 		{
 			if (parts != null && i < parts.Length)
-			{
 				complete[i] = parts[i];
-			}
 			else
-			{
-				complete[i] = new GameObject(partName + i).transform;
-				complete[i].parent = transform;
-				complete[i].localPosition = Vector3.zero;
-			}
+				complete[i] = BlankPart(partName + i);
 		}
 
 		return complete;
+	}
+
+	private Transform BlankPart(string partName)
+	{
+		Transform part = new GameObject(partName).transform;
+		part.parent = transform;
+		part.localPosition = Vector3.zero;
+		return part;
 	}
 
 	/// <summary>

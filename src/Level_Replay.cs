@@ -88,6 +88,11 @@ public class Level_Replay : Level, IUpdateProgress
 		GameObject go = (GameObject)Instantiate(Resources.Load("Aircrafts/" + code));
 		go.name = code;
 		go.SetActive(false);
+		// The prefab's nose trigger, which slalom gates and stop zones react to.
+		GameObject nose = new GameObject("NoseTrigger");
+		nose.transform.SetParent(go.transform, false);
+		nose.transform.localPosition = Vector3.forward * 10f;
+		nose.AddComponent<BoxCollider>().isTrigger = true;
 		Aircraft aircraft = (Aircraft)go.AddComponent(model);
 
 		aircraft.Stato = StartSpeed > 0f ? eAereoState.INVOLO : eAereoState.ATERRA;
@@ -394,18 +399,70 @@ public class Level_Replay : Level, IUpdateProgress
 
 	// ---- Replay (recorded and played by the replay)
 
+	private ReplayObject[] replayObjects;
+	private readonly List<ObjectFrame[]> replayFrames = new List<ObjectFrame[]>();
+	private int replayFrame;
+	public bool ReplayPaused;
+
+	/// <summary>
+	/// Records from the mission's start, the end of the flight (a crash and its wreck) included,
+	/// until the replay plays it back.
+	/// </summary>
 	protected virtual void FixedUpdate()
 	{
-		if (Master.GameState == eGameState.PLAYING && !Master.Replay)
+		if (missionStarted && !Master.Replay)
 		{
 			RecordReplayFrame();
+		}
+		else if (Master.Replay && !ReplayPaused)
+		{
+			SetReplayFrame();
 		}
 	}
 
 	/// <summary>
-	/// One tick of the flight to record.
+	/// One tick of the flight to record: a frame from every ReplayObject in the scene.
 	/// </summary>
 	protected virtual void RecordReplayFrame()
 	{
+		if (replayObjects == null)
+		{
+			replayObjects = FindObjectsOfType<ReplayObject>();
+		}
+		ObjectFrame[] frames = new ObjectFrame[replayObjects.Length];
+		for (int i = 0; i < frames.Length; i++)
+		{
+			frames[i] = replayObjects[i].RecordReplayFrame();
+		}
+		replayFrames.Add(frames);
+	}
+
+	/// <summary>
+	/// The replay starts from the first recorded frame.
+	/// </summary>
+	public void InitReplay()
+	{
+		Master.Replay = true;
+		replayFrame = 0;
+		for (int i = 0; i < replayObjects.Length; i++)
+		{
+			replayObjects[i].InitReplay(replayFrames[0][i]);
+		}
+	}
+
+	/// <summary>
+	/// The next recorded frame; after the last one the replay starts again.
+	/// </summary>
+	private void SetReplayFrame()
+	{
+		if (replayFrame >= replayFrames.Count)
+		{
+			InitReplay();
+		}
+		for (int i = 0; i < replayObjects.Length; i++)
+		{
+			replayObjects[i].SetReplayFrame(replayFrames[replayFrame][i]);
+		}
+		replayFrame++;
 	}
 }

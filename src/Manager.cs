@@ -134,7 +134,7 @@ public class Manager : MonoBehaviour
 		GameObject go = new GameObject(name);
 		go.transform.SetParent(parent, false);
 		go.AddComponent<UISprite>();
-		return go.AddComponent<SingleControlManager>();
+		return name.StartsWith("1_EngineSwitch") ? go.AddComponent<SingleControlManager_Switch>() : go.AddComponent<SingleControlManager>();
 	}
 
 	/// <summary>

@@ -134,7 +134,7 @@ public class SingleControlManager : MonoBehaviour
 	/// <summary>
 	/// A press on the control: it acts through the player's controls (the scene's wiring).
 	/// </summary>
-	private void OnClick()
+	protected virtual void OnClick()
 	{
 		InputManager.ActiveInputManager.OnControlClick(name);
 	}

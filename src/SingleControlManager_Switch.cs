@@ -32,9 +32,9 @@ public class SingleControlManager_Switch : SingleControlManager
 		base.Awake();
 	}
 
-	private void OnClick()
+	protected override void OnClick()
 	{
 		Checked = !Checked;
-		InputManager.ActiveInputManager.OnControlClick(name);
+		base.OnClick();
 	}
 }

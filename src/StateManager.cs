@@ -27,7 +27,6 @@ public class StateManager : MonoBehaviour
 	public bool missionTargetSelected;
 	private RW_NavigationTarget missionTarget;
 
-	private bool hasLastPosition;
 
 	private void Awake()
 	{
@@ -56,15 +55,9 @@ public class StateManager : MonoBehaviour
 		VerticalSpeed = aircraft.Velocity.y;
 		IsOverSea = aircraft.isOverSea;
 
-		Vector3 position = aircraft.transform.position;
-		if (hasLastPosition)
-		{
-			Vector3 moved = position - AircraftPosition;
-			moved.y = 0f;
-			distanceFlied += moved.magnitude;
-		}
-		hasLastPosition = true;
-		AircraftPosition = position;
+		// Flown, not moved: the placing at the start position is no distance.
+		distanceFlied += aircraft.Velocita * Time.deltaTime;
+		AircraftPosition = aircraft.transform.position;
 		AircraftEulerAngles = aircraft.transform.eulerAngles;
 	}
 

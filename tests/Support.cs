@@ -102,3 +102,23 @@ static class Menu
         MissionSummary.ResetAll();
     }
 }
+
+static class Flight
+{
+    /// <summary>The mission flown from the menu as a person starts it: Campaign, chapter, mission, Start.</summary>
+    public static Level_Replay Start(int chapter, int mission)
+    {
+        Menu.Start();
+        Menu.View<MenuViewHome>().Campaign();
+        MenuViewCampaign campaign = Menu.View<MenuViewCampaign>();
+        campaign.SelectChapter(chapter);
+        campaign.PlayMission(mission);
+        EngineLoop.Run(5);
+        Menu.View<MenuViewStart>().StartLevel();
+        EngineLoop.Run(2);
+        return (Level_Replay)Level.ActiveLevel;
+    }
+
+    /// <summary>A scene component on its own object, as the host adds one by name.</summary>
+    public static T Add<T>() where T : Component => new GameObject(typeof(T).Name).AddComponent<T>();
+}
