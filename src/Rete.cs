@@ -1,5 +1,6 @@
 using UnityEngine;
 
+[RequireComponent(typeof(RLineRender))]
 public class Rete : ReplayObject
 {
     RLineRender lineRender;

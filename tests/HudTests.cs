@@ -60,4 +60,47 @@ public class HudTests
         vs.UpdateNow();
         Assert.Equal(" 196", Text(vs));
     }
+
+    static GameObject Led<T>(System.Action<T> set = null) where T : GUI_Alarm_Base
+    {
+        T alarm = Flight.Add<T>();
+        set?.Invoke(alarm);
+        return alarm.led;
+    }
+
+    [Fact]
+    public void AlarmLedsLightOnALowTankMovingFlapsAndTheMasterAlarm()
+    {
+        Level_Replay level = Flight.Start(3, 2);
+        Aircraft aircraft = level.ActiveAircraft;
+        GameObject fuel = Led<GUI_Alarm_Fuel>(), flaps = Led<GUI_Alarm_FlapMoving>(), master = Led<GUI_Alarm_Manager_Led>();
+        EngineLoop.Run(2);
+        Assert.Equal("FFF", $"{fuel.activeSelf}{flaps.activeSelf}{master.activeSelf}".Replace("False","F").Replace("True","T"));
+        aircraft.fuelManager.leftQuantity = 0.04f;
+        aircraft.SetFlaps(1f);
+        aircraft.damageManager.airBrake.isCurrentyDamaged = true;
+        InputManager.ActiveInputManager.Airbrake = 1f;
+        EngineLoop.Run(2);
+        Assert.True(fuel.activeSelf && flaps.activeSelf && master.activeSelf);
+    }
+
+    [Fact]
+    public void FuelAlarmsLightOnlyPastTheirThresholds()
+    {
+        Level_Replay level = Flight.Start(3, 2);
+        FuelManager tanks = level.ActiveAircraft.fuelManager;
+        GameObject right = Led<GUI_Alarm_Fuel>(a => a.alarmType = GUI_Alarm_Fuel.AlarmType.right);
+        GameObject asy = Led<GUI_Alarm_Fuel>(a => a.alarmType = GUI_Alarm_Fuel.AlarmType.asy);
+        tanks.leftQuantity = 0.40f;
+        tanks.rightQuantity = 0.37f;
+        EngineLoop.Run(2);
+        Assert.False(right.activeSelf || asy.activeSelf);
+        tanks.rightQuantity = 0.33f;
+        EngineLoop.Run(2);
+        Assert.True(asy.activeSelf);
+        Assert.False(right.activeSelf);
+        tanks.rightQuantity = 0.04f;
+        EngineLoop.Run(2);
+        Assert.True(right.activeSelf);
+    }
 }

@@ -100,6 +100,22 @@ public class MenuTests
         Assert.Equal(new[] { false, false, true, false, false, true }, shown);
     }
 
+    [Fact]
+    public void MoreGamesListsTheBuiltInGamesLeavingOutInstalledOnes()
+    {
+        DeadMosquito.AndroidGoodies.AndroidUtils.InstalledPackages.Add("it.cyvavan.airfighters");
+        try
+        {
+            Menu.Start();
+            Menu.View<MenuViewHome>().Moregames();
+            EngineLoop.Run(10);
+            MoreBox[] rows = Menu.View<MenuViewShopAndMore>().gridMoreGames.GetComponentsInChildren<MoreBox>();
+            Assert.True(rows.Length > 3);
+            Assert.DoesNotContain("AIRFIGHTERS", Menu.Screen());
+        }
+        finally { DeadMosquito.AndroidGoodies.AndroidUtils.InstalledPackages.Clear(); }
+    }
+
     static string[] Rows(MenuViewShopAndMore shop) =>
         shop.gridShop.GetComponentsInChildren<StoreBox>().Select(b => b.LblTitle.text).ToArray();
 }
