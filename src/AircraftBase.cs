@@ -634,7 +634,9 @@ public class AircraftBase : ReplayObject
 	/// </summary>
 	public void Collisione(string name)
 	{
-		if (Stato == eAereoState.ESPLOSO)
+		// Once the wreck shows there is nothing left to break (the replay shows it again after
+		// InitReplay).
+		if (goModelDestroyed.activeSelf)
 			return;
 
 		Debug.Log("Collisione: " + name);

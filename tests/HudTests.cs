@@ -74,10 +74,10 @@ public class HudTests
         Level_Replay level = Flight.Start(3, 2);
         Aircraft aircraft = level.ActiveAircraft;
         GameObject fuel = Led<GUI_Alarm_Fuel>(), flaps = Led<GUI_Alarm_FlapMoving>(), master = Led<GUI_Alarm_Manager_Led>();
-        EngineLoop.Run(2);
-        Assert.Equal("FFF", $"{fuel.activeSelf}{flaps.activeSelf}{master.activeSelf}".Replace("False","F").Replace("True","T"));
+        EngineLoop.Run(30);
+        Assert.False(fuel.activeSelf || flaps.activeSelf || master.activeSelf);
         aircraft.fuelManager.leftQuantity = 0.04f;
-        aircraft.SetFlaps(1f);
+        aircraft.SetFlaps(20f);
         aircraft.damageManager.airBrake.isCurrentyDamaged = true;
         InputManager.ActiveInputManager.Airbrake = 1f;
         EngineLoop.Run(2);
