@@ -35,7 +35,7 @@ public class AircraftBase : ReplayObject
 	protected float altitudeTimeLeft = 0f;
 	public bool isOverSea = false;
 
-	// Lift and drag as accelerations (m/s²), drag and thrust as forces.
+	// Lift (m/s²), drag (N) and the acceleration they leave along the nose (m/s²).
 	public float Portanza = 0f;
 	public float Resistenza = 0f;
 	public float Accelerazione = 0f;
@@ -103,7 +103,7 @@ public class AircraftBase : ReplayObject
 
 	public AutoPilot AutoPilot = new AutoPilot();
 
-	// ---- Tuning (speeds m/s, forces N, lifts m/s²)
+	// ---- Tuning (mass kg, speeds m/s, forces N, lifts m/s²)
 
 	public float Massa = 70000f;
 	public float MaxPower = 400000f;
@@ -213,6 +213,7 @@ public class AircraftBase : ReplayObject
 	protected GameObject goWheelBack;
 	public GameObject goWheelMeshFront;
 	public GameObject[] goLandingMeshesOn;
+	// Where the legs stand (the nose leg ahead of the centre of mass, the others just behind it).
 	public Vector3 wheelFrontPosition = new Vector3(0f, -2f, 12f);
 	public Vector3 wheelBackPosition = new Vector3(0f, -2f, -2f);
 	protected Vector3 wheelLeftPosition = new Vector3(-3f, -2f, -1.5f);
