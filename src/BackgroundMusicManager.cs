@@ -43,7 +43,7 @@ public class BackgroundMusicManager : MonoBehaviour {
 			source.volume = Mathf.MoveTowards(source.volume, 0f, Time.deltaTime / fadeTime);
 			yield return null;
 		}
-		source.clip = index < musics.Length ? musics[index] : new AudioClip("music" + index);
+		source.clip = index < musics.Length ? musics[index] : Resources.Load<AudioClip>("Music/music" + index);
 		source.Play();
 		while (source.volume < volume) {
 			source.volume = Mathf.MoveTowards(source.volume, volume, Time.deltaTime / fadeTime);

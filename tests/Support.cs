@@ -105,8 +105,8 @@ static class Menu
 
 static class Flight
 {
-    /// <summary>The mission flown from the menu as a person starts it: Campaign, chapter, mission, Start.</summary>
-    public static Level_Replay Start(int chapter, int mission)
+    /// <summary>The mission opened from the menu: Campaign, chapter, mission; its Start view shows.</summary>
+    public static Level_Replay Open(int chapter, int mission)
     {
         Menu.Start();
         Menu.View<MenuViewHome>().Campaign();
@@ -114,6 +114,13 @@ static class Flight
         campaign.SelectChapter(chapter);
         campaign.PlayMission(mission);
         EngineLoop.Run(5);
+        return (Level_Replay)Level.ActiveLevel;
+    }
+
+    /// <summary>The mission opened and started from its Start view, as a person starts it.</summary>
+    public static Level_Replay Start(int chapter, int mission)
+    {
+        Open(chapter, mission);
         Menu.View<MenuViewStart>().StartLevel();
         EngineLoop.Run(2);
         return (Level_Replay)Level.ActiveLevel;
@@ -121,4 +128,24 @@ static class Flight
 
     /// <summary>A scene component on its own object, as the host adds one by name.</summary>
     public static T Add<T>() where T : Component => new GameObject(typeof(T).Name).AddComponent<T>();
+}
+
+/// <summary>A folder standing in for the web (GAME_WEB_DIR): http://host/path reads folder/host/path.</summary>
+sealed class Web : IDisposable
+{
+    public readonly string Dir = Support.NewDataDir();
+
+    /// <summary>Web requests of this process read the folder until disposed.</summary>
+    public Web() { Environment.SetEnvironmentVariable("GAME_WEB_DIR", Dir); }
+    public void Dispose() { Environment.SetEnvironmentVariable("GAME_WEB_DIR", null); }
+
+    public Web Put(string url, byte[] body)
+    {
+        string path = Path.Combine(Dir, url.Substring(url.IndexOf("//") + 2));
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        File.WriteAllBytes(path, body);
+        return this;
+    }
+
+    public Web Put(string url, string text) => Put(url, System.Text.Encoding.UTF8.GetBytes(text));
 }
