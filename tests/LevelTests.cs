@@ -4,30 +4,11 @@ using Xunit;
 
 public class LevelTests
 {
-    /// <summary>The mission flown from the menu: Campaign, chapter, mission; then the Start view.</summary>
-    static Level_Replay Fly(int chapter, int mission)
-    {
-        Menu.Start();
-        Menu.View<MenuViewHome>().Campaign();
-        MenuViewCampaign campaign = Menu.View<MenuViewCampaign>();
-        campaign.SelectChapter(chapter);
-        campaign.PlayMission(mission);
-        EngineLoop.Run(5);
-        return Assert.IsAssignableFrom<Level_Replay>(Level.ActiveLevel);
-    }
-
-    static void Start()
-    {
-        Menu.View<MenuViewStart>().StartLevel();
-        EngineLoop.Run(2);
-    }
-
     [Fact]
     public void Mission0500StartsOnTheGroundAtWarsawAndTypesItsFirstMessage()
     {
-        Level_Replay level = Fly(5, 0);
-        Assert.Equal(eAereoState.ATERRA, level.ActiveAircraft.Stato);
-        Start();
+        Assert.Equal(eAereoState.ATERRA, Flight.Open(5, 0).ActiveAircraft.Stato);
+        Flight.Start(5, 0);
         EngineLoop.Run(150);
         Assert.Contains("msg_mss_50_intro1", Manager.instance.GUIMessage.Label.text);
     }
@@ -35,8 +16,7 @@ public class LevelTests
     [Fact]
     public void Mission0302StartsInFlightWithItsStartState()
     {
-        Level_Replay level = Fly(3, 2);
-        Start();
+        Level_Replay level = Flight.Start(3, 2);
         Assert.Equal(eAereoState.INVOLO, level.ActiveAircraft.Stato);
         Assert.True(level.ActiveAircraft.transform.position.y > 50f, "y=" + level.ActiveAircraft.transform.position.y);
         Assert.Equal(level.StartPotenza, InputManager.ActiveInputManager.Potenza, 3);
@@ -45,8 +25,7 @@ public class LevelTests
     [Fact]
     public void GameOverShowsTheEndViewWithTheReasonAndSavesTheTry()
     {
-        Level_Replay level = Fly(3, 2);
-        Start();
+        Level_Replay level = Flight.Start(3, 2);
         level.GameOver("msg_gameover_crash");
         EngineLoop.Run(5);
         Assert.IsType<MenuViewEnd>(MenuMaster.instance.ActiveMenuView);
@@ -61,8 +40,7 @@ public class LevelTests
     [Fact]
     public void TheLastStepWinsTheMissionAndSavesIt()
     {
-        Level_Replay level = Fly(3, 2);
-        Start();
+        Level_Replay level = Flight.Start(3, 2);
         level.SetStep(level.Steps.Count - 1);
         EngineLoop.Run(400);
         Assert.Equal(1, PlayerPrefs.GetInt("el_mission_0302_Success"));
@@ -71,8 +49,7 @@ public class LevelTests
     [Fact]
     public void AStepWaitsForItsRadioMessageBeforeTheNextBegins()
     {
-        Level_Replay level = Fly(5, 0);
-        Start();
+        Level_Replay level = Flight.Start(5, 0);
         level.Steps = new System.Collections.Generic.List<LevelStep> {
             new LevelStep(TextMessageEntity.CreateLocalized("a_long_first_radio_message_to_type")),
             new LevelStep(TextMessageEntity.CreateLocalized("second")),
