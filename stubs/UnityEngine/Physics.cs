@@ -579,13 +579,15 @@ namespace UnityEngine
                     collider = Ground, relativeVelocity = vel, impulse = Vector3.up * Math.Max(0f, -vel.y) * rb.mass,
                     contacts = new[] { new ContactPoint { point = point, normal = Vector3.up, thisCollider = lowest, otherCollider = Ground, separation = Math.Min(0f, minY) } }
                 };
-                if (minY < 0f) { rb.transform.position += Vector3.up * -minY; minY = 0f; }
+                // A body locked in height stays where it is, as its constraints say.
+                if (minY < 0f && (rb.constraints & RigidbodyConstraints.FreezePositionY) == 0) { rb.transform.position += Vector3.up * -minY; minY = 0f; }
                 float land = -minY / dt;   // the speed that brings the lowest point onto the ground in this step
                 Vector3 v = rb.velocity;
                 if (v.y < land) v.y = land;
                 Vector3 h = new Vector3(v.x, 0f, v.z);
                 float slow = 0.6f * Math.Abs(gravity.y) * dt;   // sliding friction
                 rb.velocity = new Vector3(0f, v.y, 0f) + (h.magnitude > slow ? h - h.normalized * slow : Vector3.zero);
+                rb.Constrain();
                 rb.angularVelocity *= Math.Max(0f, 1f - 2f * dt);
                 bool first = grounded.Add(rb);
                 Send(rb.gameObject, lowest.gameObject, first ? "OnCollisionEnter" : "OnCollisionStay", col);
