@@ -20,6 +20,8 @@ public class LevelTests
         Assert.Equal(eAereoState.INVOLO, level.ActiveAircraft.Stato);
         Assert.True(level.ActiveAircraft.transform.position.y > 50f, "y=" + level.ActiveAircraft.transform.position.y);
         Assert.Equal(level.StartPotenza, InputManager.ActiveInputManager.Potenza, 3);
+        Assert.Equal(0.25f, level.ActiveAircraft.fuelManager.leftQuantity, 2);
+        Assert.True(level.ActiveAircraft.damageManager.airBrake.isCurrentyDamaged);
     }
 
     [Fact]
@@ -59,5 +61,40 @@ public class LevelTests
         Assert.Same(level.Steps[0], level.CurrentStep);
         EngineLoop.Run(600);
         Assert.NotSame(level.Steps[0], level.CurrentStep);
+    }
+
+    [Fact]
+    public void ASolicitPoolSaysItsRemindersInTurnAfterItsSilence()
+    {
+        Level_Replay level = Flight.Start(3, 2);
+        level.Steps = new System.Collections.Generic.List<LevelStep> { new LevelStep_Wait(1000f) };
+        level.SetStep(0);
+        GUIMessage radio = Manager.instance.GUIMessage;
+        EngineLoop.Run(600);
+        var pool = new TextMessagePool(2f, TextMessageEntity.CreateLocalized("sol1"), TextMessageEntity.CreateLocalized("sol2"));
+        var said = new System.Collections.Generic.List<string>();
+        float armed = Time.time;
+        for (int n = 0, frames = 0; n < 3 && frames < 3000; n++)
+        {
+            for (; !radio.isProcessingAMessage() && frames < 3000; frames++) { pool.ShowIfCan(); EngineLoop.Frame(); }
+            if (n == 0) Assert.True(Time.time - armed >= 2f);
+            EngineLoop.Run(100);
+            said.Add(radio.Label.text);
+            for (; radio.isProcessingAMessage() && frames < 3000; frames++) EngineLoop.Frame();
+        }
+        Assert.Equal(3, said.Count);
+        Assert.StartsWith("sol1", said[0]);
+        Assert.StartsWith("sol2", said[1]);
+        Assert.StartsWith("sol1", said[2]);
+    }
+
+    [Fact]
+    public void Mission0500GoesBackToTakeOffWhenFlyingWithoutHavingTakenOff()
+    {
+        Level_Replay level = Flight.Start(5, 0);
+        level.SetStep(level.Steps.FindIndex(step => step.levelPhaseID == 3));
+        EngineLoop.Run(600);
+        Assert.IsType<LevelStep_TakeOff>(level.Steps[0]);
+        Assert.Equal(2, level.CurrentStep.levelPhaseID);
     }
 }

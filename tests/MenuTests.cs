@@ -116,6 +116,34 @@ public class MenuTests
         finally { DeadMosquito.AndroidGoodies.AndroidUtils.InstalledPackages.Clear(); }
     }
 
+    [Fact]
+    public void FlightSimulatorPickerSavesThePageAndOpensOnIt()
+    {
+        MenuMaster menu = Menu.Start();
+        Menu.View<MenuViewHome>().FlightSimulator();
+        SlideFlightSimulator slide = menu.ActiveMenuView.GetComponentInChildren<SlideFlightSimulator>();
+        slide.Scenarios.Add(new SlideScenario.Scenario("Second"));
+        Input.TapKey(KeyCode.RightArrow);
+        EngineLoop.Run(2);
+        Assert.Equal("Second", PlayerPrefs.GetString("FreeFlightScenario"));
+        slide.page = 0;
+        menu.LoadView("Home");
+        menu.LoadView("FlightSimulator");
+        Assert.Equal(1, slide.page);
+    }
+
+    [Fact]
+    public void ALanguageButtonSetsTheLanguageEverywhere()
+    {
+        MenuMaster menu = Menu.Start();
+        Menu.View<MenuViewHome>().Settings();
+        menu.ActiveMenuView.transform.Find("italian").gameObject.SendMessage("OnClick");
+        Assert.Equal("italian", Master.CurrentLanguage);
+        Assert.Equal("italian", Localization.language);
+        Assert.Equal("italian", PlayerPrefs.GetString("Language"));
+        Master.CurrentLanguage = Localization.language = "english";
+    }
+
     static string[] Rows(MenuViewShopAndMore shop) =>
         shop.gridShop.GetComponentsInChildren<StoreBox>().Select(b => b.LblTitle.text).ToArray();
 }
