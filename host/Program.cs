@@ -36,11 +36,11 @@ static class Program
                 case "key": Input.TapKey(Key(w[1])); EngineLoop.Run(2); break;
                 case "hold": Input.SetKey(Key(w[1]), true); break;
                 case "release": Input.SetKey(Key(w[1]), false); break;
-                case "axis": Input.SetAxis(w[1], float.Parse(w[2])); break;
+                case "axis": Input.SetAxis(w[1], Num(w[2])); break;
                 case "click": Click(w[1], w.Length > 2 ? w[2] : null); EngineLoop.Frame(); break;
-                case "send": GameObject.Find(w[1]).SendMessage(w[2], float.Parse(w[3], System.Globalization.CultureInfo.InvariantCulture)); EngineLoop.Frame(); break;
+                case "send": GameObject.Find(w[1]).SendMessage(w[2], Num(w[3])); EngineLoop.Frame(); break;
                 case "gui": GUI.PressButton(line.Substring(4)); EngineLoop.Frame(); break;
-                case "slide": Slide(w[1], float.Parse(w[2])); EngineLoop.Frame(); break;
+                case "slide": Slide(w[1], Num(w[2])); EngineLoop.Frame(); break;
                 case "dump": EngineLoop.Dump(Console.Out); break;
                 case "prefs": PlayerPrefs.Save(); Console.Write(File.ReadAllText(Path.Combine(Application.persistentDataPath, "prefs.txt"))); break;
                 case "quit": return 0;
@@ -53,8 +53,10 @@ static class Program
 
     static KeyCode Key(string name) => (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
 
-    // A button: OnClick to the active object named so, else the public method of that name on the
-    // active view, as the scene's button wiring does.
+    static float Num(string text) => float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
+
+    // A button: OnClick to the active object named so that has one, else the public method of that
+    // name on the active view or another active script, as the scene's button wiring does.
     static void Click(string name, string arg)
     {
         GameObject button = GameObject.Find(name);
