@@ -8,7 +8,6 @@ public class UIWidget : MonoBehaviour
     [SerializeField] protected int mHeight = 100;
 
     public Color color { get => mColor; set => mColor = value; }
-    public float alpha { get => mColor.a; set => mColor.a = value; }
     public int width { get => mWidth; set => mWidth = Mathf.Max(value, 2); }
     public int height { get => mHeight; set => mHeight = Mathf.Max(value, 2); }
 }

@@ -11,16 +11,12 @@ namespace Rewired
         internal Player() { }
 
         public bool GetButton(string actionName) => GetButton(Id(actionName));
-        public bool GetButtonDown(string actionName) => GetButtonDown(Id(actionName));
-        public bool GetButtonUp(string actionName) => GetButtonUp(Id(actionName));
         public float GetAxis(string actionName) => GetAxis(Id(actionName));
-        public float GetAxisRaw(string actionName) => GetAxisRaw(Id(actionName));
 
         // An action also answers to the host's input axis of its name (`axis NAME VALUE`), as a gamepad would feed it.
         public bool GetButton(int actionId) => Fed(actionId, out ReInput.State s) && (s.held || s.axis != 0f) || AnyKey(actionId, Input.GetKey) || Named(actionId, Input.GetButton);
         public bool GetButtonDown(int actionId) => Fed(actionId, out ReInput.State s) && s.held && Fresh(s) || AnyKey(actionId, Input.GetKeyDown) || Named(actionId, Input.GetButtonDown);
         public bool GetButtonUp(int actionId) => Fed(actionId, out ReInput.State s) && !s.held && Fresh(s) || AnyKey(actionId, Input.GetKeyUp) || Named(actionId, Input.GetButtonUp);
-        public float GetAxisRaw(int actionId) => GetAxis(actionId);
         public float GetAxis(int actionId)
         {
             float v = Fed(actionId, out ReInput.State s) ? s.axis + (s.held ? 1f : 0f) : 0f;

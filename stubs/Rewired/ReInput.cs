@@ -80,10 +80,6 @@ namespace Rewired
         public static void SetAxis(string action, float value) => SetAxis(mapping.GetOrAdd(action).id, value);
         public static void SetAxis(int actionId, float value) => GetState(actionId).axis = Mathf.Clamp(value, -1f, 1f);
 
-        // Stand-in only: binds a keyboard key to an action (shown by the keyboard maps, read as a press).
-        public static void BindKey(string action, KeyCode key, Pole pole = Pole.Positive)
-            => keyboardMaps.Add(new ActionElementMap(mapping.GetOrAdd(action).id, key, pole));
-
         // Stand-in only: forgets what was fed and the keys bound since, for a clean start (tests).
         public static void ResetInput()
         {

@@ -11,8 +11,6 @@ namespace GameAnalyticsSDK
         public static readonly List<string> DesignEvents = new List<string>();
 
         public static void NewDesignEvent(string eventName) => Record(eventName);
-        public static void NewDesignEvent(string eventName, float eventValue)
-            => Record(eventName + ":" + eventValue.ToString(CultureInfo.InvariantCulture));
 
         private static void Record(string e)
         {

@@ -31,7 +31,6 @@ namespace Heyzap
 
     public class HZBannerShowOptions : HZShowOptions
     {
-        public const string POSITION_TOP = "top";
         public const string POSITION_BOTTOM = "bottom";
         public string Position = POSITION_BOTTOM;
     }
@@ -40,10 +39,7 @@ namespace Heyzap
     public static class HZInterstitialAd
     {
         private static AdDisplayListener listener;
-        public static void SetDisplayListener(AdDisplayListener l) => listener = l;
         public static bool IsAvailable(string tag = null) => false;
-        public static void Fetch(string tag = null) { tag = tag ?? "default"; HeyzapAds.Record("HZInterstitialAd.Fetch " + tag); listener?.Invoke("fetch_failed", tag); }
-        public static void Show(string tag = null) => ShowWithOptions(new HZShowOptions { Tag = tag ?? "default" });
         public static void ShowWithOptions(HZShowOptions options)
         {
             string tag = options?.Tag ?? "default";
@@ -56,7 +52,6 @@ namespace Heyzap
     public static class HZBannerAd
     {
         private static AdDisplayListener listener;
-        public static void SetDisplayListener(AdDisplayListener l) => listener = l;
         public static void ShowWithOptions(HZBannerShowOptions options)
         {
             options = options ?? new HZBannerShowOptions();

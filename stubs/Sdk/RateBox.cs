@@ -58,8 +58,6 @@ namespace PaperPlaneTools
             statistics.sessionsCount++;
         }
 
-        public void IncrementCustomCounter() => statistics.customEventsCount++;
-
         public bool CheckConditionsAreMet()
         {
             return sessionCounted && !statistics.dialogIsRated && !statistics.dialogIsRejected

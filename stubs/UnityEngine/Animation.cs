@@ -9,22 +9,12 @@ namespace UnityEngine
 {
     public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
     public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-    public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
     public enum AnimationBlendMode { Blend = 0, Additive = 1 }
-    public enum AnimationCullingType { AlwaysAnimate = 0, BasedOnRenderers = 1 }
 
     public class AnimationClip : Object
     {
         public AnimationClip() { name = ""; }
         public float length { get; set; } = 1f;
-        public float frameRate { get; set; } = 60f;
-        public WrapMode wrapMode { get; set; }
-        public bool legacy { get; set; } = true;
-        public bool empty => false;
-        public Bounds localBounds { get; set; }
-        public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve) { }
-        public void ClearCurves() { }
-        public void EnsureQuaternionContinuity() { }
         public void SampleAnimation(GameObject go, float time) { }
     }
 
@@ -42,9 +32,6 @@ namespace UnityEngine
         public AnimationBlendMode blendMode { get; set; }
         public float length => clip != null ? clip.length : 1f;
         public float normalizedTime { get { return length > 0 ? time / length : 0f; } set { time = value * length; } }
-        public float normalizedSpeed { get { return length > 0 ? speed / length : 0f; } set { speed = value * length; } }
-        public void AddMixingTransform(Transform mix, bool recursive = true) { }
-        public void RemoveMixingTransform(Transform mix) { }
 
         internal void Advance(float dt)
         {
@@ -71,10 +58,6 @@ namespace UnityEngine
         public AnimationClip clip { get; set; }
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
-        public bool animatePhysics { get; set; }
-        public AnimationCullingType cullingType { get; set; }
-        public Bounds localBounds { get; set; }
-        public bool isPlaying => states.Any(s => s.enabled);
 
         /// <summary>The state of that name; a missing one is made (one second long) as the clip is missing art.</summary>
         public AnimationState this[string name]
@@ -88,16 +71,7 @@ namespace UnityEngine
             }
         }
         public IEnumerator GetEnumerator() => states.ToArray().GetEnumerator();
-        public int GetClipCount() => states.Count;
-        public AnimationClip GetClip(string name) => states.FirstOrDefault(s => s.name == name)?.clip;
-        public void AddClip(AnimationClip c, string newName) { AnimationState s = this[newName]; s.clip = c; }
-        public void AddClip(AnimationClip c, string newName, int firstFrame, int lastFrame, bool addLoopFrame = false) => AddClip(c, newName);
-        public void RemoveClip(string name) => states.RemoveAll(s => s.name == name);
-        public void RemoveClip(AnimationClip c) => states.RemoveAll(s => s.clip == c);
 
-        string DefaultName => clip != null ? clip.name : states.Count > 0 ? states[0].name : null;
-        public bool Play() => Play(PlayMode.StopSameLayer);
-        public bool Play(PlayMode mode) { string n = DefaultName; return n != null && Play(n, mode); }
         public bool Play(string animation) => Play(animation, PlayMode.StopSameLayer);
         public bool Play(string animation, PlayMode mode)
         {
@@ -107,26 +81,14 @@ namespace UnityEngine
             s.enabled = true; s.weight = 1f;
             return true;
         }
-        public void CrossFade(string animation) => Play(animation);
-        public void CrossFade(string animation, float fadeLength) => Play(animation);
-        public void CrossFade(string animation, float fadeLength, PlayMode mode) => Play(animation, mode);
         public void Blend(string animation) => Blend(animation, 1f, 0.3f);
-        public void Blend(string animation, float targetWeight) => Blend(animation, targetWeight, 0.3f);
         public void Blend(string animation, float targetWeight, float fadeLength)
         {
             AnimationState s = this[animation];
             if (s == null) return;
             s.enabled = true; s.weight = targetWeight;
         }
-        public AnimationState PlayQueued(string animation, QueueMode queue = QueueMode.CompleteOthers, PlayMode mode = PlayMode.StopSameLayer) { Play(animation, mode); return this[animation]; }
-        public AnimationState CrossFadeQueued(string animation, float fadeLength = 0.3f, QueueMode queue = QueueMode.CompleteOthers, PlayMode mode = PlayMode.StopSameLayer) => PlayQueued(animation, queue, mode);
-        public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.time = 0f; s.weight = 0f; } }
-        public void Stop(string name) { AnimationState s = states.FirstOrDefault(x => x.name == name); if (s != null) { s.enabled = false; s.time = 0f; s.weight = 0f; } }
-        public void Rewind() { foreach (AnimationState s in states) s.time = 0f; }
-        public void Rewind(string name) { AnimationState s = states.FirstOrDefault(x => x.name == name); if (s != null) s.time = 0f; }
         public bool IsPlaying(string name) => states.Any(s => s.name == name && s.enabled);
-        public void Sample() { }
-        public void SyncLayer(int layer) { }
 
         internal override void EngineEnable() { if (playAutomatically && clip != null) Play(clip.name); }
         internal override void OnCloned()

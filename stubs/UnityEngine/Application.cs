@@ -20,10 +20,7 @@ namespace UnityEngine
         ChineseSimplified, ChineseTraditional, Unknown, Hungarian = Hugarian
     }
     public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
-    public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
     public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0, InversedLarge = 1, Small = 2, InversedSmall = 3 }
-    public enum CursorLockMode { None = 0, Locked = 1, Confined = 2 }
-    public enum DeviceType { Unknown = 0, Handheld = 1, Console = 2, Desktop = 3 }
 
     public static class Application
     {
@@ -41,34 +38,15 @@ namespace UnityEngine
                 return dir;
             }
         }
-        public static string temporaryCachePath => Path.Combine(Path.GetTempPath(), "flightgame");
-        public static string dataPath => AppContext.BaseDirectory;
-        public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static SystemLanguage systemLanguage => SystemLanguage.English;
         public static NetworkReachability internetReachability =>
             string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_WEB_DIR")) ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
         public static bool isPlaying => true;
-        public static bool isEditor => false;
-        public static bool isMobilePlatform => false;
-        public static bool isFocused => true;
         public static string productName => "flightgame";
-        public static string companyName => "";
-        public static string identifier => "com.flightgame";
-        public static string bundleIdentifier => identifier;
-        public static string version => "1.0";
-        public static string unityVersion => "stand-in";
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-        public static SystemLanguage language => systemLanguage;
         public static void OpenURL(string url) { OpenedURLs.Add(url); Debug.Log("OpenURL: " + url); }
         public static void Quit() { EngineLoop.QuitRequested = true; }
-        public static void Quit(int exitCode) { Quit(); }
         [Obsolete] public static string loadedLevelName => SceneManagement.SceneManager.GetActiveScene().name;
-        [Obsolete] public static int loadedLevel => SceneManagement.SceneManager.GetActiveScene().buildIndex;
-        [Obsolete] public static void LoadLevel(string name) => SceneManagement.SceneManager.LoadScene(name);
-        [Obsolete] public static void LoadLevel(int index) => SceneManagement.SceneManager.LoadScene(index);
-        [Obsolete] public static AsyncOperation LoadLevelAsync(string name) => SceneManagement.SceneManager.LoadSceneAsync(name);
     }
 
     public static class Screen
@@ -76,15 +54,7 @@ namespace UnityEngine
         public static int width => 1280;
         public static int height => 720;
         public static float dpi => 160f;
-        public static bool fullScreen { get; set; } = true;
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
-        public static bool autorotateToPortrait { get; set; }
-        public static bool autorotateToPortraitUpsideDown { get; set; }
-        public static bool autorotateToLandscapeLeft { get; set; } = true;
-        public static bool autorotateToLandscapeRight { get; set; } = true;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static void SetResolution(int w, int h, bool full) { }
-        public static Rect safeArea => new Rect(0, 0, width, height);
     }
 
     public static class SleepTimeout
@@ -103,28 +73,6 @@ namespace UnityEngine
         public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle style) { ActivityIndicatorStyle = style; }
         public static void StartActivityIndicator() { ActivityIndicatorShown = true; }
         public static void StopActivityIndicator() { ActivityIndicatorShown = false; }
-        public static void Vibrate() { Vibrations++; }
     }
 
-    public static class SystemInfo
-    {
-        public static string deviceUniqueIdentifier => "stand-in-device";
-        public static string deviceModel => "PC";
-        public static string deviceName => Environment.MachineName;
-        public static DeviceType deviceType => DeviceType.Desktop;
-        public static string operatingSystem => Environment.OSVersion.ToString();
-        public static int systemMemorySize => 4096;
-        public static int graphicsMemorySize => 1024;
-        public static string graphicsDeviceName => "none";
-        public static int processorCount => Environment.ProcessorCount;
-        public static bool supportsImageEffects => true;
-        public static bool supportsRenderTextures => true;
-        public static bool supportsShadows => true;
-    }
-
-    public static class Cursor
-    {
-        public static bool visible { get; set; } = true;
-        public static CursorLockMode lockState { get; set; }
-    }
 }

@@ -4,9 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum AudioRolloffMode { Logarithmic = 0, Linear = 1, Custom = 2 }
-    public enum AudioVelocityUpdateMode { Auto = 0, Fixed = 1, Dynamic = 2 }
-    public enum AudioDataLoadState { Unloaded = 0, Loading = 1, Loaded = 2, Failed = 3 }
 
     public class AudioClip : Object
     {
@@ -17,11 +14,6 @@ namespace UnityEngine
         public int samples { get; private set; }
         public int channels { get; private set; } = 1;
         public int frequency { get; private set; } = 44100;
-        public AudioDataLoadState loadState => AudioDataLoadState.Loaded;
-        public bool LoadAudioData() => true;
-        public bool UnloadAudioData() => true;
-        public bool GetData(float[] data, int offset) => true;
-        public bool SetData(float[] data, int offset) => true;
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
             new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, length = frequency > 0 ? (float)lengthSamples / frequency : 0f };
         /// <summary>A missing clip's placeholder: one second of silence.</summary>
@@ -44,36 +36,17 @@ namespace UnityEngine
         float vol = 1f;
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
         public float time { get; set; }
-        public int timeSamples { get { return clip == null ? 0 : (int)(time * clip.frequency); } set { if (clip != null) time = (float)value / clip.frequency; } }
-        public float panStereo { get; set; }
-        public float spatialBlend { get; set; }
-        public float reverbZoneMix { get; set; } = 1f;
-        public int priority { get; set; } = 128;
         public float dopplerLevel { get; set; } = 1f;
-        public float spread { get; set; }
-        public float minDistance { get; set; } = 1f;
-        public float maxDistance { get; set; } = 500f;
-        public AudioRolloffMode rolloffMode { get; set; }
-        public AudioVelocityUpdateMode velocityUpdateMode { get; set; }
-        public bool bypassEffects { get; set; }
-        public bool bypassListenerEffects { get; set; }
-        public bool bypassReverbZones { get; set; }
-        public bool ignoreListenerVolume { get; set; }
         public bool ignoreListenerPause { get; set; }
         public bool isPlaying => playing && !paused || oneShotsUntil > Time.time;
         /// <summary>Stand-in only: the clips given to PlayOneShot, newest last.</summary>
         public readonly List<AudioClip> OneShots = new List<AudioClip>();
 
         public void Play() { if (clip == null) return; if (!paused) time = 0f; playing = true; paused = false; }
-        public void Play(ulong delay) => Play();
-        public void PlayDelayed(float delay) => Play();
-        public void PlayScheduled(double time) => Play();
         public void Stop() { playing = false; paused = false; time = 0f; oneShotsUntil = -1f; }
         public void Pause() { if (playing) paused = true; }
-        public void UnPause() { paused = false; }
         public void PlayOneShot(AudioClip c) => PlayOneShot(c, 1f);
         public void PlayOneShot(AudioClip c, float volumeScale)
         {
@@ -81,10 +54,6 @@ namespace UnityEngine
             OneShots.Add(c);
             oneShotsUntil = Math.Max(oneShotsUntil, Time.time + c.length / Math.Max(0.01f, Math.Abs(pitch)));
         }
-        public static void PlayClipAtPoint(AudioClip c, Vector3 position) { }
-        public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume) { }
-        public void GetOutputData(float[] samples, int channel) { Array.Clear(samples, 0, samples.Length); }
-        public void GetSpectrumData(float[] samples, int channel, FFTWindow window) { Array.Clear(samples, 0, samples.Length); }
 
         internal override void PlaceholderDefaults() { playOnAwake = false; if (clip == null) clip = AudioClip.Blank(name); }
         internal override void EngineEnable() { if (playOnAwake && !playing) Play(); }
@@ -103,6 +72,4 @@ namespace UnityEngine
             }
         }
     }
-
-    public enum FFTWindow { Rectangular = 0, Triangle = 1, Hamming = 2, Hanning = 3, Blackman = 4, BlackmanHarris = 5 }
 }

@@ -13,8 +13,6 @@ namespace UnityEngine
         public Transform transform => go?.transform;
         internal override string GetName() => go != null ? go.name : base.GetName();
         internal override void SetName(string value) { if (go != null) go.name = value; else base.SetName(value); }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
-        public bool CompareTag(string t) => go.CompareTag(t);
         /// <summary>Engine components' own start (playOnAwake and the like); runs where Awake would.</summary>
         internal virtual void EngineAwake() { }
         internal virtual void EngineDestroy() { }
@@ -31,29 +29,15 @@ namespace UnityEngine
         public Component GetComponent(string type) => go.GetComponent(type);
         public bool TryGetComponent<T>(out T c) => go.TryGetComponent(out c);
         public T[] GetComponents<T>() => go.GetComponents<T>();
-        public void GetComponents<T>(List<T> result) => go.GetComponents(result);
-        public Component[] GetComponents(Type t) => go.GetComponents(t);
         public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
         public T GetComponentInChildren<T>(bool includeInactive) => go.GetComponentInChildren<T>(includeInactive);
-        public Component GetComponentInChildren(Type t) => go.GetComponentInChildren(t);
-        public Component GetComponentInChildren(Type t, bool includeInactive) => go.GetComponentInChildren(t, includeInactive);
         public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) => go.GetComponentsInChildren(includeInactive, result);
-        public void GetComponentsInChildren<T>(List<T> result) => go.GetComponentsInChildren(result);
-        public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) => go.GetComponentsInChildren(t, includeInactive);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-        public Component GetComponentInParent(Type t) => go.GetComponentInParent(t);
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) => go.GetComponentsInParent<T>(includeInactive);
 
-        public void SendMessage(string methodName) => go.SendMessage(methodName);
         public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
-        public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, options);
         public void SendMessage(string methodName, object value, SendMessageOptions options) => go.SendMessage(methodName, value, options);
-        public void BroadcastMessage(string methodName) => go.BroadcastMessage(methodName);
-        public void BroadcastMessage(string methodName, object parameter) => go.BroadcastMessage(methodName, parameter);
         public void BroadcastMessage(string methodName, SendMessageOptions options) => go.BroadcastMessage(methodName, options);
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => go.BroadcastMessage(methodName, parameter, options);
         public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessageUpwards(methodName, value, options);
     }
 
@@ -71,14 +55,11 @@ namespace UnityEngine
                 if (go != null && awoken && go.IsLive && !destroyed) EngineLoop.EnabledChanged(this, value);
             }
         }
-        public bool isActiveAndEnabled => enabledField && go != null && go.IsLive;
     }
 
     public class MonoBehaviour : Behaviour
     {
         internal bool started;
-        public bool useGUILayout { get; set; } = true;
-        public static void print(object message) => Debug.Log(message);
 
         public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.StartCoroutine(this, routine, null);
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
@@ -88,9 +69,6 @@ namespace UnityEngine
             if (!found) Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
             return r == null ? null : EngineLoop.StartCoroutine(this, r, methodName);
         }
-        [Obsolete] public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
-        public void StopCoroutine(IEnumerator routine) => EngineLoop.StopCoroutines(this, c => c.routine == routine);
-        public void StopCoroutine(Coroutine routine) => EngineLoop.StopCoroutines(this, c => c == routine);
         public void StopCoroutine(string methodName) => EngineLoop.StopCoroutines(this, c => c.methodName == methodName);
         public void StopAllCoroutines() => EngineLoop.StopCoroutines(this, c => true);
 
@@ -98,7 +76,5 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) => EngineLoop.AddInvoke(this, methodName, time, repeatRate);
         public void CancelInvoke() => EngineLoop.CancelInvoke(this, null);
         public void CancelInvoke(string methodName) => EngineLoop.CancelInvoke(this, methodName);
-        public bool IsInvoking() => EngineLoop.IsInvoking(this, null);
-        public bool IsInvoking(string methodName) => EngineLoop.IsInvoking(this, methodName);
     }
 }

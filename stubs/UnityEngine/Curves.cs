@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         public float time, value, inTangent, outTangent;
         public Keyframe(float time, float value) { this.time = time; this.value = value; inTangent = outTangent = 0f; tangentMode = 0; }
-        public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; tangentMode = 0; }
         public int tangentMode;
     }
 
@@ -21,10 +20,6 @@ namespace UnityEngine
         public AnimationCurve() { }
         public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
         public Keyframe[] keys { get { return k.ToArray(); } set { k = (value ?? new Keyframe[0]).OrderBy(x => x.time).ToList(); } }
-        public int length => k.Count;
-        public Keyframe this[int index] => k[index];
-        public WrapMode preWrapMode { get; set; } = WrapMode.ClampForever;
-        public WrapMode postWrapMode { get; set; } = WrapMode.ClampForever;
         public float Evaluate(float t)
         {
             if (k.Count == 0) return 0f;
@@ -38,19 +33,6 @@ namespace UnityEngine
                 }
             return k[k.Count - 1].value;
         }
-        public int AddKey(float time, float value) => AddKey(new Keyframe(time, value));
-        public int AddKey(Keyframe key)
-        {
-            if (k.Any(x => x.time == key.time)) return -1;
-            k.Add(key); k = k.OrderBy(x => x.time).ToList();
-            return k.IndexOf(key);
-        }
-        public int MoveKey(int index, Keyframe key) { k.RemoveAt(index); return AddKey(key); }
-        public void RemoveKey(int index) => k.RemoveAt(index);
-        public void SmoothTangents(int index, float weight) { }
-        public static AnimationCurve Linear(float t0, float v0, float t1, float v1) => new AnimationCurve(new Keyframe(t0, v0), new Keyframe(t1, v1));
-        public static AnimationCurve EaseInOut(float t0, float v0, float t1, float v1) => Linear(t0, v0, t1, v1);
-        public static AnimationCurve Constant(float t0, float t1, float v) => Linear(t0, v, t1, v);
     }
 
     [Serializable] public struct GradientColorKey { public Color color; public float time; public GradientColorKey(Color c, float t) { color = c; time = t; } }
@@ -62,10 +44,7 @@ namespace UnityEngine
     {
         GradientColorKey[] ck = { new GradientColorKey(Color.white, 0f), new GradientColorKey(Color.white, 1f) };
         GradientAlphaKey[] ak = { new GradientAlphaKey(1f, 0f), new GradientAlphaKey(1f, 1f) };
-        public GradientColorKey[] colorKeys { get { return (GradientColorKey[])ck.Clone(); } set { ck = (value ?? new GradientColorKey[0]).OrderBy(x => x.time).ToArray(); } }
-        public GradientAlphaKey[] alphaKeys { get { return (GradientAlphaKey[])ak.Clone(); } set { ak = (value ?? new GradientAlphaKey[0]).OrderBy(x => x.time).ToArray(); } }
         public GradientMode mode { get; set; }
-        public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys) { this.colorKeys = colorKeys; this.alphaKeys = alphaKeys; }
         public Color Evaluate(float t)
         {
             Color c = Color.white;

@@ -385,7 +385,6 @@ namespace UnityEngine
             invokes.Add(new InvokeEntry { owner = owner, method = method, due = Time.time + Math.Max(0f, time), repeat = repeat });
         }
         internal static void CancelInvoke(MonoBehaviour owner, string method) => invokes.RemoveAll(e => e.owner == owner && (method == null || e.method == method));
-        internal static bool IsInvoking(MonoBehaviour owner, string method) => invokes.Any(e => e.owner == owner && (method == null || e.method == method));
 
         static void RunInvokes()
         {

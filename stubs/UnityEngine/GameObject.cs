@@ -6,7 +6,6 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
     public sealed class GameObject : Object
     {
@@ -19,7 +18,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) { this.name = name; AddComponentRaw(typeof(Transform)); EngineLoop.objects.Add(this); }
-        public GameObject(string name, params Type[] components) : this(name) { foreach (Type t in components) AddComponent(t); }
 
         public GameObject gameObject => this;
         public Transform transform => (Transform)comps[0];
@@ -29,12 +27,10 @@ namespace UnityEngine
         public bool activeSelf => activeField;
         public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
         public bool activeInHierarchy => ActiveChain;
-        public SceneManagement.Scene scene => SceneManagement.SceneManager.GetActiveScene();
         internal bool ActiveChain => !destroyed && activeField && (transform.parentT == null || transform.parentT.gameObject.ActiveChain);
         internal bool InScene => !transform.root.gameObject.isPrefabAsset;
         /// <summary>Active in the running scene (prefab assets never are).</summary>
         internal bool IsLive => ActiveChain && InScene;
-        public bool CompareTag(string t) => tagField == t;
 
         public void SetActive(bool value)
         {
@@ -43,7 +39,6 @@ namespace UnityEngine
             activeField = value;
             if (was != IsLive) EngineLoop.ActivationChanged(this, !was);
         }
-        [Obsolete] public void SetActiveRecursively(bool v) { foreach (Transform t in transform.GetComponentsInChildren<Transform>(true)) t.gameObject.activeField = v; SetActive(v); }
 
         // ---- components
         internal Component AddComponentRaw(Type t)
@@ -70,7 +65,6 @@ namespace UnityEngine
             if (IsLive && !c.destroyed) EngineLoop.Awaken(c);
             return c;
         }
-        [Obsolete] public Component AddComponent(string className) { Type t = EngineLoop.FindType(className); return t == null ? null : AddComponent(t); }
 
         internal Component Find(Type t, bool make)
         {
@@ -83,8 +77,6 @@ namespace UnityEngine
         public Component GetComponent(string type) => comps.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
         public bool TryGetComponent<T>(out T c) { c = (T)(object)Find(typeof(T), false); return c != null; }
         public T[] GetComponents<T>() => comps.Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
-        public void GetComponents<T>(List<T> result) { result.Clear(); result.AddRange(GetComponents<T>()); }
-        public Component[] GetComponents(Type t) => comps.Where(c => !c.destroyed && t.IsInstanceOfType(c)).ToArray();
 
         internal IEnumerable<GameObject> Tree(bool includeInactive)
         {
@@ -101,8 +93,6 @@ namespace UnityEngine
         }
         public T GetComponentInChildren<T>() => (T)(object)FindInChildren(typeof(T), false);
         public T GetComponentInChildren<T>(bool includeInactive) => (T)(object)FindInChildren(typeof(T), includeInactive);
-        public Component GetComponentInChildren(Type t) => FindInChildren(t, false);
-        public Component GetComponentInChildren(Type t, bool includeInactive) => FindInChildren(t, includeInactive);
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
@@ -111,16 +101,11 @@ namespace UnityEngine
             if (found.Length == 0 && placeholder && FindInChildren(typeof(T), includeInactive) is T made) found = new[] { made };
             return found;
         }
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) { result.Clear(); result.AddRange(GetComponentsInChildren<T>(includeInactive)); }
-        public void GetComponentsInChildren<T>(List<T> result) => GetComponentsInChildren(false, result);
-        public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) => Tree(includeInactive).SelectMany(g => g.GetComponents(t)).ToArray();
         internal IEnumerable<GameObject> Ancestry()
         {
             for (Transform p = transform; p != null; p = p.parentT) yield return p.gameObject;
         }
         public T GetComponentInParent<T>() { foreach (GameObject g in Ancestry()) { Component c = g.Find(typeof(T), false); if (c != null) return (T)(object)c; } return default(T); }
-        public Component GetComponentInParent(Type t) => Ancestry().Select(g => g.Find(t, false)).FirstOrDefault(c => c != null);
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) => Ancestry().Where(g => includeInactive || g.ActiveChain).SelectMany(g => g.GetComponents<T>()).ToArray();
 
         // ---- messages
         public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
@@ -139,8 +124,6 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb && !c.destroyed && EngineLoop.Message(mb, methodName, value, true)) any = true;
             return any;
         }
-        public void BroadcastMessage(string methodName) => BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string methodName, object parameter) => BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
         public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
         public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
         {
@@ -170,19 +153,6 @@ namespace UnityEngine
                 if (t != null && t.gameObject.IsLive) return t.gameObject;
             }
             return null;
-        }
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject FindGameObjectWithTag(string tag) => EngineLoop.objects.FirstOrDefault(g => g.IsLive && g.tag == tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => EngineLoop.objects.Where(g => g.IsLive && g.tag == tag).ToArray();
-        public static GameObject CreatePrimitive(PrimitiveType type)
-        {
-            var go = new GameObject(type.ToString());
-            go.AddComponent<MeshFilter>();
-            go.AddComponent<MeshRenderer>();
-            if (type == PrimitiveType.Sphere) go.AddComponent<SphereCollider>();
-            else if (type == PrimitiveType.Capsule) go.AddComponent<CapsuleCollider>();
-            else go.AddComponent<BoxCollider>();
-            return go;
         }
     }
 }

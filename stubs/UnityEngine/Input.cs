@@ -34,9 +34,6 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -73,12 +70,6 @@ namespace UnityEngine
             if (!d.TryGetValue(name, out KeyState s)) d[name] = s = new KeyState();
             if (down) { s.held = true; s.downFrame = NextFrame; } else { s.held = false; s.upFrame = NextFrame; }
         }
-        public static void SetMouse(Vector3 position, int button, bool down)
-        {
-            mousePosition = position;
-            if (button >= 0 && button <= 6) SetKey(KeyCode.Mouse0 + button, down);
-        }
-        public static void SetMouse(Vector3 position) { mousePosition = position; }
         internal static void BeginFrame()
         {
             foreach (KeyState s in keys.Values)
@@ -119,7 +110,6 @@ namespace UnityEngine
             }
             return 0f;
         }
-        public static float GetAxisRaw(string name) => GetAxis(name);
         // A named button is the key of that name, or an axis set to a non-zero value.
         static bool AxisHeld(string name) => axes.TryGetValue(name, out float v) && v != 0f;
         public static bool GetButton(string name) => AxisHeld(name) || GetKey(name);
@@ -127,21 +117,9 @@ namespace UnityEngine
         public static bool GetButtonUp(string name) => GetKeyUp(name) || axisButtons.TryGetValue(name, out KeyState s) && !s.held && s.upFrame == Time.frameCount;
 
         public static Vector3 mousePosition { get; private set; }
-        public static Vector2 mouseScrollDelta => Vector2.zero;
-        public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
         public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
         public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
-        public static bool anyKey => keys.Values.Any(s => s.held);
-        public static bool anyKeyDown => keys.Values.Any(s => s.held && s.downFrame == Time.frameCount);
         public static Touch[] touches => new Touch[0];
-        public static int touchCount => 0;
-        public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
-        public static bool touchSupported => false;
-        public static bool multiTouchEnabled { get; set; }
-        public static bool mousePresent => true;
         public static Vector3 acceleration { get; private set; }
-        public static string inputString => "";
-        public static string[] GetJoystickNames() => new string[0];
-        public static void ResetInputAxes() { axes.Clear(); axisButtons.Clear(); }
     }
 }

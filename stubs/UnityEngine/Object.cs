@@ -5,9 +5,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    [Flags]
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
-
     public class Object
     {
         static int lastId;
@@ -18,7 +15,6 @@ namespace UnityEngine
         public string name { get { return GetName(); } set { SetName(value); } }
         internal virtual string GetName() => objName ?? "";
         internal virtual void SetName(string value) { objName = value; }
-        public HideFlags hideFlags { get; set; }
         /// <summary>Copy of an asset (material, texture, clip...) for Instantiate.</summary>
         internal virtual Object CloneAsset()
         {
@@ -27,7 +23,6 @@ namespace UnityEngine
             o.objName = name + "(Clone)";
             return o;
         }
-        public int GetInstanceID() => instanceId;
 
         static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
         public static implicit operator bool(Object o) => !IsNull(o);
@@ -44,17 +39,13 @@ namespace UnityEngine
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if (!IsNull(obj)) EngineLoop.ScheduleDestroy(obj, t); }
         public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) EngineLoop.DestroyNow(obj); }
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { DestroyImmediate(obj); }
-        public static void DestroyObject(Object obj) { Destroy(obj); }
         public static void DontDestroyOnLoad(Object obj)
         {
             GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
             if (go != null) go.transform.root.gameObject.dontDestroy = true;
         }
 
-        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
         public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
-        public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
         public static Object[] FindObjectsOfType(Type type)
         {
             var list = new List<Object>();
@@ -69,13 +60,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, null, null, false);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Clone(original, position, rotation, null, true);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Cloner.Clone(original, position, rotation, parent, true);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, null, null, parent, false);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Cloner.Clone(original, null, null, parent, worldPositionStays);
         public static Object Instantiate(Object original) => Cloner.Clone(original, null, null, null, false);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, position, rotation, null, true);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Cloner.Clone(original, position, rotation, parent, true);
-        public static Object Instantiate(Object original, Transform parent) => Cloner.Clone(original, null, null, parent, false);
-        public static Object Instantiate(Object original, Transform parent, bool worldPositionStays) => Cloner.Clone(original, null, null, parent, worldPositionStays);
     }
 }

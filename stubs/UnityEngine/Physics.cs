@@ -8,8 +8,6 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
-    public enum RigidbodyInterpolation { None = 0, Interpolate = 1, Extrapolate = 2 }
-    public enum CollisionDetectionMode { Discrete = 0, Continuous = 1, ContinuousDynamic = 2, ContinuousSpeculative = 3 }
     [Flags]
     public enum RigidbodyConstraints
     {
@@ -17,26 +15,6 @@ namespace UnityEngine
         FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
     }
     public enum QueryTriggerInteraction { UseGlobal = 0, Ignore = 1, Collide = 2 }
-
-    public struct LayerMask
-    {
-        static readonly Dictionary<string, int> names = new Dictionary<string, int> {
-            { "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 } };
-        int mask;
-        public int value { get { return mask; } set { mask = value; } }
-        public static implicit operator int(LayerMask m) => m.mask;
-        public static implicit operator LayerMask(int i) => new LayerMask { mask = i };
-        /// <summary>The project's own layer names are lost with it: a new name gets the next free user layer (8..31).</summary>
-        public static int NameToLayer(string name)
-        {
-            if (string.IsNullOrEmpty(name)) return -1;
-            if (names.TryGetValue(name, out int l)) return l;
-            for (int i = 8; i < 32; i++) if (!names.ContainsValue(i)) { names[name] = i; return i; }
-            return -1;
-        }
-        public static string LayerToName(int layer) => names.FirstOrDefault(kv => kv.Value == layer).Key ?? "";
-        public static int GetMask(params string[] layerNames) { int m = 0; foreach (string n in layerNames) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; } return m; }
-    }
 
     public struct ContactPoint
     {
@@ -50,14 +28,9 @@ namespace UnityEngine
     public class Collision
     {
         public Collider collider { get; internal set; }
-        public GameObject gameObject => collider != null ? collider.gameObject : null;
-        public Transform transform => collider != null ? collider.transform : null;
-        public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
         public Vector3 relativeVelocity { get; internal set; }
         public Vector3 impulse { get; internal set; }
         public ContactPoint[] contacts { get; internal set; } = new ContactPoint[0];
-        public int contactCount => contacts.Length;
-        public ContactPoint GetContact(int i) => contacts[i];
     }
 
     public struct RaycastHit
@@ -66,18 +39,13 @@ namespace UnityEngine
         public Vector3 normal { get; set; }
         public float distance { get; set; }
         public Collider collider { get; internal set; }
-        public Transform transform => collider != null ? collider.transform : null;
-        public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
-        public Vector2 textureCoord => Vector2.zero;
-        public int triangleIndex => -1;
-        public Vector3 barycentricCoordinate => Vector3.zero;
     }
 
     public class Rigidbody : Component
     {
         internal Vector3 forceAccel, deltaV, torqueAccel, torque, deltaW, angImpulse;
         Vector3 v, w, com, inertia = Vector3.one;
-        bool comSet, inertiaSet;
+        bool inertiaSet;
         float m = 1f;
         public Vector3 velocity { get { return v; } set { v = value; } }
         public Vector3 angularVelocity { get { return w; } set { w = value; } }
@@ -87,24 +55,12 @@ namespace UnityEngine
         public bool useGravity { get; set; } = true;
         public bool isKinematic { get; set; }
         public bool detectCollisions { get; set; } = true;
-        public bool freezeRotation { get { return (constraints & RigidbodyConstraints.FreezeRotation) == RigidbodyConstraints.FreezeRotation; } set { constraints = value ? constraints | RigidbodyConstraints.FreezeRotation : constraints & ~RigidbodyConstraints.FreezeRotation; } }
         public RigidbodyConstraints constraints { get; set; }
-        public RigidbodyInterpolation interpolation { get; set; }
-        public CollisionDetectionMode collisionDetectionMode { get; set; }
         public float maxAngularVelocity { get; set; } = 7f;
-        public float maxDepenetrationVelocity { get; set; } = 1e10f;
-        public float sleepThreshold { get; set; } = 0.005f;
-        public int solverIterations { get; set; } = 6;
-        public Vector3 centerOfMass { get { return com; } set { com = value; comSet = true; } }
         public Vector3 worldCenterOfMass => transform.TransformPoint(com);
         public Vector3 inertiaTensor { get { return inertiaSet ? inertia : DefaultInertia(); } set { inertia = value; inertiaSet = true; } }
         public Quaternion inertiaTensorRotation { get; set; } = Quaternion.identity;
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-        public void ResetCenterOfMass() { com = Vector3.zero; comSet = false; }
-        public void ResetInertiaTensor() { inertiaSet = false; }
-        public void SetDensity(float density) { }
-        public bool IsSleeping() => false;
         public void Sleep() { v = w = Vector3.zero; }
         public void WakeUp() { }
 
@@ -127,19 +83,14 @@ namespace UnityEngine
             instant = mode == ForceMode.Impulse || mode == ForceMode.VelocityChange;
             return mode == ForceMode.Force || mode == ForceMode.Impulse ? f / mass : f;
         }
-        public void AddForce(Vector3 force) => AddForce(force, ForceMode.Force);
         public void AddForce(Vector3 force, ForceMode mode)
         {
             Vector3 a = Linear(force, mode, m, out bool instant);
             if (instant) deltaV += a; else forceAccel += a;
         }
-        public void AddForce(float x, float y, float z) => AddForce(new Vector3(x, y, z), ForceMode.Force);
         public void AddForce(float x, float y, float z, ForceMode mode) => AddForce(new Vector3(x, y, z), mode);
-        public void AddRelativeForce(Vector3 force) => AddForce(transform.TransformDirection(force), ForceMode.Force);
         public void AddRelativeForce(Vector3 force, ForceMode mode) => AddForce(transform.TransformDirection(force), mode);
-        public void AddRelativeForce(float x, float y, float z) => AddRelativeForce(new Vector3(x, y, z), ForceMode.Force);
         public void AddRelativeForce(float x, float y, float z, ForceMode mode) => AddRelativeForce(new Vector3(x, y, z), mode);
-        public void AddTorque(Vector3 t) => AddTorque(t, ForceMode.Force);
         public void AddTorque(Vector3 t, ForceMode mode)
         {
             switch (mode)
@@ -150,11 +101,7 @@ namespace UnityEngine
                 default: deltaW += t; break;
             }
         }
-        public void AddTorque(float x, float y, float z) => AddTorque(new Vector3(x, y, z), ForceMode.Force);
-        public void AddTorque(float x, float y, float z, ForceMode mode) => AddTorque(new Vector3(x, y, z), mode);
-        public void AddRelativeTorque(Vector3 t) => AddTorque(transform.TransformDirection(t), ForceMode.Force);
         public void AddRelativeTorque(Vector3 t, ForceMode mode) => AddTorque(transform.TransformDirection(t), mode);
-        public void AddRelativeTorque(float x, float y, float z) => AddRelativeTorque(new Vector3(x, y, z), ForceMode.Force);
         public void AddRelativeTorque(float x, float y, float z, ForceMode mode) => AddRelativeTorque(new Vector3(x, y, z), mode);
         public void AddForceAtPosition(Vector3 force, Vector3 position) => AddForceAtPosition(force, position, ForceMode.Force);
         public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode)
@@ -162,24 +109,7 @@ namespace UnityEngine
             AddForce(force, mode);
             AddTorque(Vector3.Cross(position - worldCenterOfMass, force), mode == ForceMode.Acceleration ? ForceMode.Force : mode == ForceMode.VelocityChange ? ForceMode.Impulse : mode);
         }
-        public void AddExplosionForce(float force, Vector3 position, float radius, float upwards = 0f, ForceMode mode = ForceMode.Force)
-        {
-            Vector3 d = worldCenterOfMass - position;
-            float dist = d.magnitude;
-            if (radius > 0 && dist > radius) return;
-            float k = radius > 0 ? 1f - dist / radius : 1f;
-            AddForce((d.sqrMagnitude > 0 ? d.normalized : Vector3.up) * force * k + Vector3.up * upwards * force * k * 0f, mode);
-        }
         public Vector3 GetPointVelocity(Vector3 worldPoint) => v + Vector3.Cross(w, worldPoint - worldCenterOfMass);
-        public Vector3 GetRelativePointVelocity(Vector3 relativePoint) => GetPointVelocity(transform.TransformPoint(relativePoint));
-        public void MovePosition(Vector3 p) { transform.position = p; }
-        public void MoveRotation(Quaternion r) { transform.rotation = r; }
-        public Vector3 ClosestPointOnBounds(Vector3 p)
-        {
-            var cols = gameObject.GetComponentsInChildren<Collider>();
-            return cols.Length == 0 ? transform.position : cols.Select(c => c.bounds.ClosestPoint(p)).OrderBy(q => (q - p).sqrMagnitude).First();
-        }
-        public bool SweepTest(Vector3 direction, out RaycastHit hit, float maxDistance = float.PositiveInfinity) => Physics.Raycast(worldCenterOfMass, direction, out hit, maxDistance);
 
         // ---- the solver's view
         Vector3? stepInertia;   // the inertia for the step under way (the colliders are measured once per step)
@@ -244,7 +174,6 @@ namespace UnityEngine
         bool enabledField = true;
         public bool enabled { get { return enabledField; } set { enabledField = value; } }
         public bool isTrigger { get; set; }
-        public float contactOffset { get; set; } = 0.01f;
         public Rigidbody attachedRigidbody => gameObject.GetComponentInParent<Rigidbody>();
         /// <summary>World axis-aligned box around the collider.</summary>
         public virtual Bounds bounds => Box(Vector3.zero, Vector3.one);
@@ -256,9 +185,6 @@ namespace UnityEngine
                 b.Encapsulate(transform.TransformPoint(center + new Vector3((i & 1) == 0 ? -e.x : e.x, (i & 2) == 0 ? -e.y : e.y, (i & 4) == 0 ? -e.z : e.z)));
             return b;
         }
-        public Vector3 ClosestPoint(Vector3 p) => bounds.ClosestPoint(p);
-        public Vector3 ClosestPointOnBounds(Vector3 p) => bounds.ClosestPoint(p);
-        public bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) => Physics.RayCollider(this, ray, maxDistance, out hit);
         internal bool Live => enabledField && !destroyed && gameObject.IsLive;
     }
 
@@ -267,32 +193,6 @@ namespace UnityEngine
         public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
         public override Bounds bounds => Box(center, size);
-    }
-    public class SphereCollider : Collider
-    {
-        public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
-        public override Bounds bounds
-        {
-            get { Vector3 s = transform.lossyScale; float r = radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); return new Bounds(transform.TransformPoint(center), Vector3.one * 2f * r); }
-        }
-    }
-    public class CapsuleCollider : Collider
-    {
-        public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
-        public float height { get; set; } = 2f;
-        public int direction { get; set; } = 1;
-        public override Bounds bounds
-        {
-            get { Vector3 s = Vector3.one * radius * 2f; s[direction] = Math.Max(height, radius * 2f); return Box(center, s); }
-        }
-    }
-    public class MeshCollider : Collider
-    {
-        public Mesh sharedMesh { get; set; }
-        public bool convex { get; set; }
-        public override Bounds bounds => sharedMesh != null && sharedMesh.vertexCount > 0 ? Box(sharedMesh.bounds.center, sharedMesh.bounds.size) : Box(Vector3.zero, Vector3.one);
     }
 
     /// <summary>The missing terrain: an endless flat ground whose top is at height 0.</summary>
@@ -325,9 +225,6 @@ namespace UnityEngine
         public float radius { get; set; } = 0.5f;
         public float suspensionDistance { get; set; } = 0.3f;
         public JointSpring suspensionSpring { get; set; } = new JointSpring { spring = 35000f, damper = 4500f, targetPosition = 0.5f };
-        public float forceAppPointDistance { get; set; }
-        public float mass { get; set; } = 20f;
-        public float wheelDampingRate { get; set; } = 0.25f;
         public float motorTorque { get; set; }
         public float brakeTorque { get; set; }
         public float steerAngle { get; set; }
@@ -338,7 +235,6 @@ namespace UnityEngine
         public float rpm { get; private set; }
         WheelHit hit;
         float compression, lastCompression = -1f;
-        public void ConfigureVehicleSubsteps(float speedThreshold, int stepsBelowThreshold, int stepsAboveThreshold) { }
         public bool GetGroundHit(out WheelHit h) { h = hit; return isGrounded; }
         public override Bounds bounds { get { Vector3 p; Quaternion q; GetWorldPose(out p, out q); return new Bounds(p, Vector3.one * radius * 2f); } }
         public void GetWorldPose(out Vector3 pos, out Quaternion quat)
@@ -428,11 +324,6 @@ namespace UnityEngine
         public Vector3 anchor { get; set; }
         public Vector3 connectedAnchor { get; set; }
         public bool autoConfigureConnectedAnchor { get; set; } = true;
-        public Vector3 axis { get; set; } = Vector3.right;
-        public float breakForce { get; set; } = float.PositiveInfinity;
-        public float breakTorque { get; set; } = float.PositiveInfinity;
-        public bool enableCollision { get; set; }
-        public bool enablePreprocessing { get; set; } = true;
         internal virtual void Apply(Rigidbody body, float dt) { }
         internal Vector3 OtherAnchor() => connectedBody != null
             ? (autoConfigureConnectedAnchor ? connectedBody.transform.position : connectedBody.transform.TransformPoint(connectedAnchor))
@@ -446,7 +337,6 @@ namespace UnityEngine
         public float damper { get; set; } = 0.2f;
         public float minDistance { get; set; }
         public float maxDistance { get; set; }
-        public float tolerance { get; set; } = 0.025f;
         internal override void Apply(Rigidbody body, float dt)
         {
             Vector3 a = transform.TransformPoint(anchor), b = OtherAnchor(), d = b - a;
@@ -465,14 +355,8 @@ namespace UnityEngine
     public static class Physics
     {
         public const int DefaultRaycastLayers = ~(1 << 2);
-        public const int AllLayers = ~0;
-        public const int IgnoreRaycastLayer = 1 << 2;
         public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
         public static bool queriesHitTriggers { get; set; } = true;
-        public static bool autoSimulation { get; set; } = true;
-        public static float defaultContactOffset { get; set; } = 0.01f;
-        public static float bounceThreshold { get; set; } = 2f;
-        public static int defaultSolverIterations { get; set; } = 6;
         static Collider ground;
         /// <summary>The ground's collider: on a hidden object named "runway", layer 15 (the game's terrain layer).</summary>
         internal static Collider Ground
@@ -494,10 +378,6 @@ namespace UnityEngine
             gravity = new Vector3(0, -9.81f, 0); queriesHitTriggers = true;
             triggerPairs.Clear(); pairColliders.Clear(); grounded.Clear();
         }
-
-        public static void IgnoreCollision(Collider a, Collider b, bool ignore = true) { }
-        public static void IgnoreLayerCollision(int a, int b, bool ignore = true) { }
-        public static bool GetIgnoreLayerCollision(int a, int b) => false;
 
         static List<Collider> LiveColliders()
         {
@@ -678,27 +558,11 @@ namespace UnityEngine
             }
             return hits.OrderBy(h => h.distance).ToArray();
         }
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
-            => RaycastAll(new Ray(origin, direction), maxDistance, layerMask, q);
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
         {
             var all = RaycastAll(ray, maxDistance, layerMask, q);
             hit = all.Length > 0 ? all[0] : default(RaycastHit);
             return all.Length > 0;
         }
-        public static bool Raycast(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) => Raycast(ray, out _, maxDistance, layerMask, q);
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
-            => Raycast(new Ray(origin, direction), out hit, maxDistance, layerMask, q);
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
-            => Raycast(new Ray(origin, direction), out _, maxDistance, layerMask, q);
-        public static bool Linecast(Vector3 start, Vector3 end, int layerMask = DefaultRaycastLayers) => Raycast(start, end - start, (end - start).magnitude, layerMask);
-        public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hit, int layerMask = DefaultRaycastLayers) => Raycast(start, end - start, out hit, (end - start).magnitude, layerMask);
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
-        {
-            var cols = LiveColliders();
-            cols.Add(Ground);
-            return cols.Where(c => (layerMask & (1 << c.gameObject.layer)) != 0 && c.bounds.SqrDistance(position) <= radius * radius).ToArray();
-        }
-        public static bool CheckSphere(Vector3 position, float radius, int layerMask = DefaultRaycastLayers) => OverlapSphere(position, radius, layerMask).Length > 0;
     }
 }

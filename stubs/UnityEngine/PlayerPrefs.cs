@@ -8,8 +8,6 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public class PlayerPrefsException : Exception { public PlayerPrefsException(string m) : base(m) { } }
-
     /// <summary>
     /// One line per key, sorted by name: "int NAME=VALUE", "float NAME=VALUE" (invariant culture) or
     /// "string NAME=VALUE" (backslash and newline escaped). Loaded on first use, written on every change.
@@ -75,7 +73,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) => Set(key, value ?? "");
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => key != null && Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
-        public static float GetFloat(string key) => GetFloat(key, 0f);
         public static float GetFloat(string key, float defaultValue) => key != null && Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => key != null && Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;

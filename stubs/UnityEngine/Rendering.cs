@@ -5,32 +5,14 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-    public enum TextureWrapMode { Repeat = 0, Clamp = 1, Mirror = 2, MirrorOnce = 3 }
     public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12, RGBA4444 = 13, BGRA32 = 14 }
-    public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Default = 7, RGB565 = 4, ARGB4444 = 5 }
-    public enum ShadowCastingMode { Off = 0, On = 1, TwoSided = 2, ShadowsOnly = 3 }
 
     public class Shader : Object
     {
         static readonly Dictionary<string, object> globals = new Dictionary<string, object>();
         public static Shader Find(string name) => new Shader { name = name };
-        public static int PropertyToID(string name) => name.GetHashCode();
-        public int maximumLOD { get; set; }
-        public static int globalMaximumLOD { get; set; }
-        public bool isSupported => true;
-        public static void SetGlobalFloat(string name, float v) => globals[name] = v;
-        public static void SetGlobalInt(string name, int v) => globals[name] = (float)v;
-        public static void SetGlobalColor(string name, Color v) => globals[name] = v;
         public static void SetGlobalVector(string name, Vector4 v) => globals[name] = v;
         public static void SetGlobalTexture(string name, Texture v) => globals[name] = v;
-        public static void SetGlobalMatrix(string name, Matrix4x4 v) => globals[name] = v;
-        public static float GetGlobalFloat(string name) => globals.TryGetValue(name, out object v) && v is float f ? f : 0f;
-        public static Vector4 GetGlobalVector(string name) => globals.TryGetValue(name, out object v) && v is Vector4 f ? f : Vector4.zero;
-        public static Color GetGlobalColor(string name) => globals.TryGetValue(name, out object v) && v is Color f ? f : Color.clear;
-        public static Texture GetGlobalTexture(string name) => globals.TryGetValue(name, out object v) ? v as Texture : null;
-        public static void EnableKeyword(string k) { }
-        public static void DisableKeyword(string k) { }
     }
 
     public class Material : Object
@@ -39,65 +21,35 @@ namespace UnityEngine
         HashSet<string> keywords = new HashSet<string>();
         public Material(Shader shader) { this.shader = shader ?? Shader.Find("Standard"); name = ""; }
         public Material(Material source) { shader = source.shader; name = source.name; props = new Dictionary<string, object>(source.props); keywords = new HashSet<string>(source.keywords); renderQueue = source.renderQueue; }
-        public Material(string contents) : this((Shader)null) { }
         internal override Object CloneAsset() { var m = new Material(this); m.name = name + "(Clone)"; return m; }
         public Shader shader { get; set; }
         public int renderQueue { get; set; } = 2000;
-        public string[] shaderKeywords { get { return keywords.ToArray(); } set { keywords = new HashSet<string>(value ?? new string[0]); } }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-        public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
         T Get<T>(string n, T d) => props.TryGetValue(n, out object v) && v is T t ? t : d;
-        public bool HasProperty(string n) => props.ContainsKey(n) || n == "_Color" || n == "_MainTex";
         public void SetFloat(string n, float v) => props[n] = v;
-        public void SetInt(string n, int v) => props[n] = (float)v;
         public void SetColor(string n, Color v) => props[n] = v;
         public void SetVector(string n, Vector4 v) => props[n] = v;
-        public void SetTexture(string n, Texture v) => props[n] = v;
         public void SetMatrix(string n, Matrix4x4 v) => props[n] = v;
         public void SetTextureOffset(string n, Vector2 v) => props[n + "_ST.offset"] = v;
         public void SetTextureScale(string n, Vector2 v) => props[n + "_ST.scale"] = v;
         public float GetFloat(string n) => Get(n, 0f);
-        public int GetInt(string n) => (int)Get(n, 0f);
         public Color GetColor(string n) => props.TryGetValue(n, out object v) ? v is Color c ? c : v is Vector4 w ? (Color)w : Color.white : Color.white;
-        public Vector4 GetVector(string n) => props.TryGetValue(n, out object v) ? v is Vector4 w ? w : v is Color c ? (Vector4)c : Vector4.zero : Vector4.zero;
-        public Texture GetTexture(string n) => Get<Texture>(n, null);
-        public Matrix4x4 GetMatrix(string n) => Get(n, Matrix4x4.identity);
-        public Vector2 GetTextureOffset(string n) => Get(n + "_ST.offset", Vector2.zero);
-        public Vector2 GetTextureScale(string n) => Get(n + "_ST.scale", Vector2.one);
-        public void EnableKeyword(string k) => keywords.Add(k);
-        public void DisableKeyword(string k) => keywords.Remove(k);
-        public bool IsKeywordEnabled(string k) => keywords.Contains(k);
-        public void CopyPropertiesFromMaterial(Material m) { props = new Dictionary<string, object>(m.props); keywords = new HashSet<string>(m.keywords); }
-        public void SetPass(int pass) { }
     }
 
     public class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode { get; set; }
-        public int anisoLevel { get; set; } = 1;
-        public float mipMapBias { get; set; }
-        public Vector2 texelSize => new Vector2(width == 0 ? 0 : 1f / width, height == 0 ? 0 : 1f / height);
-        public IntPtr GetNativeTexturePtr() => IntPtr.Zero;
     }
 
     public class Texture2D : Texture
     {
         Color[] pixels;
         public TextureFormat format { get; private set; }
-        public int mipmapCount => 1;
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, false) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap) { Resize(width, height); this.format = format; name = ""; }
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap, bool linear) : this(width, height, format, mipmap) { }
         internal override Object CloneAsset() { var t = (Texture2D)base.CloneAsset(); t.pixels = (Color[])pixels.Clone(); return t; }
-        public static Texture2D whiteTexture { get { var t = new Texture2D(4, 4); t.SetPixels(Enumerable.Repeat(Color.white, 16).ToArray()); return t; } }
-        public static Texture2D blackTexture { get { var t = new Texture2D(4, 4); t.SetPixels(Enumerable.Repeat(Color.black, 16).ToArray()); return t; } }
         public bool Resize(int w, int h) { width = Math.Max(0, w); height = Math.Max(0, h); pixels = new Color[width * height]; return true; }
-        public bool Resize(int w, int h, TextureFormat f, bool mipmap) { format = f; return Resize(w, h); }
         public Color GetPixel(int x, int y)
         {
             if (width == 0 || height == 0) return Color.clear;
@@ -107,27 +59,12 @@ namespace UnityEngine
         public Color GetPixelBilinear(float u, float v) => GetPixel((int)(Mathf.Repeat(u, 1f) * width), (int)(Mathf.Repeat(v, 1f) * height));
         public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
         public Color[] GetPixels() => (Color[])pixels.Clone();
-        public Color[] GetPixels(int x, int y, int w, int h)
-        {
-            var r = new Color[w * h];
-            for (int j = 0; j < h; j++) for (int i = 0; i < w; i++) r[j * w + i] = GetPixel(x + i, y + j);
-            return r;
-        }
-        public Color32[] GetPixels32() => pixels.Select(c => (Color32)c).ToArray();
         public void SetPixels(Color[] colors) { Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length)); }
-        public void SetPixels(int x, int y, int w, int h, Color[] colors) { for (int j = 0; j < h; j++) for (int i = 0; i < w; i++) SetPixel(x + i, y + j, colors[j * w + i]); }
-        public void SetPixels32(Color32[] colors) { SetPixels(colors.Select(c => (Color)c).ToArray()); }
         public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
         public void ReadPixels(Rect source, int destX, int destY) { }
-        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
-        public void Compress(bool highQuality) { }
 
         /// <summary>An uncompressed PNG of the pixels (RGBA, 8 bits).</summary>
         public byte[] EncodeToPNG() => Png.Encode(width, height, pixels);
-        public byte[] EncodeToJPG() => EncodeToPNG();
-        public byte[] EncodeToJPG(int quality) => EncodeToPNG();
         /// <summary>Reads a PNG (8-bit, non-interlaced); other data keeps Unity's answer for a broken image: an 8x8 texture, false.</summary>
         public bool LoadImage(byte[] data) => LoadImage(data, false);
         public bool LoadImage(byte[] data, bool markNonReadable)
@@ -136,25 +73,14 @@ namespace UnityEngine
             Resize(8, 8);
             return false;
         }
-        public void LoadRawTextureData(byte[] data) { }
     }
 
     public class RenderTexture : Texture
     {
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; name = ""; }
-        public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth) { this.format = format; }
         public int depth { get; set; }
-        public RenderTextureFormat format { get; set; }
-        public int antiAliasing { get; set; } = 1;
-        public bool useMipMap { get; set; }
         public static RenderTexture active { get; set; }
-        public bool Create() { created = true; return true; }
-        bool created;
-        public bool IsCreated() => created;
-        public void Release() { created = false; }
-        public void DiscardContents() { }
         public static RenderTexture GetTemporary(int w, int h, int depth = 0) => new RenderTexture(w, h, depth);
-        public static RenderTexture GetTemporary(int w, int h, int depth, RenderTextureFormat f) => new RenderTexture(w, h, depth, f);
         public static void ReleaseTemporary(RenderTexture t) { }
     }
 
@@ -162,17 +88,8 @@ namespace UnityEngine
     {
         public Mesh() { name = ""; }
         public Vector3[] vertices { get; set; } = new Vector3[0];
-        public Vector3[] normals { get; set; } = new Vector3[0];
-        public Vector2[] uv { get; set; } = new Vector2[0];
-        public Vector2[] uv2 { get; set; } = new Vector2[0];
-        public Color[] colors { get; set; } = new Color[0];
-        public Color32[] colors32 { get; set; } = new Color32[0];
-        public Vector4[] tangents { get; set; } = new Vector4[0];
         public int[] triangles { get; set; } = new int[0];
-        public int vertexCount => vertices.Length;
-        public int subMeshCount { get; set; } = 1;
         public Bounds bounds { get; set; }
-        public void Clear() { vertices = new Vector3[0]; normals = new Vector3[0]; uv = new Vector2[0]; triangles = new int[0]; colors = new Color[0]; }
         public void RecalculateBounds()
         {
             if (vertices.Length == 0) { bounds = new Bounds(); return; }
@@ -180,13 +97,6 @@ namespace UnityEngine
             foreach (Vector3 v in vertices) b.Encapsulate(v);
             bounds = b;
         }
-        public void RecalculateNormals() { normals = Enumerable.Repeat(Vector3.up, vertices.Length).ToArray(); }
-        public void MarkDynamic() { }
-        public int[] GetTriangles(int submesh) => triangles;
-        public void SetTriangles(int[] t, int submesh) { triangles = t; }
-        public void SetVertices(List<Vector3> v) { vertices = v.ToArray(); }
-        public void SetUVs(int channel, List<Vector2> v) { if (channel == 0) uv = v.ToArray(); else uv2 = v.ToArray(); }
-        public void SetColors(List<Color> c) { colors = c.ToArray(); }
     }
 
     public class MeshFilter : Component
@@ -199,15 +109,6 @@ namespace UnityEngine
     {
         Material[] mats;
         public bool enabled { get; set; } = true;
-        public bool isVisible => enabled && gameObject.activeInHierarchy;
-        public ShadowCastingMode shadowCastingMode { get; set; } = ShadowCastingMode.On;
-        public bool castShadows { get { return shadowCastingMode != ShadowCastingMode.Off; } set { shadowCastingMode = value ? ShadowCastingMode.On : ShadowCastingMode.Off; } }
-        public bool receiveShadows { get; set; } = true;
-        public int sortingOrder { get; set; }
-        public int sortingLayerID { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public int lightmapIndex { get; set; } = -1;
-        public bool useLightProbes { get; set; }
         Material[] Mats => mats ?? (mats = new[] { new Material((Shader)null) { name = "Default-Material" } });
         public Material sharedMaterial { get { return Mats.Length > 0 ? Mats[0] : null; } set { if (Mats.Length == 0) mats = new Material[1]; Mats[0] = value; } }
         public Material material
@@ -215,28 +116,10 @@ namespace UnityEngine
             get { Material m = sharedMaterial; if (m != null && !m.name.EndsWith(" (Instance)")) { m = new Material(m) { name = m.name + " (Instance)" }; sharedMaterial = m; } return m; }
             set { sharedMaterial = value; }
         }
-        public Material[] sharedMaterials { get { return (Material[])Mats.Clone(); } set { mats = (Material[])(value ?? new Material[0]).Clone(); } }
-        public Material[] materials
-        {
-            get { for (int i = 0; i < Mats.Length; i++) if (Mats[i] != null && !Mats[i].name.EndsWith(" (Instance)")) Mats[i] = new Material(Mats[i]) { name = Mats[i].name + " (Instance)" }; return (Material[])Mats.Clone(); }
-            set { sharedMaterials = value; }
-        }
-        public virtual Bounds bounds => new Bounds(transform.position, lossy());
-        Vector3 lossy() { Vector3 s = transform.lossyScale; return new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)); }
         internal override void OnCloned() { if (mats != null) mats = (Material[])mats.Clone(); }
     }
 
     public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer
-    {
-        public Mesh sharedMesh { get; set; }
-        public Transform[] bones { get; set; } = new Transform[0];
-        public Transform rootBone { get; set; }
-        public bool updateWhenOffscreen { get; set; }
-        public Bounds localBounds { get; set; }
-        public float GetBlendShapeWeight(int i) => 0f;
-        public void SetBlendShapeWeight(int i, float w) { }
-    }
 
     /// <summary>Small PNG writer/reader (zlib via System.IO.Compression).</summary>
     internal static class Png

@@ -21,7 +21,6 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(data, skip, data.Length - skip);
             }
         }
-        public byte[] bytes => data;
         public override string ToString() => text;
     }
 
@@ -83,11 +82,6 @@ namespace UnityEngine
             return g;
         }
 
-        public static T[] LoadAll<T>(string path) where T : Object => new T[0];
-        public static Object[] LoadAll(string path) => new Object[0];
-        public static Object[] LoadAll(string path, Type type) => new Object[0];
-        public static void UnloadAsset(Object asset) { }
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
-        public static T[] FindObjectsOfTypeAll<T>() where T : Object => Object.FindObjectsOfType<T>();
     }
 }

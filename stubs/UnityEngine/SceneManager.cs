@@ -14,12 +14,7 @@ namespace UnityEngine.SceneManagement
         internal string sceneName;
         internal int index;
         public string name => sceneName ?? "";
-        public string path => sceneName == null ? "" : "Assets/Scenes/" + sceneName + ".unity";
         public int buildIndex => index;
-        public bool isLoaded => sceneName != null;
-        public bool IsValid() => sceneName != null;
-        public int rootCount => GetRootGameObjects().Length;
-        public GameObject[] GetRootGameObjects() => EngineLoop.objects.Where(g => !g.destroyed && g.transform.parentT == null && g.InScene).ToArray();
         public static bool operator ==(Scene a, Scene b) => a.sceneName == b.sceneName;
         public static bool operator !=(Scene a, Scene b) => a.sceneName != b.sceneName;
         public override bool Equals(object o) => o is Scene s && s == this;
@@ -45,11 +40,6 @@ namespace UnityEngine.SceneManagement
         internal static void ResetState() { active = default(Scene); pending = null; loading = false; }
 
         public static Scene GetActiveScene() => active;
-        public static int sceneCount => active.isLoaded ? 1 : 0;
-        public static int sceneCountInBuildSettings => registered.Count;
-        public static Scene GetSceneByName(string name) => active.name == name ? active : default(Scene);
-        public static Scene GetSceneAt(int index) => active;
-        public static bool SetActiveScene(Scene s) => s == active;
 
         public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
         public static void LoadScene(string sceneName, LoadSceneMode mode)
@@ -66,15 +56,6 @@ namespace UnityEngine.SceneManagement
             try { for (int guard = 0; pending != null && guard < 16; guard++) { string s = pending; pending = null; LoadNow(s); } }
             finally { loading = false; }
         }
-        public static void LoadScene(int sceneBuildIndex)
-        {
-            if (sceneBuildIndex >= 0 && sceneBuildIndex < registered.Count) LoadScene(registered[sceneBuildIndex].Key);
-            else Debug.LogError("Cannot load scene: Invalid scene index " + sceneBuildIndex);
-        }
-        public static AsyncOperation LoadSceneAsync(string sceneName) { LoadScene(sceneName); return new AsyncOperation(); }
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { LoadScene(sceneName, mode); return new AsyncOperation(); }
-        public static AsyncOperation LoadSceneAsync(int index) { LoadScene(index); return new AsyncOperation(); }
-        public static AsyncOperation UnloadSceneAsync(string sceneName) => new AsyncOperation();
 
         static void LoadNow(string sceneName)
         {

@@ -83,7 +83,5 @@ namespace UnityEngine
             callback?.Invoke(false);
         }
         public static void ReportScore(long score, string board, Action<bool> callback) => callback?.Invoke(false);
-        public static void ShowAchievementsUI() { }
-        public static void ShowLeaderboardUI() { }
     }
 }

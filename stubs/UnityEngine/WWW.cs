@@ -17,7 +17,6 @@ namespace UnityEngine
         Texture2D tex;
 
         public WWW(string url) : this(url, null, null) { }
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             this.url = url;
@@ -62,12 +61,9 @@ namespace UnityEngine
 
         public string url { get; }
         public bool isDone => task.IsCompleted;
-        public float progress => isDone ? 1f : 0f;
-        public float uploadProgress => isDone ? 1f : 0f;
         public override bool keepWaiting => !isDone;
         public string error => isDone ? task.Result.error : null;
         public byte[] bytes => isDone ? task.Result.body : new byte[0];
-        public int bytesDownloaded => bytes.Length;
         public string text
         {
             get
@@ -77,14 +73,7 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(b, skip, b.Length - skip);
             }
         }
-        public Dictionary<string, string> responseHeaders => isDone ? task.Result.headers : new Dictionary<string, string>();
         public Texture2D texture { get { if (tex == null && isDone) { tex = new Texture2D(2, 2); tex.LoadImage(bytes); } return tex ?? new Texture2D(2, 2); } }
-        public Texture2D textureNonReadable => texture;
-        public AudioClip GetAudioClip(bool threeD = false) => AudioClip.Blank(url);
-        public AudioClip audioClip => GetAudioClip();
-        public void LoadImageIntoTexture(Texture2D t) { t.LoadImage(bytes); }
         public void Dispose() { }
-        public static string EscapeURL(string s) => Uri.EscapeDataString(s ?? "").Replace("%20", "+");
-        public static string UnEscapeURL(string s) => Uri.UnescapeDataString((s ?? "").Replace("+", " "));
     }
 }
