@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): audio - sources keep their settings and know what they play and for how long; nothing sounds. Not Unity's code.
 using System;
+using System.Linq;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -27,7 +28,7 @@ namespace UnityEngine
         internal static void ResetState() { volume = 1f; pause = false; }
     }
 
-    public class AudioSource : Behaviour, IEngineTick
+    public class AudioSource : Behaviour, IEngineTick, IScreenText
     {
         bool playing, paused;
         float oneShotsUntil = -1f;
@@ -43,6 +44,8 @@ namespace UnityEngine
         public bool isPlaying => playing && !paused || oneShotsUntil > Time.time;
         /// <summary>Stand-in only: the clips given to PlayOneShot, newest last.</summary>
         public readonly List<AudioClip> OneShots = new List<AudioClip>();
+        /// <summary>The dump shows the sound cues played (one-shots), as a person would hear them.</summary>
+        public string ScreenText => OneShots.Count == 0 ? null : "played " + string.Join(",", OneShots.Select(c => c.name));
 
         public void Play() { if (clip == null) return; if (!paused) time = 0f; playing = true; paused = false; }
         public void Stop() { playing = false; paused = false; time = 0f; oneShotsUntil = -1f; }
