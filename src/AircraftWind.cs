@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class AircraftWind : GUI_UpdateEvery
+public class AircraftWind : UpdateEveryBase
 {
 	private WindZone wind;
 

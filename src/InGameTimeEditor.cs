@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class InGameTimeEditor : GUI_UpdateEvery
+public class InGameTimeEditor : UpdateEveryBase
 {
 	protected override void OnEnable()
 	{
