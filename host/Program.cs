@@ -18,11 +18,19 @@ static class Program
         if (scene.StartsWith("EL_Mission") && scene.Length == 14)
             Master.currentPlayBox = PlayBox.GetMission(MissionSummary.getMission(int.Parse(scene.Substring(10, 2)), int.Parse(scene.Substring(12, 2))));
         SceneManager.LoadScene(scene);
-        foreach (string name in args.Skip(1))
+        // Each argument is a scene object: its components joined by '+', on a blank copy of its prefab
+        // (missing here), whose parts are made on first ask.
+        foreach (string arg in args.Skip(1))
         {
-            Type type = typeof(Master).Assembly.GetType(name);
-            if (type == null) Console.WriteLine("no component " + name);
-            else new GameObject(name).AddComponent(type);
+            string[] names = arg.Split('+');
+            GameObject go = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(names[0]));
+            go.name = names[0];
+            foreach (string name in names)
+            {
+                Type type = typeof(Master).Assembly.GetType(name);
+                if (type == null) Console.WriteLine("no component " + name);
+                else go.AddComponent(type);
+            }
         }
         EngineLoop.Frame();
         string line;

@@ -17,7 +17,7 @@ public class GPWS : UpdateEveryBase
 
 	public AudioClip RetardClip;
 
-	public GPWSLanding[] landingsAlert;
+	public GPWSLanding[] landingsAlert = { new GPWSLanding { target = 1000f }, new GPWSLanding { target = 500f }, new GPWSLanding { target = 100f }, new GPWSLanding { target = 50f } };
 
 	private float lastAltitude;
 

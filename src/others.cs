@@ -272,7 +272,7 @@ public class GUI_ActionHelp : MonoBehaviour
 		base.GetComponent<UILabel>().text = JoypadBridge.getKeyCodeOf(this.ActionName);
 	}
 
-	public string ActionName;
+	public string ActionName = "Confirm";
 }
 
 

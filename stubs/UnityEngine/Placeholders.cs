@@ -49,6 +49,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in SerializedFields(mb.GetType()))
                 {
+                    if (f.GetValue(mb) is Array a) FillEntries(a, f.Name);
                     if (f.GetValue(mb) != null) continue;
                     object v = Blank(f.FieldType, f.Name, mb.gameObject, 0);
                     if (v != null) f.SetValue(mb, v);
@@ -56,6 +57,15 @@ namespace UnityEngine
             }
             catch (Exception e) { Debug.LogException(e); }
             finally { chain.RemoveAt(chain.Count - 1); }
+        }
+
+        /// <summary>Entries a class declares in a data array are filled as deserialized data is; their clips, textures and materials are named by their place (field[i].name).</summary>
+        static void FillEntries(Array a, string path)
+        {
+            for (int i = 0; i < a.Length; i++)
+                if (a.GetValue(i) is object o && o.GetType().IsClass && Serializable(o.GetType()) && !(o.GetType().Namespace ?? "").StartsWith("System"))
+                    foreach (FieldInfo f in SerializedFields(o.GetType()))
+                        if (f.GetValue(o) == null) f.SetValue(o, Blank(f.FieldType, path + "[" + i + "]." + f.Name, null, 1));
         }
 
         static GameObject Child(GameObject owner, string name)
