@@ -47,6 +47,7 @@ static class Program
                 case "axis": Input.SetAxis(w[1], Num(w[2])); break;
                 case "click": Click(w[1], w.Length > 2 ? w[2] : null); EngineLoop.Frame(); break;
                 case "send": GameObject.Find(w[1]).SendMessage(w[2], Num(w[3])); EngineLoop.Frame(); break;
+                case "move": GameObject.Find(w[1]).transform.position = new Vector3(Num(w[2]), Num(w[3]), Num(w[4])); break;
                 case "gui": GUI.PressButton(line.Substring(4)); EngineLoop.Frame(); break;
                 case "slide": Slide(w[1], Num(w[2])); EngineLoop.Frame(); break;
                 case "dump": EngineLoop.Dump(Console.Out); break;

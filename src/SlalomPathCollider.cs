@@ -1,5 +1,6 @@
 using UnityEngine;
 
+[RequireComponent(typeof(BoxCollider))]
 public class SlalomPathCollider : MonoBehaviour
 {
     public Material passMaterial;
