@@ -180,4 +180,31 @@ public class ChallengeTests
         Assert.False(Intersection.LineLineIntersection(out hit, Vector3.zero, new Vector3(0.5f, 0f, 0f), new Vector3(1f, -1f, 0f), new Vector3(0f, 2f, 0f)));
         Assert.False(Intersection.LineLineIntersection(out hit, Vector3.zero, new Vector3(2f, 0f, 0f), new Vector3(1f, -1f, 1f), new Vector3(0f, 2f, 0f)));
     }
+
+    [Fact]
+    public void CloseCallMarkerTakesTheLevelsTargetFollowsItAndPinsToTheEdgeBehind()
+    {
+        Level_Replay level = Flight.Start(3, 2);
+        ChallengerCloseCallTarget target = Flight.Add<ChallengerCloseCallTarget>();
+        TargetFollower marker = Flight.Add<TargetFollower>();
+        marker.target = null;   // as the marker's prefab leaves it: it takes the level's close-call target
+        Camera ui = new GameObject("UI Root").AddComponent<Camera>();
+        marker.uicamera = ui.gameObject.AddComponent<UICamera>();
+        ui.orthographic = true;
+        ui.orthographicSize = 1f;
+        EngineLoop.Run(2);
+        Assert.Same(target.transform, marker.target);
+
+        Transform eye = level.getActiveCamera().transform;
+        target.transform.position = eye.position + eye.forward * 100f;
+        EngineLoop.Run(1);
+        Vector3 onScreen = ui.WorldToViewportPoint(marker.transform.position);
+        Assert.InRange(onScreen.x, 0.4f, 0.6f);
+        Assert.InRange(onScreen.y, 0.4f, 0.6f);
+
+        target.transform.position = eye.position - eye.forward * 100f + eye.right * 30f;
+        EngineLoop.Run(1);
+        Vector3 pinned = ui.WorldToViewportPoint(marker.transform.position);
+        Assert.True(Mathf.Abs(pinned.x - 0.5f) > 0.49f || Mathf.Abs(pinned.y - 0.5f) > 0.49f, "marker at " + pinned);
+    }
 }
