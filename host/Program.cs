@@ -27,7 +27,7 @@ static class Program
             go.name = names[0];
             foreach (string name in names)
             {
-                Type type = typeof(Master).Assembly.GetType(name);
+                Type type = typeof(Master).Assembly.GetType(name) ?? typeof(Master).Assembly.GetType("UnityEngine." + name);
                 if (type == null) Console.WriteLine("no component " + name);
                 else go.AddComponent(type);
             }
@@ -45,9 +45,11 @@ static class Program
                 case "hold": Input.SetKey(Key(w[1]), true); break;
                 case "release": Input.SetKey(Key(w[1]), false); break;
                 case "axis": Input.SetAxis(w[1], Num(w[2])); break;
-                case "click": Click(w[1], w.Length > 2 ? w[2] : null); EngineLoop.Frame(); break;
+                case "click": Click(w[1], w.Skip(2).ToArray()); EngineLoop.Frame(); break;
                 case "send": GameObject.Find(w[1]).SendMessage(w[2], Num(w[3])); EngineLoop.Frame(); break;
                 case "move": GameObject.Find(w[1]).transform.position = new Vector3(Num(w[2]), Num(w[3]), Num(w[4])); break;
+                case "set": Inspect(w[1], w[2], w[3]); EngineLoop.Frame(); break;
+                case "print": Inspect(w[1], w[2], null); break;
                 case "gui": GUI.PressButton(line.Substring(4)); EngineLoop.Frame(); break;
                 case "slide": Slide(w[1], Num(w[2])); EngineLoop.Frame(); break;
                 case "dump": EngineLoop.Dump(Console.Out); break;
@@ -65,8 +67,9 @@ static class Program
     static float Num(string text) => float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
 
     // A button: OnClick to the active object named so that has one, else the public method of that
-    // name on the active view or another active script, as the scene's button wiring does.
-    static void Click(string name, string arg)
+    // name on the active view or another active script, as the scene's button wiring does (an airport
+    // argument by its ident).
+    static void Click(string name, string[] args)
     {
         GameObject button = GameObject.Find(name);
         if (button != null && button.GetComponents<MonoBehaviour>().Any(c => c.GetType().GetMethod("OnClick", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance) != null))
@@ -81,12 +84,54 @@ static class Program
         MethodInfo method = null;
         foreach (MonoBehaviour s in scripts.Where(s => s != null && s.gameObject.activeInHierarchy))
         {
-            method = s.GetType().GetMethods().FirstOrDefault(m => m.Name == name && m.DeclaringType.Namespace != "UnityEngine" && m.GetParameters().Length == (arg == null ? 0 : 1));
+            method = s.GetType().GetMethods().FirstOrDefault(m => m.Name == name && m.DeclaringType.Namespace != "UnityEngine" && m.GetParameters().Length == args.Length);
             if (method != null) { view = s; break; }
         }
         if (method == null) { Console.WriteLine("no button " + name); return; }
-        object[] values = arg == null ? null : new[] { Convert.ChangeType(arg, method.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
-        method.Invoke(view, values);
+        object[] values = args.Select((a, i) => method.GetParameters()[i].ParameterType == typeof(RW_Airport) ? RW_Main.getAirport(a)
+            : Convert.ChangeType(a, method.GetParameters()[i].ParameterType, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+        object result = method.Invoke(view, values);
+        if (method.ReturnType != typeof(void)) Console.WriteLine(name + ": " + (result ?? "null"));
+    }
+
+    // The inspector: a member (a dotted path, public, private or static) of a component on the object named so.
+    // `print` shows it; `set` gives it a value, `none` or the object named so (its component of the member's type;
+    // an array holds that one).
+    static void Inspect(string name, string path, string text)
+    {
+        GameObject go = GameObject.Find(name);
+        foreach (Component c in go == null ? new Component[0] : go.GetComponents<Component>())
+        {
+            object owner = c;
+            MemberInfo member = null;
+            foreach (string part in path.Split('.'))
+            {
+                if (member != null) owner = member is FieldInfo f ? f.GetValue(owner) : ((PropertyInfo)member).GetValue(owner);
+                member = owner?.GetType().GetMember(part, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy).FirstOrDefault(m => m is FieldInfo || m is PropertyInfo);
+                if (member == null) break;
+            }
+            if (member == null) continue;
+            if (text == null)
+            {
+                Console.WriteLine(name + " " + path + ": " + (member is FieldInfo g ? g.GetValue(owner) : ((PropertyInfo)member).GetValue(owner)));
+                return;
+            }
+            Type type = member is FieldInfo fi ? fi.FieldType : ((PropertyInfo)member).PropertyType;
+            Type one = type.IsArray ? type.GetElementType() : type;
+            GameObject other = text == "none" ? null : GameObject.Find(text);
+            object value = text == "none" ? null : other == null ? Convert.ChangeType(text, one, System.Globalization.CultureInfo.InvariantCulture)
+                : one == typeof(GameObject) ? other : (object)other.GetComponent(one);
+            if (type.IsArray && value != null)   // an array gets the one element
+            {
+                Array array = Array.CreateInstance(one, 1);
+                array.SetValue(value, 0);
+                value = array;
+            }
+            if (member is FieldInfo h) h.SetValue(owner, value);
+            else ((PropertyInfo)member).SetValue(owner, value);
+            return;
+        }
+        Console.WriteLine("no " + path + " on " + name);
     }
 
     // The intro scene (logo, then the menu) is not among the scripts: it goes straight to the menu.

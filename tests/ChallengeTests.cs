@@ -170,7 +170,7 @@ public class ChallengeTests
     }
 
     [Fact]
-    public void SolarZenithAndIntersectionGiveKnownValues()
+    public void SolarZenithIntersectionAndResizeBicubicGiveKnownValues()
     {
         Assert.Equal(0f, SolarZenith.ConvertToJulian2000(new DateTime(2000, 1, 1, 12, 0, 0)));
         Assert.Equal(59.5f, SolarZenith.ConvertToJulian2000(new DateTime(2000, 3, 1)));
@@ -179,6 +179,14 @@ public class ChallengeTests
         Assert.Equal(new Vector3(1f, 0f, 0f), hit);
         Assert.False(Intersection.LineLineIntersection(out hit, Vector3.zero, new Vector3(0.5f, 0f, 0f), new Vector3(1f, -1f, 0f), new Vector3(0f, 2f, 0f)));
         Assert.False(Intersection.LineLineIntersection(out hit, Vector3.zero, new Vector3(2f, 0f, 0f), new Vector3(1f, -1f, 1f), new Vector3(0f, 2f, 0f)));
+
+        var flat = new Texture2D(144, 144);
+        flat.SetPixels(Enumerable.Repeat(new Color(0.5f, 0f, 0f), 144 * 144).ToArray());
+        float[] noise = Enumerable.Repeat(1f, 65 * 65).ToArray();
+        var cities = new Texture2D(512, 512);
+        Assert.Equal(1f, ResizeBicubic.Resize(flat, noise, cities, 0f, 0f)[32, 32], 3);   // the height plus its full noise
+        cities.SetPixels(Enumerable.Repeat(Color.white, 512 * 512).ToArray());
+        Assert.Equal(0.5f, ResizeBicubic.Resize(flat, noise, cities, 0f, 0f)[64, 0], 3);   // a city takes the noise away
     }
 
     [Fact]
