@@ -88,11 +88,14 @@ static class Program
             if (method != null) { view = s; break; }
         }
         if (method == null) { Console.WriteLine("no button " + name); return; }
-        object[] values = args.Select((a, i) => method.GetParameters()[i].ParameterType == typeof(RW_Airport) ? RW_Main.getAirport(a)
-            : Convert.ChangeType(a, method.GetParameters()[i].ParameterType, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+        object[] values = args.Select((a, i) => Value(a, method.GetParameters()[i].ParameterType)).ToArray();
         object result = method.Invoke(view, values);
         if (method.ReturnType != typeof(void)) Console.WriteLine(name + ": " + (result ?? "null"));
     }
+
+    // A typed word as a value of that type: an airport by its ident, else a number, `true` or a text.
+    static object Value(string text, Type type) =>
+        type == typeof(RW_Airport) ? RW_Main.getAirport(text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
 
     // The inspector: a member (a dotted path, public, private or static) of a component on the object named so.
     // `print` shows it; `set` gives it a value, `none` or the object named so (its component of the member's type;
@@ -106,20 +109,22 @@ static class Program
             MemberInfo member = null;
             foreach (string part in path.Split('.'))
             {
-                if (member != null) owner = member is FieldInfo f ? f.GetValue(owner) : ((PropertyInfo)member).GetValue(owner);
+                if (member != null) owner = Get(member, owner);
                 member = owner?.GetType().GetMember(part, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy).FirstOrDefault(m => m is FieldInfo || m is PropertyInfo);
                 if (member == null) break;
             }
             if (member == null) continue;
             if (text == null)
             {
-                Console.WriteLine(name + " " + path + ": " + (member is FieldInfo g ? g.GetValue(owner) : ((PropertyInfo)member).GetValue(owner)));
+                Console.WriteLine(name + " " + path + ": " + Get(member, owner));
                 return;
             }
-            Type type = member is FieldInfo fi ? fi.FieldType : ((PropertyInfo)member).PropertyType;
+            FieldInfo field = member as FieldInfo;
+            PropertyInfo property = member as PropertyInfo;
+            Type type = field?.FieldType ?? property.PropertyType;
             Type one = type.IsArray ? type.GetElementType() : type;
             GameObject other = text == "none" ? null : GameObject.Find(text);
-            object value = text == "none" ? null : other == null ? Convert.ChangeType(text, one, System.Globalization.CultureInfo.InvariantCulture)
+            object value = text == "none" ? null : other == null ? Value(text, one)
                 : one == typeof(GameObject) ? other : (object)other.GetComponent(one);
             if (type.IsArray && value != null)   // an array gets the one element
             {
@@ -127,12 +132,14 @@ static class Program
                 array.SetValue(value, 0);
                 value = array;
             }
-            if (member is FieldInfo h) h.SetValue(owner, value);
-            else ((PropertyInfo)member).SetValue(owner, value);
+            if (field != null) field.SetValue(owner, value);
+            else property.SetValue(owner, value);
             return;
         }
         Console.WriteLine("no " + path + " on " + name);
     }
+
+    static object Get(MemberInfo member, object owner) => member is FieldInfo f ? f.GetValue(owner) : ((PropertyInfo)member).GetValue(owner);
 
     // The intro scene (logo, then the menu) is not among the scripts: it goes straight to the menu.
     class IntroScene : MonoBehaviour
