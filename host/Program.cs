@@ -67,8 +67,9 @@ static class Program
     static float Num(string text) => float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
 
     // A button: OnClick to the active object named so that has one, else the public method of that
-    // name on the active view or another active script, as the scene's button wiring does (an airport
-    // argument by its ident).
+    // name on the active view or another active script, then on a script that is not showing (the
+    // menu's views first), as the scene's button wiring does; trailing optional parameters take their
+    // defaults (an airport argument by its ident).
     static void Click(string name, string[] args)
     {
         GameObject button = GameObject.Find(name);
@@ -78,17 +79,21 @@ static class Program
             return;
         }
         MenuView active = MenuMaster.instance != null ? MenuMaster.instance.ActiveMenuView : null;
-        // The active view first, then any active script with a public method of that name.
-        var scripts = new MonoBehaviour[] { active }.Concat(UnityEngine.Object.FindObjectsOfType<MonoBehaviour>());
+        MonoBehaviour[] live = new MonoBehaviour[] { active }.Concat(UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
+            .Where(s => s != null && s.gameObject.activeInHierarchy).ToArray();
+        var hidden = new Transform[] { MenuMaster.instance != null ? MenuMaster.instance.transform : null }
+            .Concat(live.Select(s => s.transform.root)).Where(t => t != null)
+            .SelectMany(t => t.GetComponentsInChildren<MonoBehaviour>(true));
         MonoBehaviour view = null;
         MethodInfo method = null;
-        foreach (MonoBehaviour s in scripts.Where(s => s != null && s.gameObject.activeInHierarchy))
+        foreach (MonoBehaviour s in live.Concat(hidden))
         {
-            method = s.GetType().GetMethods().FirstOrDefault(m => m.Name == name && m.DeclaringType.Namespace != "UnityEngine" && m.GetParameters().Length == args.Length);
+            method = s.GetType().GetMethods().FirstOrDefault(m => m.Name == name && m.DeclaringType.Namespace != "UnityEngine"
+                && m.GetParameters().Length >= args.Length && m.GetParameters().Skip(args.Length).All(p => p.IsOptional));
             if (method != null) { view = s; break; }
         }
         if (method == null) { Console.WriteLine("no button " + name); return; }
-        object[] values = args.Select((a, i) => Value(a, method.GetParameters()[i].ParameterType)).ToArray();
+        object[] values = method.GetParameters().Select((p, i) => i < args.Length ? Value(args[i], p.ParameterType) : p.DefaultValue).ToArray();
         object result = method.Invoke(view, values);
         if (method.ReturnType != typeof(void)) Console.WriteLine(name + ": " + (result ?? "null"));
     }

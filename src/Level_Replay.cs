@@ -153,6 +153,11 @@ public class Level_Replay : Level, IUpdateProgress
 		menu.SetActive(false);
 		MenuMaster menuMaster = menu.AddComponent<MenuMaster>();
 		menuMaster.StartView = "Start";
+		// The result view is in the scene from the start, hidden: the Win view's buttons call its Home/Restart.
+		GameObject end = new GameObject("End");
+		end.SetActive(false);
+		end.transform.SetParent(menu.transform, false);
+		end.AddComponent<MenuViewEnd>();
 		menu.SetActive(true);
 
 		new GameObject("PopupNoInternet").AddComponent<PopupNoInternet>();

@@ -76,6 +76,11 @@ public class AircraftTests
             EngineLoop.Run(10);
         }
         Assert.Equal(1, PlayerPrefs.GetInt("el_mission_0500_Success"));
+        EngineLoop.Run(300);
+        Assert.Equal("Win", MenuMaster.instance.ActiveMenuView.name);
+        Support.Click("Home");                      // the Win view's button: the hidden End view's Home
+        EngineLoop.Run(5);
+        Assert.IsType<MenuMasterMenu>(MenuMaster.instance);
     }
 
     [Theory]

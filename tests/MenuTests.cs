@@ -15,7 +15,8 @@ public class MenuTests
         menu.LoadView("ConsiglioAtterraOra");
         Assert.Equal(typeof(MenuView), menu.ActiveMenuView.GetType());
 
-        menu.LoadView("Home");
+        Support.Click("Home");                      // the back button: Home's method, its view not showing
+        Assert.Same(home, menu.ActiveMenuView);
         Input.TapKey(KeyCode.Escape);
         EngineLoop.Run(2);
         Menu.View<MenuViewExit>().Back();
@@ -92,7 +93,8 @@ public class MenuTests
         Support.Fresh();
         PlayerPrefs.SetString("POPUPNOADS_REPETITIONS", "1;3");
         PopupNoAds popup = new GameObject("PopupNoAds").AddComponent<PopupNoAds>();
-        Assert.True(popup.showIfNeeded());
+        Support.Click("showIfNeeded");              // the host fills the optional callbacks
+        Assert.True(popup.popup.activeSelf);
         Assert.Equal(0f, Time.timeScale);
         popup.Close();
         Assert.Equal(1f, Time.timeScale);

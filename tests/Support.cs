@@ -66,6 +66,10 @@ static class Support
         return context.LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, "Game.dll"));
     }
 
+    /// <summary>The host's `click NAME [ARG ...]` in this process.</summary>
+    public static void Click(string name, params string[] args) =>
+        Type.GetType("Program, Host").GetMethod("Click", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { name, args });
+
     public static object Static(Assembly game, string type, string member)
     {
         Type t = game.GetType(type);
