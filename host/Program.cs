@@ -13,6 +13,7 @@ static class Program
     {
         SceneManager.Register("menu", typeof(MenuMasterMenu));
         SceneManager.Register("intro", typeof(IntroScene));
+        SceneManager.Register("level1", typeof(Level_FastLand));
         string scene = args.Length > 0 ? args[0] : "menu";
         // A mission scene started on its own gets its mission, as the Campaign view gives it.
         if (scene.StartsWith("EL_Mission") && scene.Length == 14)

@@ -179,10 +179,8 @@ public class Level : MonoBehaviour {
 	/// </summary>
 	public void GameOver(string reason) {
 		if (missionEnded) return;
-		missionEnded = true;
+		EndLevel();
 		EndMessage = reason;
-		timerEnabled = false;
-		Master.GameState = eGameState.MENU;
 		ShowGameOverSummary();
 	}
 
@@ -197,10 +195,18 @@ public class Level : MonoBehaviour {
 	/// The mission is won: play stops and the summary shows.
 	/// </summary>
 	public virtual void ShowWinSummary() {
+		EndLevel();
+		if (MenuMaster.instance != null) MenuMaster.instance.LoadView("Win");
+	}
+
+	/// <summary>
+	/// Play stops, and Home's flight time ("flighttime", seconds) gains the time flown.
+	/// </summary>
+	void EndLevel() {
 		missionEnded = true;
 		timerEnabled = false;
 		Master.GameState = eGameState.MENU;
-		if (MenuMaster.instance != null) MenuMaster.instance.LoadView("Win");
+		PlayerPrefs.SetFloat("flighttime", PlayerPrefs.GetFloat("flighttime", 0f) + LevelTime);
 	}
 
 	public virtual void ShowGameOverSummary() {

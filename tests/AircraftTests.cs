@@ -135,14 +135,7 @@ public class AircraftTests
     public void ATouchdownOnTheRunwayIsJudgedByItsSpeedAndTheGear(float speed, float sink, bool gearDown, bool lands)
     {
         Aircraft a = Pilot.Fly(3, 2);
-        if (gearDown) Input.TapKey(KeyCode.G);
-        EngineLoop.Run(150);
-        InputManager.ActiveInputManager.Potenza = 0f;
-        a.SetFlaps(40f);
-        Transform runway = GameObject.Find("LEPA").transform;
-        a.transform.rotation = runway.rotation;
-        a.SetPosition(runway.position - runway.forward * 800f + Vector3.up * 3f);
-        a.GetComponent<Rigidbody>().velocity = runway.forward * speed + Vector3.down * sink;
+        Pilot.TouchDown(a, "LEPA", speed, sink, gearDown);
         for (int f = 0; f < 700 && a.Stato != eAereoState.ATTERRATOBASE && a.Stato != eAereoState.ESPLOSO; f++) EngineLoop.Frame();
         Assert.Equal(lands ? eAereoState.ATTERRATOBASE : eAereoState.ESPLOSO, a.Stato);
         Assert.Equal(lands, a.wheelLeft.enabled);
@@ -193,6 +186,19 @@ static class Pilot
         Menu.View<MenuViewStart>().StartLevel();
         EngineLoop.Run(2);
         return Level.ActiveAircraft;
+    }
+
+    /// <summary>Gear down (or left up), power off, full flaps, 3 m over the airport's runway 800 m before its middle.</summary>
+    public static void TouchDown(Aircraft a, string airport, float speed, float sink, bool gearDown = true)
+    {
+        if (gearDown) Input.TapKey(KeyCode.G);
+        EngineLoop.Run(150);
+        InputManager.ActiveInputManager.Potenza = 0f;
+        a.SetFlaps(40f);
+        Transform runway = GameObject.Find(airport).transform;
+        a.transform.rotation = runway.rotation;
+        a.SetPosition(runway.position - runway.forward * 800f + Vector3.up * 3f);
+        a.GetComponent<Rigidbody>().velocity = runway.forward * speed + Vector3.down * sink;
     }
 
     public static Level_Replay Level => (Level_Replay)global::Level.ActiveLevel;

@@ -98,3 +98,41 @@ public class LevelTests
         Assert.Equal(2, level.CurrentStep.levelPhaseID);
     }
 }
+
+public class FastLandTests
+{
+    [Fact]
+    public void LandNowFliesThePrefsAircraftAtTheBoxAirportCrashShowsItsResultAndALandingWins()
+    {
+        MenuMaster menu = Menu.Start();
+        UnityEngine.SceneManagement.SceneManager.Register("level1", typeof(Level_FastLand));
+        Master.Aircraft = "R47";
+        Menu.Win(0, 0, 1, 2);
+        Menu.View<MenuViewHome>().FastLand();
+        EngineLoop.Run(5);
+        Level_Replay level = (Level_Replay)Level.ActiveLevel;
+        Assert.IsType<Aircraft_R47>(level.ActiveAircraft);
+        Menu.View<MenuViewStart>().StartLevel();
+        EngineLoop.Run(2);
+        Assert.Equal(eAereoState.INVOLO, level.ActiveAircraft.Stato);
+        Assert.InRange(Vector3.Distance(GameObject.Find("ILS_LIPX_0").transform.position, level.ActiveAircraft.transform.position), 7900f, 8100f);
+        Input.SetAxis("Vertical", 1f);
+        EngineLoop.Run(800);
+        Input.SetAxis("Vertical", 0f);
+        MenuViewEnd end = Menu.View<MenuViewEnd>();
+        Assert.Equal("fastland_result_fail_title", end.resultTitle.text);
+        Assert.True(end.fastLandResultManager.gameObject.activeSelf);
+        float flown = PlayerPrefs.GetFloat("flighttime", 0f);
+        Assert.True(flown > 1f, "flighttime " + flown);
+
+        end.Restart();
+        EngineLoop.Run(5);
+        Menu.View<MenuViewStart>().StartLevel();
+        EngineLoop.Run(2);
+        Pilot.TouchDown(Level.ActiveLevel.ActiveAircraft, "LIPX", 60f, 1f);   // as mission 0302 lands
+        for (int f = 0; f < 3000 && MenuMaster.instance.ActiveMenuView.name == "InGame"; f++) EngineLoop.Frame();
+        Assert.Equal("Win", MenuMaster.instance.ActiveMenuView.name);
+        Assert.True(PlayerPrefs.GetFloat("flighttime", 0f) > flown);
+        Master.Aircraft = "R340";
+    }
+}
