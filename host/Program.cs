@@ -1,4 +1,4 @@
-// The start: does the engine's part for the game's scripts (see design.md). It registers the
+// The start: does the engine's part for the game's scripts (README: Start). It registers the
 // scenes, loads one, runs frames and reads typed commands from standard input, one a line.
 using System;
 using System.IO;

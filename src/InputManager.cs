@@ -272,9 +272,9 @@ public class InputManager : MonoBehaviour {
 			case "Flaps": Level.ActiveLevel.ActiveAircraft.SetFlaps(value * flapStops[flapStops.Length - 1]); break;
 			case "SimpleBrakeBR":
 			case "Gear_And_AirBrakeBR": Airbrake = value; break;
-			// The knobs of the autopilot: altitude up to 50000 ft, heading, vertical speed
-			// -6000..6000 ft/min, speed up to 1000 knots.
-			case "ALT": pilot.altTarget = value * M.Ft_m(50000f); break;
+			// The knobs of the autopilot: altitude up to the knob's maxValue (ft), heading, vertical
+			// speed -6000..6000 ft/min, speed up to 1000 knots.
+			case "ALT": pilot.altTarget = value * M.Ft_m(Manager.instance.getControl(control).GetComponent<GUI_AutopilotRotor_ALT>().maxValue); break;
 			case "HDG": pilot.hdgTarget = value * 360f; break;
 			case "VS": pilot.vsTarget = (value * 2f - 1f) * M.Ft_m(6000f) / 60f; break;
 			case "SPD": pilot.spdTarget = value * M.kts_ms(1000f); break;

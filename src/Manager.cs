@@ -64,6 +64,8 @@ public class Manager : MonoBehaviour
 		{
 			getControl(control);
 		}
+		// The altitude knob: its range (maxValue, ft) is the scale of the autopilot's altitude.
+		getControl("3_ALT").gameObject.AddComponent<GUI_AutopilotRotor_ALT>();
 		Transform fuelPanel = getControl("4_FuelPanel").transform;
 		MakeControl("defuelLeft", fuelPanel);
 		MakeControl("defuelRight", fuelPanel);

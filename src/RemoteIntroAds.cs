@@ -13,7 +13,7 @@ public class RemoteIntroAds : MonoBehaviour
 	public string DefaultUrlTarget_MAC;
 	public string DefaultUrlTarget_WINDOWS_STORE;
 	public string DefaultUrlTarget_STEAM;
-	public string DefaultUrlTarget_DEFAULT = "http://www.cyvavan.com";
+	public string DefaultUrlTarget_DEFAULT;
 	
 	protected string urlTarget = String.Empty;
 

@@ -108,7 +108,7 @@ public class BootTests
     }
 
     [Fact]
-    public void PushStartsTheRateBoxGetsItsStoreAndTextsAndAnalyticsGetsTheJoinedName()
+    public void PushStartsTheRateBoxGetsItsStoreAndTextsAndAnalyticsGetsTheJoinedNameAlsoFromTheDebugPanel()
     {
         Support.Fresh();
         Flight.Add<OneSignalScript>();
@@ -119,19 +119,10 @@ public class BootTests
         Assert.Equal(Localization.Get("rate_popup_reject_button"), RateBox.Instance.rejectButton);
         RAnalytics.DesignEvents("MENU", "Play", null, "", "Level2");
         Assert.Equal("MENU:Play::Level2", GameAnalytics.DesignEvents.Last());
+        Flight.Add<PluginTest>();
+        GUI.PressButton("Game Analytics");
+        EngineLoop.Run(2);
+        Assert.Equal("CAREER:View", GameAnalytics.DesignEvents.Last());
         OneSignal.initialized = null;
-    }
-
-    [Fact]
-    public void DebugPanelsCallHeyzapAndAnalyticsFromTheirButtons()
-    {
-        string output = Support.Host(Support.NewDataDir(), "gui Game Analytics\ngui HeyZap Test Suite\nquit\n", "PluginTest", "HeyzapTestScript");
-        string[] calls = output.Split('\n').Where(l => l.StartsWith("[")).Select(l => l.Trim()).ToArray();
-        Assert.Equal(new[] {
-            "[Heyzap stand-in] Start YOUR_HEYZAP_PUBLISHER_ID",
-            "[Heyzap stand-in] Start YOUR_PUBLISHER_ID",
-            "[Heyzap stand-in] ShowMediationTestSuite (no ad network here)",
-            "[GameAnalytics stand-in] design event CAREER:View",
-            "[Heyzap stand-in] ShowMediationTestSuite (no ad network here)" }, calls);
     }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Rewired;
 using UnityEngine;
 using Xunit;
 
@@ -228,20 +227,16 @@ public class HudTests
     public void GamepadButtonsClickTheUiTheHelpShowsTheKeyAndTheStickSteers()
     {
         Level_Replay level = Flight.Start(3, 2);
-        try
-        {
-            GameObject button = Control("button");
-            Receiver got = button.AddComponent<Receiver>();
-            button.AddComponent<JoyMainAction>();
-            var help = Control("help").AddComponent<GUI_ActionHelp>();
-            help.ActionName = "Confirm";
-            ReInput.SetButton("Confirm", true);
-            ReInput.SetAxis("Horizontal", 1f);
-            EngineLoop.Run(5);
-            Assert.Equal(new[] { "OnClick" }, got.Got);
-            Assert.Equal("Return", Text(help));
-            Assert.Equal(1f, level.ActiveAircraft.AsseH, 2);
-        }
-        finally { ReInput.ResetInput(); }
+        GameObject button = Control("button");
+        Receiver got = button.AddComponent<Receiver>();
+        button.AddComponent<JoyMainAction>();
+        var help = Control("help").AddComponent<GUI_ActionHelp>();
+        help.ActionName = "Confirm";
+        Input.TapKey(KeyCode.Return);          // Confirm: the key bound to it
+        Input.SetAxis("Horizontal", 1f);       // the stick, as the host's `axis Horizontal 1`
+        EngineLoop.Run(5);
+        Assert.Equal(new[] { "OnClick" }, got.Got);
+        Assert.Equal("Return", Text(help));
+        Assert.Equal(1f, level.ActiveAircraft.AsseH, 2);
     }
 }

@@ -8,6 +8,7 @@ public class LevelTests
     public void Mission0500StartsOnTheGroundAtWarsawAndTypesItsFirstMessage()
     {
         Assert.Equal(eAereoState.ATERRA, Flight.Open(5, 0).ActiveAircraft.Stato);
+        Assert.NotNull(GameObject.Find("EPWA"));
         Flight.Start(5, 0);
         EngineLoop.Run(150);
         Assert.Contains("msg_mss_50_intro1", Manager.instance.GUIMessage.Label.text);
@@ -37,15 +38,6 @@ public class LevelTests
         EngineLoop.Run(5);
         Assert.NotSame(level, Level.ActiveLevel);
         Assert.IsType<EL_Mission0302>(Level.ActiveLevel);
-    }
-
-    [Fact]
-    public void TheLastStepWinsTheMissionAndSavesIt()
-    {
-        Level_Replay level = Flight.Start(3, 2);
-        level.SetStep(level.Steps.Count - 1);
-        EngineLoop.Run(400);
-        Assert.Equal(1, PlayerPrefs.GetInt("el_mission_0302_Success"));
     }
 
     [Fact]

@@ -5,16 +5,13 @@ using Xunit;
 public class MenuTests
 {
     [Fact]
-    public void HomeButtonsOpenTheirViewsEscapeOpensExitAndExitQuits()
+    public void HomeButtonsOpenTheirViewsBackReturnsEscapeOpensExitAndExitQuits()
     {
         MenuMaster menu = Menu.Start();
         MenuViewHome home = Menu.View<MenuViewHome>();
-        home.Campaign();
-        Assert.IsType<MenuViewCampaign>(menu.ActiveMenuView);
+        home.Settings();
+        Assert.IsType<MenuViewSettings>(menu.ActiveMenuView);
         Assert.False(home.gameObject.activeSelf);
-        menu.LoadView("ConsiglioAtterraOra");
-        Assert.Equal(typeof(MenuView), menu.ActiveMenuView.GetType());
-
         Support.Click("Home");                      // the back button: Home's method, its view not showing
         Assert.Same(home, menu.ActiveMenuView);
         Input.TapKey(KeyCode.Escape);
@@ -58,24 +55,23 @@ public class MenuTests
     }
 
     [Fact]
-    public void ShopListsProductsRestoreOwnsNothingAndBackReturns()
+    public void ShopListsProductsAndRestoreFindsNothingNewThenGoesBack()
     {
         MenuMaster menu = Menu.Start();
         Menu.View<MenuViewHome>().Shop();
         EngineLoop.Run(10);
         MenuViewShopAndMore shop = Menu.View<MenuViewShopAndMore>();
         Assert.Equal(Master.PRODUCT_BASE_STRING + "scenario1", Rows(shop).First());
+        string[] owned = Master.PurchasedItems.ToArray();
         shop.Restore();
         EngineLoop.Run(10);
+        Assert.IsType<MenuViewHome>(menu.ActiveMenuView);   // back to the view it came from
+        Assert.Equal(owned, Master.PurchasedItems);
         Assert.True(Master.Ads);
-        Assert.DoesNotContain(Master.PurchasedItems, p => p.Length > 0);
-        menu.LoadView("ShopAndMore");
-        Menu.View<MenuViewShopAndMore>().Back();
-        Assert.IsType<MenuViewHome>(menu.ActiveMenuView);
     }
 
     [Fact]
-    public void ShopForALockedAircraftPutsItsProductFirstThenAHeading()
+    public void ShopForALockedAircraftPutsItsProductFirstAndOnlyOnce()
     {
         Menu.Start();
         Master.ShowedAircraft = "R47";

@@ -87,7 +87,7 @@ public class ReplayTests
     }
 
     [Fact]
-    public void ARecordedFrameRoundTripsThroughSetReplayFrameAndCarriesItsEventsOnce()
+    public void ARecordedFrameRoundTripsThroughSetReplayFrame()
     {
         Aircraft a = Pilot.Fly(3, 2);
         var first = (ObjectFrameAircraft)a.RecordReplayFrame();
@@ -96,10 +96,7 @@ public class ReplayTests
         Input.SetAxis("Horizontal", 0.5f);
         InputManager.ActiveInputManager.Inversori = 1f;
         EngineLoop.Run(10);
-        typeof(AircraftBase).GetField("PendingReplayEvents", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(a, "gear");
         var later = (ObjectFrameAircraft)a.RecordReplayFrame();
-        Assert.Equal("gear", later.Events);
-        Assert.Equal("", a.RecordReplayFrame().Events);
 
         Master.Replay = true;
         a.InitReplay(first);

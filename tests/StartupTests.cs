@@ -10,9 +10,9 @@ public class StartupTests
         string dir = Support.NewDataDir();
         Support.WritePrefs(dir, "string PilotName=ACE", "float flighttime=7385");
         string output = Support.Host(dir, "frames 120\ndump\nprefs\nquit\n");
-        Assert.Contains("ACE", output);
-        Assert.Contains("02:03", output);
-        Assert.Contains("pilot_title_0", output);
+        Assert.Contains("LblPilotName: ACE", output);
+        Assert.Contains("LblFlightHour: 02:03", output);
+        Assert.Contains("gradoLabel: pilot_title_0", output);
         string prefs = Support.ReadPrefs(dir);
         Assert.Contains("string Version=", prefs);
         Assert.Contains("string Aircraft=R340", prefs);

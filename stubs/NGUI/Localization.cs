@@ -54,8 +54,8 @@ public static class Localization
         LoadCSV(string.IsNullOrEmpty(text) ? string.Empty : text);
     }
 
-    // Stand-in only (tests, host): replaces every text with those of the CSV given.
-    public static void LoadCSV(string csv)
+    // Replaces every text with those of the CSV given.
+    private static void LoadCSV(string csv)
     {
         localizationHasBeenSet = true;
         mTexts.Clear();

@@ -8,12 +8,10 @@ public class UIScrollView : MonoBehaviour
 
     protected virtual void Awake() { startPosition = transform.localPosition; started = true; }
 
-    // Scrolls back to the start: the position the view had when it woke, with no clipping offset.
+    // Scrolls back to the start: the position the view had when it woke.
     public void ResetPosition()
     {
         if (!started) Awake();
         transform.localPosition = startPosition;
-        UIPanel panel = GetComponent<UIPanel>();
-        if (panel) panel.clipOffset = Vector2.zero;
     }
 }

@@ -5,9 +5,6 @@ using UnityEngine;
 
 public class UISlider : MonoBehaviour, IScreenText
 {
-    // The slider whose onChange is running, as callers of a shared handler read it.
-    public static UISlider current;
-
     public List<EventDelegate> onChange = new List<EventDelegate>();
     [SerializeField] protected float mValue = 1f;
 
@@ -19,10 +16,7 @@ public class UISlider : MonoBehaviour, IScreenText
             float v = Mathf.Clamp01(value);
             if (v == mValue) return;
             mValue = v;
-            UISlider before = current;
-            current = this;
-            try { EventDelegate.Execute(onChange); }
-            finally { current = before; }
+            EventDelegate.Execute(onChange);
         }
     }
 

@@ -6,10 +6,6 @@ namespace Rewired
     public class Joystick
     {
         public bool supportsVibration;
-        public float leftMotor, rightMotor;
-        public void SetVibration(float leftMotorValue, float rightMotorValue)
-        {
-            if (supportsVibration) { leftMotor = leftMotorValue; rightMotor = rightMotorValue; }
-        }
+        public void SetVibration(float leftMotorValue, float rightMotorValue) { }
     }
 }

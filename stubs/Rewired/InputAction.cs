@@ -3,7 +3,6 @@ using UnityEngine;
 
 namespace Rewired
 {
-    public enum InputActionType { Axis, Button }
     public enum Pole { Positive, Negative }
     public enum ModifierKey { None, Control, Alt, Shift, Command }
 
@@ -11,8 +10,7 @@ namespace Rewired
     {
         public readonly int id;
         public readonly string name;
-        public readonly InputActionType type;
-        public InputAction(int id, string name, InputActionType type) { this.id = id; this.name = name; this.type = type; }
+        public InputAction(int id, string name) { this.id = id; this.name = name; }
     }
 
     public class ActionElementMap

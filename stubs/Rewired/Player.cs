@@ -14,12 +14,12 @@ namespace Rewired
         public float GetAxis(string actionName) => GetAxis(Id(actionName));
 
         // An action also answers to the host's input axis of its name (`axis NAME VALUE`), as a gamepad would feed it.
-        public bool GetButton(int actionId) => Fed(actionId, out ReInput.State s) && (s.held || s.axis != 0f) || AnyKey(actionId, Input.GetKey) || Named(actionId, Input.GetButton);
-        public bool GetButtonDown(int actionId) => Fed(actionId, out ReInput.State s) && s.held && Fresh(s) || AnyKey(actionId, Input.GetKeyDown) || Named(actionId, Input.GetButtonDown);
-        public bool GetButtonUp(int actionId) => Fed(actionId, out ReInput.State s) && !s.held && Fresh(s) || AnyKey(actionId, Input.GetKeyUp) || Named(actionId, Input.GetButtonUp);
+        public bool GetButton(int actionId) => AnyKey(actionId, Input.GetKey) || Named(actionId, Input.GetButton);
+        public bool GetButtonDown(int actionId) => AnyKey(actionId, Input.GetKeyDown) || Named(actionId, Input.GetButtonDown);
+        public bool GetButtonUp(int actionId) => AnyKey(actionId, Input.GetKeyUp) || Named(actionId, Input.GetButtonUp);
         public float GetAxis(int actionId)
         {
-            float v = Fed(actionId, out ReInput.State s) ? s.axis + (s.held ? 1f : 0f) : 0f;
+            float v = 0f;
             string name = ReInput.mapping.GetAction(actionId)?.name;
             // Input.GetButton(name) holds only while the host's axis of that name is non-zero, so keys are not counted twice.
             if (name != null && Input.GetButton(name)) v += Input.GetAxis(name);
@@ -29,8 +29,6 @@ namespace Rewired
         }
 
         private static int Id(string actionName) => ReInput.mapping.GetAction(actionName)?.id ?? -1;
-        private static bool Fed(int actionId, out ReInput.State s) => ReInput.states.TryGetValue(actionId, out s);
-        private static bool Fresh(ReInput.State s) => Time.frameCount == s.seenFrame;
         private static bool Named(int actionId, System.Func<string, bool> test)
         {
             string name = ReInput.mapping.GetAction(actionId)?.name;
@@ -58,7 +56,7 @@ namespace Rewired
             public IEnumerable<ActionElementMap> ButtonMapsWithAction(ControllerType controllerType, int actionId, bool skipDisabledMaps)
             {
                 if (controllerType != ControllerType.Keyboard) yield break;
-                foreach (ActionElementMap m in ReInput.keyboardMaps.ToArray())
+                foreach (ActionElementMap m in ReInput.keyboardMaps)
                     if (m.actionId == actionId) yield return m;
             }
         }

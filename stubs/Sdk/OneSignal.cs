@@ -1,4 +1,4 @@
-// Stand-in for the OneSignal push SDK: the init builder is kept, no push service is reached. Not OneSignal's code.
+// Stand-in for the OneSignal push SDK: the app id of the last init is kept, no push service is reached. Not OneSignal's code.
 using UnityEngine;
 
 public class OSNotificationOpenedResult
@@ -14,16 +14,14 @@ public static class OneSignal
     public static UnityBuilder initialized;
 
     public static UnityBuilder StartInit(string appId, string googleProjectNumber = null)
-        => new UnityBuilder { appId = appId, googleProjectNumber = googleProjectNumber };
+        => new UnityBuilder { appId = appId };
 
     public class UnityBuilder
     {
-        public string appId, googleProjectNumber;
-        public NotificationOpened notificationOpenedDelegate;
-        public OSInFocusDisplayOption inFocusDisplay = OSInFocusDisplayOption.InAppAlert;
+        public string appId;
 
-        public UnityBuilder HandleNotificationOpened(NotificationOpened handler) { notificationOpenedDelegate = handler; return this; }
-        public UnityBuilder InFocusDisplaying(OSInFocusDisplayOption display) { inFocusDisplay = display; return this; }
+        public UnityBuilder HandleNotificationOpened(NotificationOpened handler) => this;
+        public UnityBuilder InFocusDisplaying(OSInFocusDisplayOption display) => this;
         public void EndInit()
         {
             initialized = this;

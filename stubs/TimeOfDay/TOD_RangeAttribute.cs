@@ -4,6 +4,5 @@ using System;
 [AttributeUsage(AttributeTargets.Field)]
 public class TOD_RangeAttribute : Attribute
 {
-    public readonly float min, max;
-    public TOD_RangeAttribute(float min, float max) { this.min = min; this.max = max; }
+    public TOD_RangeAttribute(float min, float max) { }
 }

@@ -1,6 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): Application, Screen, Handheld, SystemInfo, Cursor and their enums. Not Unity's code.
+// Stand-in for the Unity engine (UnityEngine): Application, Screen, SleepTimeout, Handheld and their enums. Not Unity's code.
 using System;
-using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
@@ -24,10 +23,6 @@ namespace UnityEngine
 
     public static class Application
     {
-        /// <summary>Stand-in only: every URL given to OpenURL, for tests.</summary>
-        public static readonly List<string> OpenedURLs = new List<string>();
-        internal static void ResetState() { OpenedURLs.Clear(); }
-
         public static string persistentDataPath
         {
             get
@@ -44,7 +39,7 @@ namespace UnityEngine
             string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_WEB_DIR")) ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
         public static bool isPlaying => true;
         public static string productName => "flightgame";
-        public static void OpenURL(string url) { OpenedURLs.Add(url); Debug.Log("OpenURL: " + url); }
+        public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
         public static void Quit() { EngineLoop.QuitRequested = true; }
         [Obsolete] public static string loadedLevelName => SceneManagement.SceneManager.GetActiveScene().name;
     }
@@ -65,14 +60,9 @@ namespace UnityEngine
 
     public static class Handheld
     {
-        /// <summary>Stand-in only: whether the activity indicator is shown, and its style.</summary>
-        public static bool ActivityIndicatorShown { get; private set; }
-        public static AndroidActivityIndicatorStyle ActivityIndicatorStyle { get; private set; } = AndroidActivityIndicatorStyle.DontShow;
-        public static int Vibrations { get; private set; }
-        internal static void ResetState() { ActivityIndicatorShown = false; ActivityIndicatorStyle = AndroidActivityIndicatorStyle.DontShow; Vibrations = 0; }
-        public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle style) { ActivityIndicatorStyle = style; }
-        public static void StartActivityIndicator() { ActivityIndicatorShown = true; }
-        public static void StopActivityIndicator() { ActivityIndicatorShown = false; }
+        public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle style) { }
+        public static void StartActivityIndicator() { }
+        public static void StopActivityIndicator() { }
     }
 
 }

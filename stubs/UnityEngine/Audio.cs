@@ -8,24 +8,11 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        AudioClip() { }
         /// <summary>Stand-in only: a silent clip of that name and length in seconds.</summary>
-        public AudioClip(string name, float length = 1f) { this.name = name; this.length = Math.Max(0f, length); samples = (int)(this.length * frequency); }
+        public AudioClip(string name, float length = 1f) { this.name = name; this.length = Math.Max(0f, length); }
         public float length { get; private set; }
-        public int samples { get; private set; }
-        public int channels { get; private set; } = 1;
-        public int frequency { get; private set; } = 44100;
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
-            new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, length = frequency > 0 ? (float)lengthSamples / frequency : 0f };
         /// <summary>A missing clip's placeholder: one second of silence.</summary>
-        internal static AudioClip Blank(string name) => Create(name, 44100, 1, 44100, false);
-    }
-
-    public class AudioListener : Behaviour
-    {
-        public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
-        internal static void ResetState() { volume = 1f; pause = false; }
+        internal static AudioClip Blank(string name) => new AudioClip(name);
     }
 
     public class AudioSource : Behaviour, IEngineTick, IScreenText
@@ -40,7 +27,6 @@ namespace UnityEngine
         public bool playOnAwake { get; set; } = true;
         public float time { get; set; }
         public float dopplerLevel { get; set; } = 1f;
-        public bool ignoreListenerPause { get; set; }
         public bool isPlaying => playing && !paused || oneShotsUntil > Time.time;
         /// <summary>Stand-in only: the clips given to PlayOneShot, newest last.</summary>
         public readonly List<AudioClip> OneShots = new List<AudioClip>();
@@ -50,8 +36,7 @@ namespace UnityEngine
         public void Play() { if (clip == null) return; if (!paused) time = 0f; playing = true; paused = false; }
         public void Stop() { playing = false; paused = false; time = 0f; oneShotsUntil = -1f; }
         public void Pause() { if (playing) paused = true; }
-        public void PlayOneShot(AudioClip c) => PlayOneShot(c, 1f);
-        public void PlayOneShot(AudioClip c, float volumeScale)
+        public void PlayOneShot(AudioClip c)
         {
             if (c == null) return;
             OneShots.Add(c);
@@ -63,7 +48,7 @@ namespace UnityEngine
         internal override void EngineDisable() { Stop(); }
         void IEngineTick.Tick(float dt)
         {
-            if (!playing || paused || AudioListener.pause && !ignoreListenerPause) return;
+            if (!playing || paused) return;
             if (clip == null) { playing = false; return; }
             time += dt * pitch;
             float len = clip.length;

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): Camera (a plain perspective/orthographic projection on the screen size),
-// Light, RenderSettings, QualitySettings, Gizmos - settings are kept, nothing is drawn. Not Unity's code.
+// RenderSettings, Gizmos - settings are kept, nothing is drawn. Not Unity's code.
 using System;
 using System.Collections.Generic;
 using System.Linq;

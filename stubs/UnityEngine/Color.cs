@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): Color, Color32, Rect, Bounds, Ray, Plane. Not Unity's code.
+// Stand-in for the Unity engine (UnityEngine): Color, Color32, Rect, Bounds, Ray. Not Unity's code.
 using System;
 using System.Globalization;
 
@@ -23,9 +23,6 @@ namespace UnityEngine
         public static Color operator +(Color x, Color y) => new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a);
         public static Color operator -(Color x, Color y) => new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a);
         public static Color operator /(Color x, float d) => new Color(x.r / d, x.g / d, x.b / d, x.a / d);
-        public static bool operator ==(Color x, Color y) => ((Vector4)x - (Vector4)y).sqrMagnitude < 1e-10f;
-        public static bool operator !=(Color x, Color y) => !(x == y);
-        public static implicit operator Vector4(Color c) => new Vector4(c.r, c.g, c.b, c.a);
         public static implicit operator Color(Vector4 v) => new Color(v.x, v.y, v.z, v.w);
         public bool Equals(Color o) => r == o.r && g == o.g && b == o.b && a == o.a;
         public override bool Equals(object o) => o is Color c && Equals(c);
@@ -70,8 +67,6 @@ namespace UnityEngine
     {
         Vector3 c, e;
         public Bounds(Vector3 center, Vector3 size) { c = center; e = size * 0.5f; }
-        public Vector3 center { get { return c; } set { c = value; } }
-        public Vector3 extents { get { return e; } set { e = value; } }
         public Vector3 size { get { return e * 2f; } set { e = value * 0.5f; } }
         public Vector3 min { get { return c - e; } set { SetMinMax(value, max); } }
         public Vector3 max { get { return c + e; } set { SetMinMax(min, value); } }
@@ -95,8 +90,6 @@ namespace UnityEngine
             distance = tmin;
             return true;
         }
-        public static bool operator ==(Bounds a, Bounds b) => a.c == b.c && a.e == b.e;
-        public static bool operator !=(Bounds a, Bounds b) => !(a == b);
         public bool Equals(Bounds o) => c.Equals(o.c) && e.Equals(o.e);
         public override bool Equals(object o) => o is Bounds b && Equals(b);
         public override int GetHashCode() => HashCode.Combine(c, e);

@@ -73,8 +73,7 @@ namespace UnityEngine
             coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); delayedDestroy.Clear();
             QuitRequested = false;
             Time.ResetState(); Input.ResetState(); PlayerPrefs.ResetState(); Random.ResetState();
-            Application.ResetState(); SceneManagement.SceneManager.ResetState(); Physics.ResetState();
-            Handheld.ResetState(); Resources.ResetState(); Social.ResetState(); AudioListener.ResetState(); RemoteSettings.ResetState();
+            SceneManagement.SceneManager.ResetState(); Physics.ResetState(); Resources.ResetState(); RemoteSettings.ResetState();
         }
 
         static void Phase(string message)

@@ -12,7 +12,7 @@ namespace UnityEngine
         internal readonly List<Component> comps = new List<Component>();
         internal bool activeField = true;
         internal bool isPrefabAsset;   // root of a prefab asset: not in the scene
-        internal bool placeholder;     // blank stand-in for missing scene/prefab content (see design.md rule 3)
+        internal bool placeholder;     // blank stand-in for missing scene/prefab content: its parts are made on first ask
         internal bool dontDestroy;
         string tagField = "Untagged";
 
@@ -23,9 +23,7 @@ namespace UnityEngine
         public Transform transform => (Transform)comps[0];
         public string tag { get { return tagField; } set { tagField = value ?? "Untagged"; } }
         public int layer { get; set; }
-        public bool isStatic { get; set; }
         public bool activeSelf => activeField;
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
         public bool activeInHierarchy => ActiveChain;
         internal bool ActiveChain => !destroyed && activeField && (transform.parentT == null || transform.parentT.gameObject.ActiveChain);
         internal bool InScene => !transform.root.gameObject.isPrefabAsset;

@@ -14,29 +14,15 @@ namespace UnityEngine
         None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32,
         FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
     }
-    public enum QueryTriggerInteraction { UseGlobal = 0, Ignore = 1, Collide = 2 }
-
-    public struct ContactPoint
-    {
-        public Vector3 point { get; internal set; }
-        public Vector3 normal { get; internal set; }
-        public Collider thisCollider { get; internal set; }
-        public Collider otherCollider { get; internal set; }
-        public float separation { get; internal set; }
-    }
 
     public class Collision
     {
         public Collider collider { get; internal set; }
-        public Vector3 relativeVelocity { get; internal set; }
-        public Vector3 impulse { get; internal set; }
-        public ContactPoint[] contacts { get; internal set; } = new ContactPoint[0];
     }
 
     public struct RaycastHit
     {
         public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
         public float distance { get; set; }
         public Collider collider { get; internal set; }
     }
@@ -44,8 +30,7 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         internal Vector3 forceAccel, deltaV, torqueAccel, torque, deltaW, angImpulse;
-        Vector3 v, w, com, inertia = Vector3.one;
-        bool inertiaSet;
+        Vector3 v, w, com;
         float m = 1f;
         public Vector3 velocity { get { return v; } set { v = value; } }
         public Vector3 angularVelocity { get { return w; } set { w = value; } }
@@ -56,10 +41,7 @@ namespace UnityEngine
         public bool isKinematic { get; set; }
         public bool detectCollisions { get; set; } = true;
         public RigidbodyConstraints constraints { get; set; }
-        public float maxAngularVelocity { get; set; } = 7f;
         public Vector3 worldCenterOfMass => transform.TransformPoint(com);
-        public Vector3 inertiaTensor { get { return inertiaSet ? inertia : DefaultInertia(); } set { inertia = value; inertiaSet = true; } }
-        public Quaternion inertiaTensorRotation { get; set; } = Quaternion.identity;
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
         public void Sleep() { v = w = Vector3.zero; }
         public void WakeUp() { }
@@ -113,12 +95,12 @@ namespace UnityEngine
 
         // ---- the solver's view
         Vector3? stepInertia;   // the inertia for the step under way (the colliders are measured once per step)
-        internal void BeginStep() { stepInertia = inertiaTensor; }
+        internal void BeginStep() { stepInertia = DefaultInertia(); }
         internal void EndStep() { stepInertia = null; }
         internal Vector3 InvInertiaWorld(Vector3 t)
         {
-            Quaternion r = transform.rotation * inertiaTensorRotation;
-            Vector3 l = Quaternion.Inverse(r) * t, I = stepInertia ?? inertiaTensor;
+            Quaternion r = transform.rotation;
+            Vector3 l = Quaternion.Inverse(r) * t, I = stepInertia ?? DefaultInertia();
             l = new Vector3(I.x > 1e-9f ? l.x / I.x : 0, I.y > 1e-9f ? l.y / I.y : 0, I.z > 1e-9f ? l.z / I.z : 0);
             return r * l;
         }
@@ -139,12 +121,12 @@ namespace UnityEngine
         }
         internal void IntegrateVelocity(float dt)
         {
-            Vector3 g = useGravity ? Physics.gravity : Vector3.zero;
+            Vector3 g = useGravity ? new Vector3(0, -9.81f, 0) : Vector3.zero;
             v += (g + forceAccel) * dt + deltaV;
             v *= Math.Max(0f, 1f - drag * dt);
             w += (torqueAccel + InvInertiaWorld(torque)) * dt + deltaW + InvInertiaWorld(angImpulse);
             w *= Math.Max(0f, 1f - angularDrag * dt);
-            if (w.magnitude > maxAngularVelocity) w = w.normalized * maxAngularVelocity;
+            if (w.magnitude > 7f) w = w.normalized * 7f;   // Unity's default maximum angular velocity
             ClearForces();
             Constrain();
         }
@@ -201,38 +183,20 @@ namespace UnityEngine
         public override Bounds bounds => new Bounds(new Vector3(0, -0.5f, 0), new Vector3(1e7f, 1f, 1e7f));
     }
 
-    public struct JointSpring { public float spring, damper, targetPosition; }
-    public struct WheelFrictionCurve
-    {
-        public float extremumSlip, extremumValue, asymptoteSlip, asymptoteValue, stiffness;
-    }
     public struct WheelHit
     {
         public Collider collider { get; set; }
-        public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
-        public Vector3 forwardDir { get; set; }
-        public Vector3 sidewaysDir { get; set; }
         public float force { get; set; }
-        public float forwardSlip { get; set; }
-        public float sidewaysSlip { get; set; }
     }
 
-    /// <summary>A wheel on the flat ground: spring/damper suspension, side grip, rolling, brakes and motor.</summary>
+    /// <summary>A wheel on the flat ground: spring/damper suspension, side grip, rolling and brakes.</summary>
     public class WheelCollider : Collider
     {
-        public Vector3 center { get; set; }
         public float radius { get; set; } = 0.5f;
         public float suspensionDistance { get; set; } = 0.3f;
-        public JointSpring suspensionSpring { get; set; } = new JointSpring { spring = 35000f, damper = 4500f, targetPosition = 0.5f };
-        public float motorTorque { get; set; }
         public float brakeTorque { get; set; }
         public float steerAngle { get; set; }
-        public WheelFrictionCurve forwardFriction { get; set; } = new WheelFrictionCurve { extremumSlip = 0.4f, extremumValue = 1f, asymptoteSlip = 0.8f, asymptoteValue = 0.5f, stiffness = 1f };
-        public WheelFrictionCurve sidewaysFriction { get; set; } = new WheelFrictionCurve { extremumSlip = 0.2f, extremumValue = 1f, asymptoteSlip = 0.5f, asymptoteValue = 0.75f, stiffness = 1f };
-        public float sprungMass { get; internal set; }
         public bool isGrounded { get; private set; }
-        public float rpm { get; private set; }
         WheelHit hit;
         float compression, lastCompression = -1f;
         public bool GetGroundHit(out WheelHit h) { h = hit; return isGrounded; }
@@ -240,7 +204,7 @@ namespace UnityEngine
         public void GetWorldPose(out Vector3 pos, out Quaternion quat)
         {
             Vector3 down = -transform.up;
-            pos = transform.TransformPoint(center) + down * (suspensionDistance - compression);
+            pos = transform.position + down * (suspensionDistance - compression);
             quat = transform.rotation * Quaternion.Euler(0, steerAngle, 0);
         }
         Vector3 Forward(Vector3 up)
@@ -251,42 +215,33 @@ namespace UnityEngine
         }
 
         /// <summary>Suspension: finds the ground under the wheel and pushes the body with the spring and damper.</summary>
-        internal void Suspension(Rigidbody body, float dt, int groundedCount)
+        internal void Suspension(Rigidbody body, float dt)
         {
-            Vector3 anchor = transform.TransformPoint(center), down = -transform.up;
+            Vector3 anchor = transform.position, down = -transform.up;
             float reach = suspensionDistance + radius;
             isGrounded = false;
-            if (down.y >= -1e-3f || !Live) { compression = 0; rpm = 0; lastCompression = -1; return; }
+            if (down.y >= -1e-3f || !Live) { compression = 0; lastCompression = -1; return; }
             float d = anchor.y / -down.y;   // distance along the suspension to the ground plane
-            if (d > reach) { compression = 0; lastCompression = -1; rpm *= 0.99f; return; }
+            if (d > reach) { compression = 0; lastCompression = -1; return; }
             isGrounded = true;
             compression = Mathf.Clamp(reach - d, 0f, suspensionDistance);
             float rate = lastCompression < 0 ? 0 : (compression - lastCompression) / dt;
             lastCompression = compression;
-            JointSpring s = suspensionSpring;
-            float force = Math.Max(0f, s.spring * compression + s.damper * rate);
+            float force = Math.Max(0f, 35000f * compression + 4500f * rate);   // spring and damper
             Vector3 point = anchor + down * d;
             body.AddForceAtPosition(Vector3.up * force, point, ForceMode.Force);
-            sprungMass = body.mass / Math.Max(1, groundedCount);
-            Vector3 fwd = Forward(Vector3.up), side = Vector3.Cross(Vector3.up, fwd);
-            Vector3 pv = body.GetPointVelocity(point);
-            rpm = Vector3.Dot(pv, fwd) / (2f * Mathf.PI * Math.Max(0.01f, radius)) * 60f;
-            hit = new WheelHit
-            {
-                collider = Physics.Ground, point = point, normal = Vector3.up, forwardDir = fwd, sidewaysDir = side,
-                force = force, forwardSlip = 0f, sidewaysSlip = Vector3.Dot(pv, side) / Math.Max(1f, pv.magnitude)
-            };
+            hit = new WheelHit { collider = Physics.Ground, force = force };
         }
 
         /// <summary>Contact and tyre: the wheel never sinks below its travel, the side slip is taken out, brakes hold the roll.</summary>
         internal void Contact(Rigidbody body, float dt, int groundedCount)
         {
             if (!isGrounded) return;
-            Vector3 anchor = transform.TransformPoint(center), down = -transform.up;
-            float d = anchor.y / -down.y, reach = suspensionDistance + radius;
+            Vector3 anchor = transform.position, down = -transform.up;
+            float d = anchor.y / -down.y;
             Vector3 point = anchor + down * d;
             float share = body.mass / Math.Max(1, groundedCount);
-            float load = Math.Max(hit.force, share * Math.Abs(Physics.gravity.y));
+            float load = Math.Max(hit.force, share * 9.81f);
             // bottomed out: the wheel is a rigid contact
             float minD = radius;
             if (d < minD)
@@ -294,7 +249,7 @@ namespace UnityEngine
                 float vn = body.GetPointVelocity(point).y;
                 float want = (minD - d) / dt * 0.2f;
                 if (vn < want) body.ApplyPointVelocityChange(point, Vector3.up, want - vn);
-                load = Math.Max(load, share * Math.Abs(Physics.gravity.y));
+                load = Math.Max(load, share * 9.81f);
             }
             Vector3 fwd = Forward(Vector3.up), side = Vector3.Cross(Vector3.up, fwd);
             // tyre forces act at the centre of mass height: they steer and stop the body without rolling it over
@@ -302,19 +257,12 @@ namespace UnityEngine
             Vector3 pv = body.GetPointVelocity(at);
             float mu = 1f;
             float vs = Vector3.Dot(pv, side);
-            body.ApplyPointVelocityChange(at, side, -vs, mu * sidewaysFriction.stiffness * load * dt);
+            body.ApplyPointVelocityChange(at, side, -vs, mu * load * dt);
             float vl = Vector3.Dot(pv, fwd);
-            float motor = motorTorque / Math.Max(0.01f, radius);
-            if (motor != 0f) body.AddForceAtPosition(fwd * Mathf.Clamp(motor, -mu * load, mu * load), at, ForceMode.Force);
             float stop = Math.Abs(brakeTorque) / Math.Max(0.01f, radius) + 0.01f * load;   // brake plus a little rolling resistance
-            stop = Math.Min(stop, mu * forwardFriction.stiffness * load);
+            stop = Math.Min(stop, mu * load);
             if (Math.Abs(vl) > 1e-4f) body.ApplyPointVelocityChange(at, fwd, -vl, stop * dt);
-            hit = new WheelHit
-            {
-                collider = Physics.Ground, point = point, normal = Vector3.up, forwardDir = fwd, sidewaysDir = side, force = load,
-                forwardSlip = brakeTorque > 0 && Math.Abs(vl) > 0.5f ? Mathf.Clamp(Math.Sign(vl) * stop / load, -1, 1) : 0f,
-                sidewaysSlip = Mathf.Clamp(vs / Math.Max(1f, Math.Abs(vl)), -1f, 1f)
-            };
+            hit = new WheelHit { collider = Physics.Ground, force = load };
         }
     }
 
@@ -322,14 +270,9 @@ namespace UnityEngine
     {
         public Rigidbody connectedBody { get; set; }
         public Vector3 anchor { get; set; }
-        public Vector3 connectedAnchor { get; set; }
-        public bool autoConfigureConnectedAnchor { get; set; } = true;
         internal virtual void Apply(Rigidbody body, float dt) { }
-        internal Vector3 OtherAnchor() => connectedBody != null
-            ? (autoConfigureConnectedAnchor ? connectedBody.transform.position : connectedBody.transform.TransformPoint(connectedAnchor))
-            : connectedAnchor;
+        internal Vector3 OtherAnchor() => connectedBody != null ? connectedBody.transform.position : Vector3.zero;
     }
-    public class FixedJoint : Joint { }
     /// <summary>Pulls the two anchors together when they are further apart than maxDistance.</summary>
     public class SpringJoint : Joint
     {
@@ -354,9 +297,6 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public const int DefaultRaycastLayers = ~(1 << 2);
-        public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
-        public static bool queriesHitTriggers { get; set; } = true;
         static Collider ground;
         /// <summary>The ground's collider: on a hidden object named "runway", layer 15 (the game's terrain layer).</summary>
         internal static Collider Ground
@@ -375,7 +315,6 @@ namespace UnityEngine
 
         internal static void ResetState()
         {
-            gravity = new Vector3(0, -9.81f, 0); queriesHitTriggers = true;
             triggerPairs.Clear(); pairColliders.Clear(); grounded.Clear();
         }
 
@@ -410,10 +349,7 @@ namespace UnityEngine
                 if (rb.isKinematic) { rb.ClearForces(); continue; }
                 foreach (Joint j in rb.GetComponents<Joint>()) j.Apply(rb, dt);
                 if (wheelsOf.TryGetValue(rb, out var wheels))
-                {
-                    int n = wheels.Count(w => WheelReaches(w));
-                    foreach (WheelCollider w in wheels) w.Suspension(rb, dt, n);
-                }
+                    foreach (WheelCollider w in wheels) w.Suspension(rb, dt);
             }
             foreach (Rigidbody rb in bodies)
             {
@@ -432,12 +368,6 @@ namespace UnityEngine
             Triggers(colliders);
         }
 
-        static bool WheelReaches(WheelCollider w)
-        {
-            Vector3 a = w.transform.TransformPoint(w.center), down = -w.transform.up;
-            return w.Live && down.y < -1e-3f && a.y / -down.y <= w.suspensionDistance + w.radius;
-        }
-
         // A body whose solid colliders reach below the ground collides with it (OnCollisionEnter/Stay/Exit).
         static void GroundContact(Rigidbody rb, float dt, List<Collider> colliders)
         {
@@ -451,21 +381,14 @@ namespace UnityEngine
             bool touching = lowest != null && rb.detectCollisions && minY + rb.velocity.y * dt <= 0.001f;
             if (touching)
             {
-                Bounds b = lowest.bounds;
-                Vector3 point = new Vector3(b.center.x, 0f, b.center.z);
-                Vector3 vel = rb.velocity;
-                var col = new Collision
-                {
-                    collider = Ground, relativeVelocity = vel, impulse = Vector3.up * Math.Max(0f, -vel.y) * rb.mass,
-                    contacts = new[] { new ContactPoint { point = point, normal = Vector3.up, thisCollider = lowest, otherCollider = Ground, separation = Math.Min(0f, minY) } }
-                };
+                var col = new Collision { collider = Ground };
                 // A body locked in height stays where it is, as its constraints say.
                 if (minY < 0f && (rb.constraints & RigidbodyConstraints.FreezePositionY) == 0) { rb.transform.position += Vector3.up * -minY; minY = 0f; }
                 float land = -minY / dt;   // the speed that brings the lowest point onto the ground in this step
                 Vector3 v = rb.velocity;
                 if (v.y < land) v.y = land;
                 Vector3 h = new Vector3(v.x, 0f, v.z);
-                float slow = 0.6f * Math.Abs(gravity.y) * dt;   // sliding friction
+                float slow = 0.6f * 9.81f * dt;   // sliding friction
                 rb.velocity = new Vector3(0f, v.y, 0f) + (h.magnitude > slow ? h - h.normalized * slow : Vector3.zero);
                 rb.Constrain();
                 rb.angularVelocity *= Math.Max(0f, 1f - 2f * dt);
@@ -473,7 +396,7 @@ namespace UnityEngine
                 Send(rb.gameObject, lowest.gameObject, first ? "OnCollisionEnter" : "OnCollisionStay", col);
             }
             else if (grounded.Remove(rb))
-                Send(rb.gameObject, null, "OnCollisionExit", new Collision { collider = Ground, relativeVelocity = rb.velocity });
+                Send(rb.gameObject, null, "OnCollisionExit", new Collision { collider = Ground });
         }
 
         static void Send(GameObject a, GameObject b, string message, object arg)
@@ -529,40 +452,27 @@ namespace UnityEngine
                 if (ray.origin.y < 0f || ray.direction.y >= 0f) return false;
                 float t = ray.origin.y / -ray.direction.y;
                 if (t > maxDistance) return false;
-                hit = new RaycastHit { point = ray.GetPoint(t), normal = Vector3.up, distance = t, collider = c };
+                hit = new RaycastHit { point = ray.GetPoint(t), distance = t, collider = c };
                 return true;
             }
             if (!c.bounds.IntersectRay(ray, out float dist) || dist > maxDistance) return false;
-            Vector3 p = ray.GetPoint(dist), ctr = c.bounds.center, e = c.bounds.extents, n = Vector3.up;
-            float best = float.PositiveInfinity;
-            for (int i = 0; i < 3; i++)
-                for (int s = -1; s <= 1; s += 2)
-                {
-                    float gap = Math.Abs(p[i] - (ctr[i] + s * e[i]));
-                    if (gap < best) { best = gap; n = Vector3.zero; n[i] = s; }
-                }
-            hit = new RaycastHit { point = p, normal = n, distance = dist, collider = c };
+            hit = new RaycastHit { point = ray.GetPoint(dist), distance = dist, collider = c };
             return true;
         }
 
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
+        /// <summary>The nearest hit along the ray (triggers count; wheels do not).</summary>
+        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask)
         {
-            var hits = new List<RaycastHit>();
             var cols = LiveColliders();
             cols.Add(Ground);
-            bool triggers = q == QueryTriggerInteraction.Collide || q == QueryTriggerInteraction.UseGlobal && queriesHitTriggers;
+            bool found = false;
+            hit = default(RaycastHit);
             foreach (Collider c in cols)
             {
-                if (c is WheelCollider || (c.isTrigger && !triggers) || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
-                if (RayCollider(c, ray, maxDistance, out RaycastHit h)) hits.Add(h);
+                if (c is WheelCollider || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
+                if (RayCollider(c, ray, maxDistance, out RaycastHit h) && (!found || h.distance < hit.distance)) { hit = h; found = true; }
             }
-            return hits.OrderBy(h => h.distance).ToArray();
-        }
-        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
-        {
-            var all = RaycastAll(ray, maxDistance, layerMask, q);
-            hit = all.Length > 0 ? all[0] : default(RaycastHit);
-            return all.Length > 0;
+            return found;
         }
     }
 }

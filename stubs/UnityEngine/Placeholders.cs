@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): what a scene or prefab would have filled in - serialized references get
-// blank placeholder objects (design.md rules 2 and 3) - and Instantiate's deep copy. Not Unity's code.
+// blank placeholder objects, whose parts are made on first ask (the scenes and prefabs are missing) - and Instantiate's
+// deep copy. Not Unity's code.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -19,7 +20,6 @@ namespace UnityEngine
         {
             if (t == typeof(Collider)) return typeof(BoxCollider);
             if (t == typeof(Renderer)) return typeof(MeshRenderer);
-            if (t == typeof(Joint)) return typeof(FixedJoint);
             if (t.IsAbstract || t.IsInterface || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour)) return null;
             return t;
         }
@@ -41,7 +41,7 @@ namespace UnityEngine
             return fieldCache[type] = list.ToArray();
         }
 
-        /// <summary>Rule 2: fills the null serialized fields of a component being added (before its Awake).</summary>
+        /// <summary>Fills the null serialized fields of a component being added (before its Awake), as its scene would.</summary>
         internal static void Fill(MonoBehaviour mb)
         {
             chain.Add(mb.GetType());
@@ -152,7 +152,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject src, Transform parent, Dictionary<Object, Object> map, List<KeyValuePair<GameObject, GameObject>> pairs)
         {
-            var g = new GameObject(src.name) { placeholder = src.placeholder, activeField = src.activeField, tag = src.tag, layer = src.layer, isStatic = src.isStatic };
+            var g = new GameObject(src.name) { placeholder = src.placeholder, activeField = src.activeField, tag = src.tag, layer = src.layer };
             map[src] = g; map[src.transform] = g.transform;
             pairs.Add(new KeyValuePair<GameObject, GameObject>(src, g));
             if (parent != null) g.transform.SetParent(parent, false);

@@ -10,7 +10,6 @@ namespace UnityEngine
     public class Shader : Object
     {
         static readonly Dictionary<string, object> globals = new Dictionary<string, object>();
-        public static Shader Find(string name) => new Shader { name = name };
         public static void SetGlobalVector(string name, Vector4 v) => globals[name] = v;
         public static void SetGlobalTexture(string name, Texture v) => globals[name] = v;
     }
@@ -18,12 +17,9 @@ namespace UnityEngine
     public class Material : Object
     {
         Dictionary<string, object> props = new Dictionary<string, object>();
-        HashSet<string> keywords = new HashSet<string>();
-        public Material(Shader shader) { this.shader = shader ?? Shader.Find("Standard"); name = ""; }
-        public Material(Material source) { shader = source.shader; name = source.name; props = new Dictionary<string, object>(source.props); keywords = new HashSet<string>(source.keywords); renderQueue = source.renderQueue; }
+        public Material(Shader shader) { name = ""; }
+        public Material(Material source) { name = source.name; props = new Dictionary<string, object>(source.props); }
         internal override Object CloneAsset() { var m = new Material(this); m.name = name + "(Clone)"; return m; }
-        public Shader shader { get; set; }
-        public int renderQueue { get; set; } = 2000;
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         T Get<T>(string n, T d) => props.TryGetValue(n, out object v) && v is T t ? t : d;
         public void SetFloat(string n, float v) => props[n] = v;
@@ -45,9 +41,8 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         Color[] pixels;
-        public TextureFormat format { get; private set; }
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, false) { }
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap) { Resize(width, height); this.format = format; name = ""; }
+        public Texture2D(int width, int height, TextureFormat format, bool mipmap) { Resize(width, height); name = ""; }
         internal override Object CloneAsset() { var t = (Texture2D)base.CloneAsset(); t.pixels = (Color[])pixels.Clone(); return t; }
         public bool Resize(int w, int h) { width = Math.Max(0, w); height = Math.Max(0, h); pixels = new Color[width * height]; return true; }
         public Color GetPixel(int x, int y)
@@ -77,8 +72,7 @@ namespace UnityEngine
 
     public class RenderTexture : Texture
     {
-        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; name = ""; }
-        public int depth { get; set; }
+        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; name = ""; }
         public static RenderTexture active { get; set; }
         public static RenderTexture GetTemporary(int w, int h, int depth = 0) => new RenderTexture(w, h, depth);
         public static void ReleaseTemporary(RenderTexture t) { }
@@ -89,14 +83,7 @@ namespace UnityEngine
         public Mesh() { name = ""; }
         public Vector3[] vertices { get; set; } = new Vector3[0];
         public int[] triangles { get; set; } = new int[0];
-        public Bounds bounds { get; set; }
-        public void RecalculateBounds()
-        {
-            if (vertices.Length == 0) { bounds = new Bounds(); return; }
-            var b = new Bounds(vertices[0], Vector3.zero);
-            foreach (Vector3 v in vertices) b.Encapsulate(v);
-            bounds = b;
-        }
+        public void RecalculateBounds() { }
     }
 
     public class MeshFilter : Component

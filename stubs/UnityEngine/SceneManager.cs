@@ -7,17 +7,12 @@ using UnityEngine;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
-
     public struct Scene
     {
         internal string sceneName;
         internal int index;
         public string name => sceneName ?? "";
-        public int buildIndex => index;
-        public static bool operator ==(Scene a, Scene b) => a.sceneName == b.sceneName;
-        public static bool operator !=(Scene a, Scene b) => a.sceneName != b.sceneName;
-        public override bool Equals(object o) => o is Scene s && s == this;
+        public override bool Equals(object o) => o is Scene s && s.sceneName == sceneName;
         public override int GetHashCode() => (sceneName ?? "").GetHashCode();
     }
 
@@ -27,9 +22,6 @@ namespace UnityEngine.SceneManagement
         static Scene active;
         static string pending;
         static bool hooked;
-        public static event Action<Scene, LoadSceneMode> sceneLoaded;
-        public static event Action<Scene> sceneUnloaded;
-        public static event Action<Scene, Scene> activeSceneChanged;
 
         /// <summary>Stand-in only: the MonoBehaviour the scene's root object carries.</summary>
         public static void Register(string sceneName, Type behaviour)
@@ -41,8 +33,7 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() => active;
 
-        public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
-        public static void LoadScene(string sceneName, LoadSceneMode mode)
+        public static void LoadScene(string sceneName)
         {
             pending = sceneName;
             if (!hooked) { hooked = true; EngineLoop.AfterFrame += LoadPending; }
@@ -65,15 +56,11 @@ namespace UnityEngine.SceneManagement
                 Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
                 return;
             }
-            Scene old = active;
             EngineLoop.DestroyScene();
-            sceneUnloaded?.Invoke(old);
             Time.timeSinceLevelLoad = 0f;
             active = new Scene { sceneName = sceneName, index = Math.Max(0, registered.FindIndex(kv => kv.Key == sceneName)) };
-            activeSceneChanged?.Invoke(old, active);
             new GameObject(sceneName).AddComponent(type);
-            EngineLoop.SendToAll("OnLevelWasLoaded", active.buildIndex);
-            sceneLoaded?.Invoke(active, LoadSceneMode.Single);
+            EngineLoop.SendToAll("OnLevelWasLoaded", active.index);
         }
     }
 }

@@ -9,9 +9,7 @@ namespace UnityEngine
         static float scale = 1f;
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float fixedTime { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float realtimeSinceStartup { get; private set; }
         public static float timeSinceLevelLoad { get; internal set; }
@@ -25,15 +23,13 @@ namespace UnityEngine
             fixedDeltaTime = step * scale;
             unscaledDeltaTime = step;
             time += deltaTime;
-            fixedTime = time;
             timeSinceLevelLoad += deltaTime;
-            unscaledTime += step;
             realtimeSinceStartup += step;
         }
 
         internal static void ResetState()
         {
-            scale = 1f; time = deltaTime = unscaledTime = unscaledDeltaTime = fixedTime = realtimeSinceStartup = timeSinceLevelLoad = 0f;
+            scale = 1f; time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = timeSinceLevelLoad = 0f;
             fixedDeltaTime = EngineLoop.FixedStep; frameCount = 0;
         }
     }
@@ -43,7 +39,6 @@ namespace UnityEngine
         static void Write(string prefix, object message) { Console.Out.WriteLine(prefix + (message == null ? "Null" : Convert.ToString(message, CultureInfo.InvariantCulture))); }
         public static void Log(object message) => Write("", message);
         public static void LogFormat(string format, params object[] args) => Write("", string.Format(CultureInfo.InvariantCulture, format, args));
-        public static void LogWarning(object message) => Write("Warning: ", message);
         public static void LogWarningFormat(string format, params object[] args) => Write("Warning: ", string.Format(CultureInfo.InvariantCulture, format, args));
         public static void LogError(object message) => Write("Error: ", message);
         public static void LogException(Exception exception) => Write("Error: ", exception);

@@ -16,10 +16,9 @@ namespace UnityEngine
         Vector3 ls = Vector3.one;
 
         protected Transform() { }
-        public bool hasChanged { get; set; } = true;
-        public Vector3 localPosition { get { return lp; } set { lp = value; hasChanged = true; } }
-        public Quaternion localRotation { get { return lr; } set { lr = Quaternion.Normalize(value); hasChanged = true; } }
-        public Vector3 localScale { get { return ls; } set { ls = value; hasChanged = true; } }
+        public Vector3 localPosition { get { return lp; } set { lp = value; } }
+        public Quaternion localRotation { get { return lr; } set { lr = Quaternion.Normalize(value); } }
+        public Vector3 localScale { get { return ls; } set { ls = value; } }
         public Vector3 localEulerAngles { get { return lr.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 position
         {

@@ -19,7 +19,6 @@ namespace UnityEngine
         public WWW(string url) : this(url, null, null) { }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
-            this.url = url;
             string dir = Environment.GetEnvironmentVariable("GAME_WEB_DIR");
             if (Uri.TryCreate(url, UriKind.Absolute, out Uri uri) && (uri.Scheme == "http" || uri.Scheme == "https"))
             {
@@ -59,7 +58,6 @@ namespace UnityEngine
             catch (Exception e) { return (new byte[0], (e.InnerException ?? e).Message, new Dictionary<string, string>()); }
         }
 
-        public string url { get; }
         public bool isDone => task.IsCompleted;
         public override bool keepWaiting => !isDone;
         public string error => isDone ? task.Result.error : null;
