@@ -2,13 +2,6 @@ using UnityEngine;
 
 public class ActivityIndicator : MonoBehaviour
 {
-    private ActivityIndicator()
-    {
-        // Set in the constructor, so Instance exists before any Awake runs. The last instance
-        // constructed wins.
-        Instance = this;
-    }
-
     public static ActivityIndicator Instance { get; private set; }
 
     [SerializeField] private GameObject m_panel;
@@ -18,6 +11,8 @@ public class ActivityIndicator : MonoBehaviour
 
     private void Awake()
     {
+        // Set when the live object wakes, so a copy made for loading or serialisation never takes it.
+        Instance = this;
         m_panel.SetActive(false);
         // Disabling the component stops Update, so the spinner only turns while shown.
         enabled = false;

@@ -38,7 +38,7 @@ public class MapLines : MonoBehaviour
                 float x_rel = MapManager.ActiveMapManager.CalculateRelativePosition(0f, -180f + (float)i * SpaceX).x / MapManager.ActiveMapManager.MapMove.Map1.transform.lossyScale.x;
                 if (x_rel > -1f && x_rel < 1f)
                 {
-                    GameObject gameObject = (GameObject)(UnityEngine.Object.Instantiate(Resources.Load(string.Format("Menu/{0}", ResourceName)), base.transform.position + new Vector3(x_rel * base.transform.lossyScale.x, 0f, base.transform.position.z), Quaternion.identity));
+                    GameObject gameObject = (GameObject)(UnityEngine.Object.Instantiate(Resources.Load(string.Format("Menu/{0}", ResourceName)), base.transform.position + new Vector3(x_rel * base.transform.lossyScale.x, 0f, 0f), Quaternion.identity));
                     gameObject.transform.parent = base.transform;
                     // Scale proportional to orthographicSize / screen width keeps a constant pixel
                     // width. Size 5, LineWidth 1, width 1000 gives 0.005.
@@ -54,7 +54,7 @@ public class MapLines : MonoBehaviour
                 float y_rel = MapManager.ActiveMapManager.CalculateRelativePosition((float)j * SpaceY, 0f).y / MapManager.ActiveMapManager.MapMove.Map1.transform.lossyScale.y;
                 if (y_rel > -1f && y_rel < 1f)
                 {
-                    GameObject gameObject2 = (GameObject)(UnityEngine.Object.Instantiate(Resources.Load(string.Format("Menu/{0}", ResourceName)), base.transform.position + new Vector3(0f, y_rel * base.transform.lossyScale.y, base.transform.position.z), Quaternion.identity));
+                    GameObject gameObject2 = (GameObject)(UnityEngine.Object.Instantiate(Resources.Load(string.Format("Menu/{0}", ResourceName)), base.transform.position + new Vector3(0f, y_rel * base.transform.lossyScale.y, 0f), Quaternion.identity));
                     gameObject2.transform.parent = base.transform;
                     gameObject2.transform.localScale = new Vector3(1f, 1f / (float)Screen.height * RefCamera.orthographicSize * LineWidth, 1f);
                     gameObject2.GetComponent<Renderer>().enabled = (true);
@@ -66,7 +66,7 @@ public class MapLines : MonoBehaviour
                 float y_rel2 = MapManager.ActiveMapManager.CalculateRelativePosition((float)(-(float)k) * SpaceY, 0f).y / MapManager.ActiveMapManager.MapMove.Map1.transform.lossyScale.y;
                 if (y_rel2 > -1f && y_rel2 < 1f)
                 {
-                    GameObject gameObject3 = (GameObject)(UnityEngine.Object.Instantiate(Resources.Load(string.Format("Menu/{0}", ResourceName)), base.transform.position + new Vector3(0f, y_rel2 * base.transform.lossyScale.y, base.transform.position.z), Quaternion.identity));
+                    GameObject gameObject3 = (GameObject)(UnityEngine.Object.Instantiate(Resources.Load(string.Format("Menu/{0}", ResourceName)), base.transform.position + new Vector3(0f, y_rel2 * base.transform.lossyScale.y, 0f), Quaternion.identity));
                     gameObject3.transform.parent = base.transform;
                     gameObject3.transform.localScale = new Vector3(1f, 1f / (float)Screen.height * RefCamera.orthographicSize * LineWidth, 1f);
                     gameObject3.GetComponent<Renderer>().enabled = (true);

@@ -515,6 +515,7 @@ public class Master
                 AppCulture = new CultureInfo("es-ES");
                 break;
             case "chinese":
+            case "chinesesimplified":
                 AppCulture = new CultureInfo("zh-CN");
                 break;
             case "russian":
@@ -661,8 +662,8 @@ public class Master
     }
 
     /// <summary>
-    /// Format: version-build_language-hexSeconds-hexTimeMicros-hexRandom. Time.time * 1000000 must
-    /// stay below int.MaxValue, about 2147 seconds after start, or Convert.ToInt32 throws.
+    /// Format: version-build_language-hexSeconds-hexTimeMicros-hexRandom. The microseconds since
+    /// start take a long, as they pass int.MaxValue about 2147 seconds after start.
     /// </summary>
     public static string GetUniqueID()
     {
@@ -670,7 +671,7 @@ public class Master
         DateTime utc0 = new DateTime(1970, 1, 1, 8, 0, 0, DateTimeKind.Utc);
         double timestamp = (DateTime.UtcNow - utc0).TotalSeconds;
         // random.Next(1000000000) yields a value from 0 to 999999999.
-        string result = string.Format("{0}-{1}_{2}-{3}-{4}-{5}", DynamicBuildCode.VersionCode, DynamicBuildCode.BuildCode, Application.systemLanguage, string.Format("{0:X}", Convert.ToInt32(timestamp)), string.Format("{0:X}", Convert.ToInt32(Time.time * 1000000)), string.Format("{0:X}", random.Next(1000000000)));
+        string result = string.Format("{0}-{1}_{2}-{3}-{4}-{5}", DynamicBuildCode.VersionCode, DynamicBuildCode.BuildCode, Application.systemLanguage, string.Format("{0:X}", Convert.ToInt32(timestamp)), string.Format("{0:X}", Convert.ToInt64(Time.time * 1000000)), string.Format("{0:X}", random.Next(1000000000)));
         return result;
     }
 

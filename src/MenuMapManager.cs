@@ -36,7 +36,8 @@ public class MenuMapManager : MonoBehaviour
             texture.height = ((int)mapSizeStart);
             texture.transform.localPosition = Vector3.zero;
             pin.transform.localPosition = new Vector3(longitudeNormalized * texture.width, latitudeNormalized * texture.height + pinMargin, 0f) + texture.transform.localPosition;
-            // Started by name so StopCoroutine("animMap") below can cancel it.
+            // Started by name so StopCoroutine("animMap") can cancel a zoom still running.
+            base.StopCoroutine("animMap");
             base.StartCoroutine("animMap");
             return;
         }

@@ -58,7 +58,7 @@ public class MenuMasterMenu : MenuMaster {
 	}
 
 	IEnumerator downloadmeteo() {
-		string url = "http://game-services.example/el/meteo.txt";
+		string url = "https://game-services.example/el/meteo.txt";
 
 		WWW w = new WWW(url);
 
@@ -83,7 +83,7 @@ public class MenuMasterMenu : MenuMaster {
 		// Once listings are cached, this never fetches again.
 		if (!PlayerPrefs.HasKey("CyvavanAds") && Application.internetReachability != NetworkReachability.NotReachable)
 		{
-			string ads_url = string.Format("http://game-services.example/el/ads_{0}.txt", Master.Market.ToString().ToLower());
+			string ads_url = string.Format("https://game-services.example/el/ads_{0}.txt", Master.Market.ToString().ToLower());
 			
 			string credits_url = string.Empty;
 			

@@ -253,7 +253,7 @@ public class MenuViewShopAndMore : MenuView {
                 sos.Remove(sh);
                 if (sh.showifdelegate()) {
                     if (first) {
-                        addSpace(string.Format(Localization.Get("shop_other_offer_product"), Localization.Get(string.Format("it.cyvavan.extremelandings.{0}", mainByProductId.product))), 0);
+                        addSpace(string.Format(Localization.Get("shop_other_offer_product"), Localization.Get(string.Format("it.cyvavan.extremelandings.{0}", mainByProductId != null ? mainByProductId.product : ForProductId))), 0);
                         first = false;
                     }
                     addProduct(sh.product);
@@ -366,6 +366,7 @@ public class MenuViewShopAndMore : MenuView {
                     Debug.LogFormat("moregames: {0}", w.text);
                 }
             }
+            w.Dispose();
         } else {
             Debug.Log("NetworkReachability.NotReachable");
         }
@@ -376,7 +377,7 @@ public class MenuViewShopAndMore : MenuView {
 
         RAnalytics.DesignEvents("MAINMORE", "View");
 
-        UIButtonKeysE lastItem = null;
+        lastItem = null;
         if (BtnMore != null) lastItem = BtnMore.GetComponent<UIButtonKeysE>();
 
         string url = "http://www.studio.example";
@@ -470,12 +471,14 @@ public class MenuViewShopAndMore : MenuView {
 
     }
 
+    // The last button of the more-games list: each new item links below it.
+    private UIButtonKeysE lastItem;
+
     private void CreateGameItem(string iconName, string title, string description, string url) {
 
         string bundleId = url.Replace("https://play.google.com/store/apps/details?id=", string.Empty);
         
         if (!IsCyvavanAppInstalled(bundleId)) {
-            UIButtonKeysE lastItem = BtnMore.GetComponent<UIButtonKeysE>();
             GameObject go = NGUITools.AddChild(gridMoreGames.gameObject, (GameObject)Resources.Load("Menu/MoreItem"));
             go.GetComponent<MoreBox>().LoadItem(iconName, title, description, url);
             go.GetComponentsInChildren<UIButtonKeysE>(true)[0].selectOnUp = lastItem;

@@ -31,9 +31,10 @@ public class MenuViewStart : MenuView
 	
 	public void StartLevel()
 	{
-		// Started is never set here, so repeated calls start the mission again.
+		// Started once: a second press does not start the mission again.
 		if (!this.started)
 		{
+			this.started = true;
 			InputManager.ActiveInputManager.SetCalibration();
 			Level.ActiveLevel.StartMission();
 			InputManager.ActiveInputManager.SetResumed();

@@ -20,8 +20,8 @@ public class RateBoxScript : MonoBehaviour
     
     void Awake()
     {
-        rateBoxPrefabScript.appStoreAppId = liteAppStoreAppId;
-        rateBoxPrefabScript.playMarketAppBundleId = litePlayMarketAppBundleId;
+        rateBoxPrefabScript.appStoreAppId = Master.LiteVersion ? liteAppStoreAppId : proAppStoreAppId;
+        rateBoxPrefabScript.playMarketAppBundleId = Master.LiteVersion ? litePlayMarketAppBundleId : proPlayMarketAppBundleId;
         
         rateBoxPrefabScript.title = string.Format(Localization.Get("rate_popup_title"),Application.productName);
         rateBoxPrefabScript.message = string.Format(Localization.Get("rate_popup_message"),Application.productName);

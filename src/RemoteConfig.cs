@@ -28,7 +28,7 @@ public class RemoteConfig : MonoBehaviour
 
 	string CodicePrivacy = String.Empty;
 
-	public string ConfigUrlPrefix = "http://config.example/el";
+	public string ConfigUrlPrefix = "https://config.example/el";
 
 	// Use this for initialization
 	void Start()
@@ -110,7 +110,7 @@ public class RemoteConfig : MonoBehaviour
 					try
 					{
 						// parserizzo il file
-						string[] lines = configFile.Split('\n');
+						string[] lines = configFile.Split('\n', '\r');
 						
 						foreach (string item in lines)
 						{

@@ -53,7 +53,13 @@ public class RemoteIntroAds : MonoBehaviour
 	
 	void SetDefaultUrlTarget()
 	{
-		urlTarget = DefaultUrlTarget_GOOGLE;
+		switch (Master.Market)
+		{
+			case eMarket.APPLE: urlTarget = DefaultUrlTarget_IOS; break;
+			case eMarket.MAC: urlTarget = DefaultUrlTarget_MAC; break;
+			case eMarket.WIN: urlTarget = DefaultUrlTarget_WINDOWS_STORE; break;
+			default: urlTarget = DefaultUrlTarget_GOOGLE; break;
+		}
 		
 		if (string.IsNullOrEmpty(urlTarget)) urlTarget = DefaultUrlTarget_DEFAULT;
 	}

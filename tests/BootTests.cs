@@ -9,7 +9,7 @@ using Xunit;
 
 public class BootTests
 {
-    const string Config = "http://config.example/el/cfg_google.txt";
+    const string Config = "https://config.example/el/cfg_google.txt";
 
     class Intro : MonoBehaviour { }
 
@@ -22,6 +22,7 @@ public class BootTests
         string output = Support.Host(dir, "frames 5\ndump\nclick AcceptPrivacy\ndump\nquit\n", "RemoteConfig");
         int accepted = output.IndexOf("VERSION STATE");
         string privacy = output.Substring(0, accepted), update = output.Substring(accepted);
+        Assert.Contains(Config, privacy);           // fetched over TLS
         Assert.Contains("goPrivacyText: We keep no data", privacy);
         Assert.Contains("titleLabel: Privacy", privacy);
         Assert.DoesNotContain("goLogo", privacy);

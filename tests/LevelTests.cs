@@ -17,12 +17,18 @@ public class LevelTests
     [Fact]
     public void Mission0302StartsInFlightWithItsStartState()
     {
-        Level_Replay level = Flight.Start(3, 2);
+        Level_Replay level = Flight.Open(3, 2);
+        MenuViewStart start = Menu.View<MenuViewStart>();
+        start.StartLevel();
+        EngineLoop.Run(2);
         Assert.Equal(eAereoState.INVOLO, level.ActiveAircraft.Stato);
         Assert.True(level.ActiveAircraft.transform.position.y > 50f, "y=" + level.ActiveAircraft.transform.position.y);
         Assert.Equal(level.StartPotenza, InputManager.ActiveInputManager.Potenza, 3);
         Assert.Equal(0.25f, level.ActiveAircraft.fuelManager.leftQuantity, 2);
         Assert.True(level.ActiveAircraft.damageManager.airBrake.isCurrentyDamaged);
+        EngineLoop.Run(48);
+        start.StartLevel();                         // pressed again: the mission goes on
+        Assert.Equal(1f, level.LevelTime, 1);
     }
 
     [Fact]

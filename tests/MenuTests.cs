@@ -9,6 +9,10 @@ public class MenuTests
     {
         MenuMaster menu = Menu.Start();
         MenuViewHome home = Menu.View<MenuViewHome>();
+        var copy = new GameObject("copy");          // a prefab copy, never woken, takes no Instance
+        copy.SetActive(false);
+        copy.AddComponent<ActivityIndicator>();
+        Assert.Same(menu.activityIndicator, ActivityIndicator.Instance);
         home.Settings();
         Assert.IsType<MenuViewSettings>(menu.ActiveMenuView);
         Assert.False(home.gameObject.activeSelf);
@@ -81,6 +85,11 @@ public class MenuTests
         Assert.Equal(Master.PRODUCT_BASE_STRING + "product_47", rows[0]);
         Assert.DoesNotContain(Master.PRODUCT_BASE_STRING + "product_47", rows.Skip(1));
         Master.ShowedAircraft = "R340";
+
+        MenuViewShopAndMore.ProductID = (int)ProductScenarioInformations.STORE_ITEM.PROD_scenario5;   // sold in bundles only
+        MenuMaster.instance.LoadView("ShopAndMore");
+        EngineLoop.Run(10);
+        Assert.Equal(Master.PRODUCT_BASE_STRING + "product_fs_all8", Rows(Menu.View<MenuViewShopAndMore>())[0]);
     }
 
     [Fact]

@@ -41,6 +41,16 @@ public class StartupTests
     }
 
     [Fact]
+    public void AResetLateInASessionKeepsTheUserId()
+    {
+        Support.Fresh();
+        string id = Master.userid;
+        EngineLoop.Run(110000);                     // 2200 s of play
+        Master.ResetPrefs();
+        Assert.Equal(id, PlayerPrefs.GetString("USERID"));
+    }
+
+    [Fact]
     public void APurchaseTurnsAdsOffAndNoneLeavesThemOn()
     {
         string dir = Support.NewDataDir();
