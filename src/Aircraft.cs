@@ -509,7 +509,7 @@ public class Aircraft : AircraftBase
 				Altitude = this.transform.position.y;
 
 				// From above, shot a ray down to find terrain
-				Ray r = new Ray (transform.position + Vector3.down * RayCastHeight, Vector3.down);
+				Ray r = new Ray (transform.position + Vector3.up * RayCastHeight, Vector3.down);
 				RaycastHit hit;
 
 				// The mask limits hits to layers 4 and 15. A hit on layer 4 marks the aircraft as
@@ -728,10 +728,9 @@ public class Aircraft : AircraftBase
 			// Alta Stabilizzazione
 			targetRumoreH = 0f;
 			targetRumoreV = 0f;
-
-			rumoreH = Mathf.Lerp(rumoreH, targetRumoreH, Time.deltaTime * 0.5f);
 		}
 
+		rumoreH = Mathf.Lerp(rumoreH, targetRumoreH, Time.deltaTime * 0.5f);
 		rumoreV = Mathf.Lerp(rumoreV, targetRumoreV, Time.deltaTime * 0.5f);
 
 		// Effetto dell'imbalance di potenza sullo yaw :)
@@ -1083,16 +1082,15 @@ public class Aircraft : AircraftBase
 			else
 				parentTransform = collider.transform.parent;
 
-			// This walks up the hierarchy until a TargetTag is found. AtterratoIn stays empty if
-			// none exists.
+			// This walks up the hierarchy until a TargetTag with a name is found. AtterratoIn stays
+			// empty if none exists.
 			while(parentTransform != null && string.IsNullOrEmpty(this.AtterratoIn))
 			{
 				TargetTag parentTargetTag = parentTransform.GetComponent<TargetTag>();
 
 				if(parentTargetTag != null)
 					this.AtterratoIn = parentTargetTag.Name;
-				else
-					parentTransform = parentTransform.transform.parent;
+				parentTransform = parentTransform.transform.parent;
 			}
 
 			Debug.Log("Atterrato in:" + this.AtterratoIn);
@@ -1762,7 +1760,7 @@ public class Aircraft : AircraftBase
 			fuelManager.leftDefuel.DefuelReplay(localFrame.defuelLeft);
 			fuelManager.rightDefuel.DefuelReplay(localFrame.defuelRight);
 				
-			if (powerResult.powerFactor > 0.9f)
+			if (localFrame.Potenza > 0.9f)
 			{
 				// Dimensioni casuali ma nel range per la fiamma
 				float burnScaleX = UnityEngine.Random.Range(m_goBurnScaleOnX - m_goBurnScaleDelta, m_goBurnScaleOnX + m_goBurnScaleDelta);

@@ -174,13 +174,12 @@ public class Aircraft_R30 : Aircraft
     protected override void RenderInversor()
     {
         //INVERSOR
-        float tempInversorTargetAngle = inversori;
         // The loop bound comes from the level's active aircraft while the body indexes this
         // aircraft's engines, so both arrays and inversorLerpingState must be at least that long.
         for (int i = 0; i < Level.ActiveLevel.ActiveAircraft.goEngineManager.engines.Length; i++)
         {
-            // Once one engine is not Started, the target stays 0 for every later engine in the
-            // loop as well.
+            float tempInversorTargetAngle = inversori;
+            // An engine that is not Started drives its own reverser back to 0.
             if (goEngineManager.engines[i].CurrentEngineState != Engine.EngineState.Started)
             {
                 tempInversorTargetAngle = 0;

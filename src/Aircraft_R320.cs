@@ -257,7 +257,7 @@ public class Aircraft_R320 : Aircraft
 
     /// <summary>
     /// Maps the flap value to a stage 0 to 4: below 5, 5 to below 12.5, 12.5 to below 20, 20 to
-    /// below 32.5, above 32.5.
+    /// below 32.5, 32.5 and above.
     /// </summary>
     public override void SetFlaps(float Value)
     {
@@ -296,7 +296,7 @@ public class Aircraft_R320 : Aircraft
             CoefficienteAerodinamica = CoefficienteAerodinamicitaPerFlaps[targetFlapsPositionIndex];
             CoefficientePortanzaFlap = 0.15f;
         }
-        else if (Value > 32.5f)
+        else if (Value >= 32.5f)
         {
             targetFlapsPositionIndex = 4;
 

@@ -258,7 +258,7 @@ public class Aircraft_R380 : Aircraft {
             CoefficienteAerodinamica = 300;
             CoefficientePortanzaFlap = 0.6f;
         }
-        else if (Value > 32.5f)
+        else if (Value >= 32.5f)
         {
             targetFlapsPositionIndex = 4;
 

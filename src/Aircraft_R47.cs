@@ -219,9 +219,8 @@ public class Aircraft_R47 : Aircraft
 			this.CoefficientePortanzaFlap = 0.6f;
 			return;
 		}
-		// Only strictly above 32.5 selects position 4, with the lowest stall speed and most drag
-		// and lift.
-		if (Value > 32.5f)
+		// 32.5 and above selects position 4, with the lowest stall speed and most drag and lift.
+		if (Value >= 32.5f)
 		{
 			this.targetFlapsPositionIndex = 4;
 			this.StallSpeed = 57f;

@@ -218,8 +218,8 @@ public class Aircraft_R57 : Aircraft
 			this.CoefficientePortanzaFlap = 0.15f;
 			return;
 		}
-		// Only strictly above 32.5 selects the last position.
-		if (Value > 32.5f)
+		// 32.5 and above selects the last position.
+		if (Value >= 32.5f)
 		{
 			this.targetFlapsPositionIndex = 4;
 			this.StallSpeed = 50f;

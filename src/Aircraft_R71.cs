@@ -228,8 +228,8 @@ public class Aircraft_R71 : Aircraft
     }
 
     /// <summary>
-    /// Value picks the stage: below 5 is 0, 5 to 12.5 is 1, 12.5 to 20 is 2, 20 to 32.5 is 3, above
-    /// 32.5 is 4. Only the target stage changes here. Stall speed falls 3 per stage, from 87 to 75.
+    /// Value picks the stage: below 5 is 0, 5 to 12.5 is 1, 12.5 to 20 is 2, 20 to 32.5 is 3, 32.5
+    /// and above is 4. Only the target stage changes here. Stall speed falls 3 per stage, from 87 to 75.
     /// </summary>
     public override void SetFlaps(float Value) // Set a Value = 0 to remove flaps
     {
@@ -266,7 +266,7 @@ public class Aircraft_R71 : Aircraft
             CoefficienteAerodinamica = (MaxPower / (SpeedSquareForFlapsEffectMaxRange * SpeedSquareForFlapsEffectMaxRange)) * 1.2f;
             CoefficientePortanzaFlap = 0.15f;
         }
-        else if (Value > 32.5f)
+        else if (Value >= 32.5f)
         {
             targetFlapsPositionIndex = 4;
             StallSpeed = 75;

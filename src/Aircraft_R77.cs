@@ -225,8 +225,8 @@ public class Aircraft_R77 : Aircraft
     }
 
     /// <summary>
-    /// Value picks the stage: below 5 is 0, 5 to 12.5 is 1, 12.5 to 20 is 2, 20 to 32.5 is 3, above
-    /// 32.5 is 4. Only the target stage changes here. Stall speed falls 2 per stage, from 58 to 50.
+    /// Value picks the stage: below 5 is 0, 5 to 12.5 is 1, 12.5 to 20 is 2, 20 to 32.5 is 3, 32.5
+    /// and above is 4. Only the target stage changes here. Stall speed falls 2 per stage, from 58 to 50.
     /// </summary>
     public override void SetFlaps(float Value) // Set a Value = 0 to remove flaps
     {
@@ -261,7 +261,7 @@ public class Aircraft_R77 : Aircraft
             CoefficienteAerodinamica = (CoefficienteAerodinamicitaPerFlaps[targetFlapsPositionIndex]);
             CoefficientePortanzaFlap = 0.15f;
         }
-        else if (Value > 32.5f)
+        else if (Value >= 32.5f)
         {
             targetFlapsPositionIndex = 4;
             StallSpeed = 50;

@@ -188,9 +188,9 @@ public class Aircraft_R87 : Aircraft
 
         protected override void RenderInversor()
         {
-            float num = this.inversori;
             for (int i = 0; i < Level.ActiveLevel.ActiveAircraft.goEngineManager.engines.Length; i++)
             {
+                float num = this.inversori;
                 if (this.goEngineManager.engines[i].CurrentEngineState != Engine.EngineState.Started)
                 {
                     num = 0f;

@@ -28,8 +28,7 @@ public class DefuelEffect : MonoBehaviour
 
 	private void LateUpdate()
 	{
-		// During replay DefuelReplay drives the effect instead; the trail is never enabled on this
-		// path.
+		// During replay DefuelReplay drives the effect instead.
 		if (Master.Replay)
 		{
 			return;
@@ -91,6 +90,7 @@ public class DefuelEffect : MonoBehaviour
 	{
 		if (defuel && !base.GetComponent<AudioSource>().isPlaying)
 		{
+			this.trail.enabled = true;
 			base.GetComponent<AudioSource>().Play();
 		}
 		if (!defuel && base.GetComponent<AudioSource>().isPlaying)

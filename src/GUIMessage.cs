@@ -72,13 +72,14 @@ public class GUIMessage : MonoBehaviour
 				// Sentence ends pause a full secondsForDots, and timeEnd moves too so
 				// isProcessingAMessage stays true through the pause.
 				timeForNextChar += secondsForDots;
-				timeEnd += secondsForDots;
+				// A skipped message (its negative timeForNextChar) adds no pause to timeEnd.
+				if (timeForNextChar > 0) timeEnd += secondsForDots;
 			}
 
 			else if (lastChar == ',' || lastChar == ':' || lastChar == ';')
 			{
 				timeForNextChar += secondsForDots * .5f;
-				timeEnd += secondsForDots * .5f;
+				if (timeForNextChar > 0) timeEnd += secondsForDots * .5f;
 			}
 
 			// Once the last character is shown, the radio keeps sounding for
@@ -155,6 +156,10 @@ public class GUIMessage : MonoBehaviour
 	public void Stop()
 	{
 		Label.text = string.Empty;
+		// Nothing is left to type, and the radio and isProcessingAMessage end now.
+		messageText = string.Empty;
+		timeEnd = Time.time;
+		radioEffectTimeActivateTo = Time.time;
 	}
 
 	public bool isProcessingAMessage()

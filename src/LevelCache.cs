@@ -80,6 +80,7 @@ public class LevelCache : MonoBehaviour {
 		UnityEngine.Object obj = Resources.Load(resourcePath);
 		if (obj == null) {
 			Debug.LogError("resourcePath:"+resourcePath+" Non trovato!");
+			return null;
 		}
 		return GameObject.Instantiate(obj, position, rotation) as GameObject;
 

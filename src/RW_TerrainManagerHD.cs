@@ -72,7 +72,7 @@ public class RW_TerrainManagerHD : MonoBehaviour
         foreach (Transform child in CloudsTransform)
             GameObject.Destroy(child.gameObject);
 
-        Destroy(HDElements.transform.GetChild(0).gameObject);
+        if (HDElements.transform.childCount > 0) Destroy(HDElements.transform.GetChild(0).gameObject);
 
         gameObject.SetActive(false);
     }

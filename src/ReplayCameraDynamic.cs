@@ -92,7 +92,7 @@ public class ReplayCameraDynamic : ReplayCamera {
 
 	private void FixedUpdate() {
 		
-		if (Level.ActiveLevel!=null && Level.ActiveLevel.ActiveAircraft!=null) {
+		if (Level.ActiveLevel!=null && Level.ActiveLevel.ActiveAircraft!=null && Level.ActiveLevel.ActiveAircraft.replayCameraDynamicTarget!=null && Level.ActiveLevel.ActiveAircraft.replayCameraDynamicTarget.target!=null) {
 			Level.ActiveLevel.MainCamera.transform.localPosition = Vector3.zero;
 			Level.ActiveLevel.MainCamera.transform.localEulerAngles = Vector3.zero;
 

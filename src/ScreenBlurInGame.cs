@@ -37,14 +37,11 @@ public class ScreenBlurInGame : ScreenBlurBase
 	
 	protected override void UnsetCamera()
 	{
-		if (Level.ActiveLevel.CameraView == 0 || Level.ActiveLevel.CameraView > 2)
+		// Re-enables the flares of whichever camera InitCamera turned off.
+		Behaviour behaviour = this.flareCamera.GetComponent("FlareLayer") as Behaviour;
+		if (behaviour != null)
 		{
-			// Only the main view path re-enables flares; the cockpit flare layer stays off.
-			Behaviour behaviour = this.flareCamera.GetComponent("FlareLayer") as Behaviour;
-			if (behaviour != null)
-			{
-				behaviour.enabled = true;
-			}
+			behaviour.enabled = true;
 		}
 		this.sourceCamera.nearClipPlane = this.originalNearClipPlane;
 	}

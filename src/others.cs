@@ -172,11 +172,11 @@ public class FadeOutFadeInStepSupport : MonoBehaviour
 		if (!Master.Paused)
 		{
 			float num = Time.time - this.startTime;
-			if (num > this.timeToFade + this.timeToStart + this.timeBlacked)
+			if (num > 2f * this.timeToFade + this.timeToStart + this.timeBlacked)
 			{
-				// Example with defaults: fade-out starts at 3+2+2 = 7 s and alpha reaches 0 at 10
-				// s.
-				float num2 = Mathf.Clamp01((num - (this.timeToFade + this.timeToStart + this.timeBlacked)) / this.timeToFade);
+				// Example with defaults: fade-in ends at 3+2+3 = 8 s, fade-out starts at 8+2 = 10 s
+				// and alpha reaches 0 at 13 s.
+				float num2 = Mathf.Clamp01((num - (2f * this.timeToFade + this.timeToStart + this.timeBlacked)) / this.timeToFade);
 				this.tex.SetPixel(0, 0, new Color(0f, 0f, 0f, 1f - num2));
 				this.tex.Apply();
 				// The rect starts at -5 so no edge row or column is left uncovered.

@@ -95,9 +95,9 @@ public class AircraftTests
             a.SetFlaps(lever);
             return new[] { a.StallSpeed, a.CoefficienteAerodinamica, a.CoefficientePortanzaFlap };
         }
-        // The lever's bands: below 5, 12.5, 20 and 32.5, and above (32.5 itself falls in no band for seven models).
+        // The lever's bands: below 5, 12.5, 20 and 32.5, and from 32.5 up.
         float[] first = Band(0f), last = null;
-        foreach (float[] band in new[] { new[] { 0f, 4.9f }, new[] { 5f, 12.4f }, new[] { 12.5f, 19.9f }, new[] { 20f, 32.4f }, new[] { 33f, 40f } })
+        foreach (float[] band in new[] { new[] { 0f, 4.9f }, new[] { 5f, 12.4f }, new[] { 12.5f, 19.9f }, new[] { 20f, 32.4f }, new[] { 32.5f, 40f } })
         {
             float[] low = Band(band[0]);
             Assert.Equal(low, Band(band[1]));
@@ -161,6 +161,22 @@ public class AircraftTests
         Assert.Equal(0f, runway.terrianBrake);
         Assert.True(street.terrianBrake > 0f);
         Assert.False(a.wheelRight.enabled);
+    }
+
+    [Fact]
+    public void ALandingIsCountedAtTheNearestNamedTagAboveTheGround()
+    {
+        Aircraft a = Pilot.Fly(3, 2);
+        var airport = new GameObject("airport").AddComponent<TargetTag>();
+        airport.Name = "LEPA";
+        var apron = new GameObject("apron").AddComponent<TargetTag>();   // a tag with no name
+        apron.transform.parent = airport.transform;
+        var ground = new GameObject("runway").AddComponent<BoxCollider>();
+        ground.transform.parent = apron.transform;
+        a.Velocity = new Vector3(0f, -1f, 60f);
+        bool done = System.Threading.Tasks.Task.Run(() => a.Atterraggio(ground, a.wheelFront.GetComponent<Wheel>(), new WheelHit())).Wait(10000);
+        Assert.True(done, "the walk up the hierarchy never ends");
+        Assert.Equal("LEPA", a.AtterratoIn);
     }
 }
 
