@@ -453,7 +453,7 @@ public class MenuViewShopAndMore : MenuView {
             }
             CreateGameItem("hms_128", "Battleship Destroyer", "Gyroscopic 3D naval warfare simulator.", url);
         } else {
-            foreach (string item in moregames.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries)) {
+            foreach (string item in moregames.Split(new char[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries)) {
                 string[] s = item.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                 if (s.Length > 3) {
                     Debug.LogFormat("{0}\t\t{1}\t\t{2}\t\t{3}", s[0], s[1], s[2], s[3]);
