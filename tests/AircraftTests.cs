@@ -164,7 +164,7 @@ public class AircraftTests
     }
 
     [Fact]
-    public void ALandingIsCountedAtTheNearestNamedTagAboveTheGround()
+    public async System.Threading.Tasks.Task ALandingIsCountedAtTheNearestNamedTagAboveTheGround()
     {
         Aircraft a = Pilot.Fly(3, 2);
         var airport = new GameObject("airport").AddComponent<TargetTag>();
@@ -174,8 +174,8 @@ public class AircraftTests
         var ground = new GameObject("runway").AddComponent<BoxCollider>();
         ground.transform.parent = apron.transform;
         a.Velocity = new Vector3(0f, -1f, 60f);
-        bool done = System.Threading.Tasks.Task.Run(() => a.Atterraggio(ground, a.wheelFront.GetComponent<Wheel>(), new WheelHit())).Wait(10000);
-        Assert.True(done, "the walk up the hierarchy never ends");
+        var landing = System.Threading.Tasks.Task.Run(() => a.Atterraggio(ground, a.wheelFront.GetComponent<Wheel>(), new WheelHit()));
+        Assert.True(landing == await System.Threading.Tasks.Task.WhenAny(landing, System.Threading.Tasks.Task.Delay(10000)), "the walk up the hierarchy never ends");
         Assert.Equal("LEPA", a.AtterratoIn);
     }
 }
