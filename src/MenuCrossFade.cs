@@ -22,12 +22,12 @@ public class MenuCrossFade : MonoBehaviour
         panel = base.GetComponent<UIPanel>();
         if (ModeIn)
         {
-            panel.alpha = (1f);
-            base.enabled = (true);
+            panel.alpha = 1f;
+            base.enabled = true;
         }
         else
         {
-            panel.alpha = (0f);
+            panel.alpha = 0f;
             base.gameObject.SetActive(true);
         }
     }
@@ -36,7 +36,7 @@ public class MenuCrossFade : MonoBehaviour
     {
         // Real time is used so the fade still runs while Time.timeScale is 0, as when a popup is
         // open.
-        float num = Time.realtimeSinceStartup - lastrealtime;
+        float realDelta = Time.realtimeSinceStartup - lastrealtime;
         lastrealtime = Time.realtimeSinceStartup;
         
         if (ModeIn)
@@ -49,7 +49,7 @@ public class MenuCrossFade : MonoBehaviour
                 // s jumps straight to the target.
                 if (panel.alpha > 0.3f)
                 {
-                    panel.alpha = (Mathf.Lerp(panel.alpha, 0f, num * 10f));
+                    panel.alpha = Mathf.Lerp(panel.alpha, 0f, realDelta * 10f);
                 }
                 else
                 {
@@ -64,14 +64,14 @@ public class MenuCrossFade : MonoBehaviour
             {
                 if (panel.alpha < 0.9f)
                 {
-                    panel.alpha = (Mathf.Lerp(panel.alpha, 1f, num * 7f));
+                    panel.alpha = Mathf.Lerp(panel.alpha, 1f, realDelta * 7f);
                 }
                 else
                 {
                     step = 2;
                     // Snapped to the exact final value before the component stops updating.
-                    panel.alpha = (1f);
-                    base.enabled = (false);
+                    panel.alpha = 1f;
+                    base.enabled = false;
                     if (Target != null)
                     {
                         Target.SendMessage("CrossFadeEnd", null, SendMessageOptions.DontRequireReceiver);
@@ -83,7 +83,7 @@ public class MenuCrossFade : MonoBehaviour
         {
             if (panel.alpha < 0.95f)
             {
-                panel.alpha = (Mathf.Lerp(panel.alpha, 1f, num * 15f));
+                panel.alpha = Mathf.Lerp(panel.alpha, 1f, realDelta * 15f);
             }
             else
             {
@@ -99,12 +99,12 @@ public class MenuCrossFade : MonoBehaviour
         {
             if (panel.alpha > 0.1f)
             {
-                panel.alpha = (Mathf.Lerp(panel.alpha, 0f, num * 9f));
+                panel.alpha = Mathf.Lerp(panel.alpha, 0f, realDelta * 9f);
             }
             else
             {
                 step = 2;
-                panel.alpha = (0f);
+                panel.alpha = 0f;
                 // The outgoing mode ends hidden by deactivating the whole object, not just this
                 // component.
                 base.gameObject.SetActive(false);
