@@ -198,23 +198,23 @@ public class Master
         int starsAquired = ChallengerBase.getSumOfStarsOf(ChallengerBase.getAllChallengers());
         // One tier per 90 stars, capped at 4. For example, 200 stars gives 200 / 90 = 2, so the
         // title is "pilot_title_star2".
-        int aircraftAquired = starsAquired / 90;
+        int starTier = starsAquired / 90;
 
-        if (aircraftAquired > 4) aircraftAquired = 4;
+        if (starTier > 4) starTier = 4;
         
         UserStat userstat = new UserStat();
         userstat.scenariosCompleted = scenariosCompleated;
         // starsAcquired receives the capped tier and aircraftAquired the raw star sum. newThrophy
         // divides aircraftAquired by 90, 180, 270 and 360, so these two assignments must stay as
         // they are.
-        userstat.starsAcquired = aircraftAquired;
+        userstat.starsAcquired = starTier;
         userstat.aircraftAquired = starsAquired;
         userstat.title = Localization.Get("pilot_title_" + Mathf.Clamp(scenariosCompleated, 0, 4));
 
         // Once at least one tier is reached, the star title replaces the rank title.
-        if (aircraftAquired > 0)
+        if (starTier > 0)
         {
-            userstat.title = Localization.Get("pilot_title_star" + aircraftAquired);
+            userstat.title = Localization.Get("pilot_title_star" + starTier);
         }
         
         return userstat;
@@ -671,8 +671,7 @@ public class Master
         DateTime utc0 = new DateTime(1970, 1, 1, 8, 0, 0, DateTimeKind.Utc);
         double timestamp = (DateTime.UtcNow - utc0).TotalSeconds;
         // random.Next(1000000000) yields a value from 0 to 999999999.
-        string result = string.Format("{0}-{1}_{2}-{3}-{4}-{5}", DynamicBuildCode.VersionCode, DynamicBuildCode.BuildCode, Application.systemLanguage, string.Format("{0:X}", Convert.ToInt32(timestamp)), string.Format("{0:X}", Convert.ToInt64(Time.time * 1000000)), string.Format("{0:X}", random.Next(1000000000)));
-        return result;
+        return string.Format("{0}-{1}_{2}-{3}-{4}-{5}", DynamicBuildCode.VersionCode, DynamicBuildCode.BuildCode, Application.systemLanguage, string.Format("{0:X}", Convert.ToInt32(timestamp)), string.Format("{0:X}", Convert.ToInt64(Time.time * 1000000)), string.Format("{0:X}", random.Next(1000000000)));
     }
 
     private static string serverip = string.Empty;
