@@ -63,11 +63,7 @@ public class MenuViewHome : MenuView {
 		// Fewer than 3 successful missions from getMissions(0) leads to the advice view instead of
 		// a flight.
 		int num_success = MissionSummary.getMissions (0)
-			.Where (a => {
-				bool b = true;
-				return a.success ==b;
-		}
-		).Count();
+			.Where (a => a.success).Count();
 		if (num_success < 3) {
 			Debug.Log("Fast Land - Consiglio");
 			MenuMaster.instance.LoadView ("ConsiglioAtterraOra");
