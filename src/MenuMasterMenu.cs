@@ -85,11 +85,7 @@ public class MenuMasterMenu : MenuMaster {
 		{
 			string ads_url = string.Format("https://game-services.example/el/ads_{0}.txt", Master.Market.ToString().ToLower());
 			
-			string credits_url = string.Empty;
-			
-			credits_url = ads_url;
-			
-			WWW w = new WWW(credits_url);
+			WWW w = new WWW(ads_url);
 			
 			float duration = 0f;
 			while (!w.isDone && duration < 30 && w.error == null){
