@@ -345,14 +345,14 @@ public class MenuViewShopAndMore : MenuView {
 
     private System.Collections.IEnumerator checkMoreGames() {
         if (Application.internetReachability != NetworkReachability.NotReachable) {
-            string credits_url=string.Empty;
+            string moreGamesUrl=string.Empty;
             string moregames = PlayerPrefs.GetString("moregames", string.Empty);
             if (Master.LiteVersion) {
-                credits_url = String.Format("https://services.studio.example/el/more_{0}.txt", Master.Market.ToString().ToLower());
+                moreGamesUrl = String.Format("https://services.studio.example/el/more_{0}.txt", Master.Market.ToString().ToLower());
             } else {
-                credits_url = String.Format("https://services.studio.example/el/more_pro_{0}.txt", Master.Market.ToString().ToLower());
+                moreGamesUrl = String.Format("https://services.studio.example/el/more_pro_{0}.txt", Master.Market.ToString().ToLower());
             }
-            WWW w = new WWW(credits_url);
+            WWW w = new WWW(moreGamesUrl);
             float duration = 0;
             while (!w.isDone && duration < 30 && w.error == null) {
                 duration += Time.deltaTime;
@@ -453,11 +453,11 @@ public class MenuViewShopAndMore : MenuView {
             }
             CreateGameItem("hms_128", "Battleship Destroyer", "Gyroscopic 3D naval warfare simulator.", url);
         } else {
-            foreach (string item in moregames.Split(new char[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries)) {
-                string[] s = item.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-                if (s.Length > 3) {
-                    Debug.LogFormat("{0}\t\t{1}\t\t{2}\t\t{3}", s[0], s[1], s[2], s[3]);
-                    CreateGameItem(s[0], s[1], s[2], s[3]);
+            foreach (string line in moregames.Split(new char[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries)) {
+                string[] fields = line.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                if (fields.Length > 3) {
+                    Debug.LogFormat("{0}\t\t{1}\t\t{2}\t\t{3}", fields[0], fields[1], fields[2], fields[3]);
+                    CreateGameItem(fields[0], fields[1], fields[2], fields[3]);
                 }
             }
         }
