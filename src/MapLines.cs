@@ -20,9 +20,9 @@ public class MapLines : MonoBehaviour
     public void Start()
     {
         // Existing children are cleared so the grid is always rebuilt from the current map.
-        foreach (Transform transform in base.transform)
+        foreach (Transform child in base.transform)
         {
-            UnityEngine.Object.Destroy(transform.gameObject);
+            UnityEngine.Object.Destroy(child.gameObject);
         }
         // Polar maps get no grid, and disabling the component also stops Update from rescaling.
         if (!MapManager.ActiveMapManager.Polar)
@@ -35,42 +35,42 @@ public class MapLines : MonoBehaviour
                 // The map-space offset is divided by Map1's world scale to get a value relative to
                 // the map. Only values strictly inside (-1, 1) get a line, then they are rescaled
                 // by this object's own world scale.
-                float x_rel = MapManager.ActiveMapManager.CalculateRelativePosition(0f, -180f + (float)i * SpaceX).x / MapManager.ActiveMapManager.MapMove.Map1.transform.lossyScale.x;
+                float x_rel = MapManager.ActiveMapManager.CalculateRelativePosition(0f, -180f + i * SpaceX).x / MapManager.ActiveMapManager.MapMove.Map1.transform.lossyScale.x;
                 if (x_rel > -1f && x_rel < 1f)
                 {
-                    GameObject gameObject = (GameObject)(UnityEngine.Object.Instantiate(Resources.Load(string.Format("Menu/{0}", ResourceName)), base.transform.position + new Vector3(x_rel * base.transform.lossyScale.x, 0f, 0f), Quaternion.identity));
-                    gameObject.transform.parent = base.transform;
+                    GameObject line = (GameObject)(UnityEngine.Object.Instantiate(Resources.Load(string.Format("Menu/{0}", ResourceName)), base.transform.position + new Vector3(x_rel * base.transform.lossyScale.x, 0f, 0f), Quaternion.identity));
+                    line.transform.parent = base.transform;
                     // Scale proportional to orthographicSize / screen width keeps a constant pixel
                     // width. Size 5, LineWidth 1, width 1000 gives 0.005.
-                    gameObject.transform.localScale = new Vector3(1f / (float)Screen.width * RefCamera.orthographicSize * LineWidth, 1f, 1f);
-                    gameObject.GetComponent<Renderer>().enabled = (true);
-                    hLines.Add(gameObject.transform);
+                    line.transform.localScale = new Vector3(1f / Screen.width * RefCamera.orthographicSize * LineWidth, 1f, 1f);
+                    line.GetComponent<Renderer>().enabled = true;
+                    hLines.Add(line.transform);
                 }
             }
             vLines = new List<Transform>();
             // This loop covers the northern latitudes from 0; the next covers the southern ones.
             for (int j = 0; j < Mathf.FloorToInt(90f / SpaceY); j++)
             {
-                float y_rel = MapManager.ActiveMapManager.CalculateRelativePosition((float)j * SpaceY, 0f).y / MapManager.ActiveMapManager.MapMove.Map1.transform.lossyScale.y;
+                float y_rel = MapManager.ActiveMapManager.CalculateRelativePosition(j * SpaceY, 0f).y / MapManager.ActiveMapManager.MapMove.Map1.transform.lossyScale.y;
                 if (y_rel > -1f && y_rel < 1f)
                 {
-                    GameObject gameObject2 = (GameObject)(UnityEngine.Object.Instantiate(Resources.Load(string.Format("Menu/{0}", ResourceName)), base.transform.position + new Vector3(0f, y_rel * base.transform.lossyScale.y, 0f), Quaternion.identity));
-                    gameObject2.transform.parent = base.transform;
-                    gameObject2.transform.localScale = new Vector3(1f, 1f / (float)Screen.height * RefCamera.orthographicSize * LineWidth, 1f);
-                    gameObject2.GetComponent<Renderer>().enabled = (true);
-                    vLines.Add(gameObject2.transform);
+                    GameObject line = (GameObject)(UnityEngine.Object.Instantiate(Resources.Load(string.Format("Menu/{0}", ResourceName)), base.transform.position + new Vector3(0f, y_rel * base.transform.lossyScale.y, 0f), Quaternion.identity));
+                    line.transform.parent = base.transform;
+                    line.transform.localScale = new Vector3(1f, 1f / Screen.height * RefCamera.orthographicSize * LineWidth, 1f);
+                    line.GetComponent<Renderer>().enabled = true;
+                    vLines.Add(line.transform);
                 }
             }
             for (int k = 0; k < Mathf.FloorToInt(90f / SpaceY); k++)
             {
-                float y_rel2 = MapManager.ActiveMapManager.CalculateRelativePosition((float)(-(float)k) * SpaceY, 0f).y / MapManager.ActiveMapManager.MapMove.Map1.transform.lossyScale.y;
+                float y_rel2 = MapManager.ActiveMapManager.CalculateRelativePosition(-(float)k * SpaceY, 0f).y / MapManager.ActiveMapManager.MapMove.Map1.transform.lossyScale.y;
                 if (y_rel2 > -1f && y_rel2 < 1f)
                 {
-                    GameObject gameObject3 = (GameObject)(UnityEngine.Object.Instantiate(Resources.Load(string.Format("Menu/{0}", ResourceName)), base.transform.position + new Vector3(0f, y_rel2 * base.transform.lossyScale.y, 0f), Quaternion.identity));
-                    gameObject3.transform.parent = base.transform;
-                    gameObject3.transform.localScale = new Vector3(1f, 1f / (float)Screen.height * RefCamera.orthographicSize * LineWidth, 1f);
-                    gameObject3.GetComponent<Renderer>().enabled = (true);
-                    vLines.Add(gameObject3.transform);
+                    GameObject line = (GameObject)(UnityEngine.Object.Instantiate(Resources.Load(string.Format("Menu/{0}", ResourceName)), base.transform.position + new Vector3(0f, y_rel2 * base.transform.lossyScale.y, 0f), Quaternion.identity));
+                    line.transform.parent = base.transform;
+                    line.transform.localScale = new Vector3(1f, 1f / Screen.height * RefCamera.orthographicSize * LineWidth, 1f);
+                    line.GetComponent<Renderer>().enabled = true;
+                    vLines.Add(line.transform);
                 }
             }
             base.enabled = true;
@@ -86,13 +86,13 @@ public class MapLines : MonoBehaviour
         if (RefCamera.orthographicSize != lastOrthographicSize)
         {
             lastOrthographicSize = RefCamera.orthographicSize;
-            foreach (Transform item in hLines)
+            foreach (Transform line in hLines)
             {
-                item.transform.localScale = new Vector3(1f / (float)Screen.width * RefCamera.orthographicSize * LineWidth, 1f, 1f);
+                line.transform.localScale = new Vector3(1f / Screen.width * RefCamera.orthographicSize * LineWidth, 1f, 1f);
             }
-            foreach (Transform item2 in vLines)
+            foreach (Transform line in vLines)
             {
-                item2.transform.localScale = new Vector3(1f, 1f / (float)Screen.height * RefCamera.orthographicSize * LineWidth, 1f);
+                line.transform.localScale = new Vector3(1f, 1f / Screen.height * RefCamera.orthographicSize * LineWidth, 1f);
             }
         }
     }
