@@ -26,10 +26,10 @@ public class PopupNoAds : MonoBehaviour
         // texture keeps the texture set in the inspector.
         for (int i = 0; i < products.Length; i++)
         {
-            string @string = PlayerPrefs.GetString(string.Format("POPUPNOADS_PRODUCT{0}", (i + 1)), string.Empty);
-            if (!string.IsNullOrEmpty(@string))
+            string textureName = PlayerPrefs.GetString(string.Format("POPUPNOADS_PRODUCT{0}", (i + 1)), string.Empty);
+            if (!string.IsNullOrEmpty(textureName))
             {
-                Texture2D texture2D = (Texture2D)(Resources.Load(string.Format("Store/{0}", @string)));
+                Texture2D texture2D = (Texture2D)(Resources.Load(string.Format("Store/{0}", textureName)));
                 if (texture2D != null)
                 {
                     products[i].mainTexture = (texture2D);
@@ -46,17 +46,17 @@ public class PopupNoAds : MonoBehaviour
             {
                 ';'
             }, StringSplitOptions.RemoveEmptyEntries);
-            int[] array2 = new int[repArray.Length];
+            int[] parsed = new int[repArray.Length];
             for (int j = 0; j < repArray.Length; j++)
             {
-                array2[j] = (int.Parse(repArray[j], Master.SysCulture));
+                parsed[j] = int.Parse(repArray[j], Master.SysCulture);
             }
             // Assigned only after every entry parses, so a bad entry leaves the field default in
             // place rather than a partial list. An empty string also splits to zero entries and
             // keeps the default.
-            if (array2.Length > 0)
+            if (parsed.Length > 0)
             {
-                repetitions = (array2);
+                repetitions = parsed;
             }
         }
         catch (Exception ex)
@@ -76,25 +76,25 @@ public class PopupNoAds : MonoBehaviour
         callAtClose = _callAtClose;
         callOnShop = _callOnShop;
         // Requests counted since the last showing, including this one.
-        int num = PlayerPrefs.GetInt("POPUPNOADS_REQUEST", 0) + 1;
-        int @int = PlayerPrefs.GetInt("POPUPNOADS_SHOW", 0);
-        int num2 = repetitions[repetitions.Length - 1];
-        if (@int < repetitions.Length)
+        int requests = PlayerPrefs.GetInt("POPUPNOADS_REQUEST", 0) + 1;
+        int shown = PlayerPrefs.GetInt("POPUPNOADS_SHOW", 0);
+        int showAt = repetitions[repetitions.Length - 1];
+        if (shown < repetitions.Length)
         {
-            num2 = repetitions[@int];
+            showAt = repetitions[shown];
         }
-        Debug.LogFormat("Popup no ads Repetition np:{0} showat:{1}", num, num2);
+        Debug.LogFormat("Popup no ads Repetition np:{0} showat:{1}", requests, showAt);
         // With "1;5;15": the first request shows it, then the 5th request after that, then the
         // 15th, then every 15th.
-        if (num >= num2)
+        if (requests >= showAt)
         {
             RAnalytics.DesignEvents("POPUPNOADS", "View", null, null, null);
             ShowPopup();
             PlayerPrefs.SetInt("POPUPNOADS_REQUEST", 0);
-            PlayerPrefs.SetInt("POPUPNOADS_SHOW", @int + 1);
+            PlayerPrefs.SetInt("POPUPNOADS_SHOW", shown + 1);
             return true;
         }
-        PlayerPrefs.SetInt("POPUPNOADS_REQUEST", num);
+        PlayerPrefs.SetInt("POPUPNOADS_REQUEST", requests);
         return false;
     }
 
