@@ -27,9 +27,9 @@ public class PopupNoInternet : MonoBehaviour
     /// </summary>
     public void ShowIfNeeded(PopupNoInternet.Callback continueProcess = null)
     {
-        bool flag = false;
-        Debug.LogFormat("offlineLock = {0}, Master.Ads = {1}, IsInternetConnectionEnabled() = {2}", flag, Master.Ads, IsInternetConnectionEnabled());
-        if (flag && Master.Ads && !IsInternetConnectionEnabled())
+        bool offlineLock = false;
+        Debug.LogFormat("offlineLock = {0}, Master.Ads = {1}, IsInternetConnectionEnabled() = {2}", offlineLock, Master.Ads, IsInternetConnectionEnabled());
+        if (offlineLock && Master.Ads && !IsInternetConnectionEnabled())
         {
             RAnalytics.DesignEvents("POPUPNOINTERNET", "Show", null, null, null);
 

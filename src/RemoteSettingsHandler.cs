@@ -51,11 +51,11 @@ public class RemoteSettingsHandler : MonoBehaviour
         // including a missing key, leaves it optional.
         var mandatory = mandatory_ver.Equals("YES");
 
-        int appver = DynamicBuildCode.VersionToNumber(required_ver);
+        int requiredver = DynamicBuildCode.VersionToNumber(required_ver);
         int currver = DynamicBuildCode.VersionToNumber(DynamicBuildCode.VersionCode);
 
-        Debug.LogFormat("VERSION STATE, Current={0}({1}) Required={2}({3}) Mandatory={4}", DynamicBuildCode.VersionCode, currver, required_ver, appver, mandatory_ver);
-        if (appver > currver)
+        Debug.LogFormat("VERSION STATE, Current={0}({1}) Required={2}({3}) Mandatory={4}", DynamicBuildCode.VersionCode, currver, required_ver, requiredver, mandatory_ver);
+        if (requiredver > currver)
         {
           ShowPopup(!mandatory);
         }
