@@ -218,17 +218,17 @@ public class Aircraft : AircraftBase
 						AutoPilot.hdgOn = false;
 
 					// L'aereo deve girare, eventualmente inclinandosi
-					float angleToMaintain = Mathf.DeltaAngle(StateManager.ActiveStateManager.AircraftEulerAngles.y, AutoPilot.hdgTarget);
+					float headingError = Mathf.DeltaAngle(StateManager.ActiveStateManager.AircraftEulerAngles.y, AutoPilot.hdgTarget);
 
-					float angleOffSet = transform.eulerAngles.z;
+					float currentRoll = transform.eulerAngles.z;
 
 					// The heading error maps to a bank target of up to 30°. A 15° error asks for
 					// -15° of roll.
-					float angleToReach = -(Mathf.Clamp(angleToMaintain / 30f, -1, 1) * 30f);
+					float angleToReach = -(Mathf.Clamp(headingError / 30f, -1, 1) * 30f);
 
 					// The bank error is clamped to ±1 degree, so the command stays at the full
 					// 0.35 until within 1° of the target bank.
-					AsseH = -Mathf.Clamp(Mathf.DeltaAngle(angleOffSet, angleToReach), -1, 1) * 0.35f + deltaX;
+					AsseH = -Mathf.Clamp(Mathf.DeltaAngle(currentRoll, angleToReach), -1, 1) * 0.35f + deltaX;
 				}
 
 				if(AutoPilot.altOn == true)
@@ -241,7 +241,7 @@ public class Aircraft : AircraftBase
 					{
 						// L'aereo deve mantenere la quota selezionata, eventualmente impennandosi o picchiando
 						float DeltaAltitude = AutoPilot.altTarget - StateManager.ActiveStateManager.Altitude;
-						float angleOffSet = transform.eulerAngles.x;
+						float currentPitch = transform.eulerAngles.x;
 						// Allowed pitch grows with margin over 1.2*StallSpeed. StallSpeed 100 at
 						// Speed 145 gives 5*(25/50) = 2.5°. Descending always allows 5°.
 						float maxAngleToReach = 5f * Mathf.Clamp01((StateManager.ActiveStateManager.Speed - StallSpeed * 1.2f) / 50f);
@@ -252,7 +252,7 @@ public class Aircraft : AircraftBase
 						// A 500-unit altitude error or more asks for the full allowed pitch.
 						float angleToReach = -(Mathf.Clamp(DeltaAltitude / 500f, -1f, 1f) * maxAngleToReach);
 
-						AsseV = Mathf.Clamp(Mathf.DeltaAngle(angleOffSet, angleToReach) / 10, -1, 1) * 0.35f + deltaY;
+						AsseV = Mathf.Clamp(Mathf.DeltaAngle(currentPitch, angleToReach) / 10, -1, 1) * 0.35f + deltaY;
 					}
 				}
 				else if(AutoPilot.vsOn == true)
@@ -518,7 +518,7 @@ public class Aircraft : AircraftBase
 
 				if (Physics.Raycast(r, out hit, 15000, mask))
 				{
-					this.isOverSea = (hit.collider).gameObject.layer == 4;
+					this.isOverSea = hit.collider.gameObject.layer == 4;
 					// Ground below zero is treated as sea level. With no hit, Altitude keeps the
 					// world height set above.
 					Altitude = transform.position.y - Mathf.Max(0f, hit.point.y);			
@@ -648,9 +648,7 @@ public class Aircraft : AircraftBase
 
 	public void SetPosition(float Latitude, float Longitude, float Altitude)
 	{
-		Vector3 worldPosition = Vector3.zero;
-
-		worldPosition = RW_WorldManager.instance.WorldPositionFromCoords(Latitude, Longitude);
+		Vector3 worldPosition = RW_WorldManager.instance.WorldPositionFromCoords(Latitude, Longitude);
 
 		this.SetPosition(new Vector3(worldPosition.x, Altitude, worldPosition.z));
 	}
