@@ -739,19 +739,19 @@ public class Aircraft : AircraftBase
 		if(Master.GameState == eGameState.PLAYING && !ControlsDisabled)
 		{
 			// F1 sensibilita' base + Tramonto lineare sull'avvicinarsi alla StallSpeed
-			float s = SensibilitaBase * (1f - SensibilitaProporzionaleVelocita) + LowPassFilterFactorTarget * (SensibilitaBase * SensibilitaProporzionaleVelocita) * (0.6f + Master.Sensitivity * 0.4f);
+			float sensitivity = SensibilitaBase * (1f - SensibilitaProporzionaleVelocita) + LowPassFilterFactorTarget * (SensibilitaBase * SensibilitaProporzionaleVelocita) * (0.6f + Master.Sensitivity * 0.4f);
 
 			if(Master.InputKeyboard || Master.SimulationMode || AutoPilot.hasControl)
 			{
-				Quaternion move = Quaternion.AngleAxis(Time.deltaTime * 200f * -(AsseH + rumoreH + YawFromPower) * s * SpeedFactorH, transform.forward);
-				Quaternion rotation = Quaternion.AngleAxis(Time.deltaTime * 30 * airplaneYaw * s, Vector3.up);
-				Quaternion rotation2 = Quaternion.AngleAxis(Time.deltaTime * 20 * RudderValue * RudderSensitivity, transform.up);
-				Quaternion rotation3 = Quaternion.AngleAxis(Time.deltaTime * 100 * (AsseV + rumoreV) * s * SpeedFactorV, transform.right);
+				Quaternion roll = Quaternion.AngleAxis(Time.deltaTime * 200f * -(AsseH + rumoreH + YawFromPower) * sensitivity * SpeedFactorH, transform.forward);
+				Quaternion bankYaw = Quaternion.AngleAxis(Time.deltaTime * 30 * airplaneYaw * sensitivity, Vector3.up);
+				Quaternion rudderYaw = Quaternion.AngleAxis(Time.deltaTime * 20 * RudderValue * RudderSensitivity, transform.up);
+				Quaternion pitch = Quaternion.AngleAxis(Time.deltaTime * 100 * (AsseV + rumoreV) * sensitivity * SpeedFactorV, transform.right);
 			
 				// Each axis rotation is built from the current transform axes and premultiplied in
 				// world space. Roll, pitch, rudder yaw and bank-induced yaw all use the attitude
 				// from before this step.
-				transform.rotation = move * rotation3 * rotation2 * rotation * transform.rotation;
+				transform.rotation = roll * pitch * rudderYaw * bankYaw * transform.rotation;
 			}
 			else
 			{
@@ -762,9 +762,9 @@ public class Aircraft : AircraftBase
 				TempRot.x = (IphoneAccFiltered.x + deltaYY) * (1f - Mathf.Abs(IphoneAccFiltered.z / 90f));
 
 				if(airplaneYaw > 0f)
-					TempRot.y += ((airplaneYaw + RudderValue * RudderSensitivity * 2f) * s * 30f * Time.deltaTime) - (IphoneAccFiltered.x * Mathf.Abs(IphoneAccFiltered.z / 90f) * Time.deltaTime / 5f);
+					TempRot.y += ((airplaneYaw + RudderValue * RudderSensitivity * 2f) * sensitivity * 30f * Time.deltaTime) - (IphoneAccFiltered.x * Mathf.Abs(IphoneAccFiltered.z / 90f) * Time.deltaTime / 5f);
 				else
-					TempRot.y += ((airplaneYaw + RudderValue * RudderSensitivity * 2f) * s * 30f * Time.deltaTime) + (IphoneAccFiltered.x * Mathf.Abs(IphoneAccFiltered.z / 90f) * Time.deltaTime / 5f);
+					TempRot.y += ((airplaneYaw + RudderValue * RudderSensitivity * 2f) * sensitivity * 30f * Time.deltaTime) + (IphoneAccFiltered.x * Mathf.Abs(IphoneAccFiltered.z / 90f) * Time.deltaTime / 5f);
 
 				Quaternion target = Quaternion.Euler(TempRot);
 
@@ -794,7 +794,7 @@ public class Aircraft : AircraftBase
 		}
 
 		// Resistenza in funzione dell'inclinazione
-		float angleDelta = Mathf.Cos(transform.eulerAngles.x * Mathf.Deg2Rad) * Mathf.Cos(transform.eulerAngles.z * Mathf.Deg2Rad);
+		float levelFactor = Mathf.Cos(transform.eulerAngles.x * Mathf.Deg2Rad) * Mathf.Cos(transform.eulerAngles.z * Mathf.Deg2Rad);
 
 		// Coefficiente aerodinamico del freno per fase volo
 		float coefficienteAerodinamicoFreni = CoefficienteAerodinamicoFreni;
@@ -818,7 +818,7 @@ public class Aircraft : AircraftBase
 
 			// PORTANZA: in funzione della velocita e dell'assetto orizzontale
 			if(Velocita < StallSpeed * (1f + FattorePortanzaProporzionale))
-				Portanza = ((BasePortanzaVolo + CoefficientePortanzaFlap) * ((Velocita - StallSpeed) / (StallSpeed * FattorePortanzaProporzionale)) * (1f - angleDelta * InfluenzaAngoloNellaPortanzaVolo));
+				Portanza = ((BasePortanzaVolo + CoefficientePortanzaFlap) * ((Velocita - StallSpeed) / (StallSpeed * FattorePortanzaProporzionale)) * (1f - levelFactor * InfluenzaAngoloNellaPortanzaVolo));
 			else
 				Portanza = (BasePortanzaVolo + CoefficientePortanzaFlap);
 
@@ -851,13 +851,13 @@ public class Aircraft : AircraftBase
 				Accelerazione = (MaxPower * engineEfficency - Resistenza) / RigidBody.mass;
 
 			// Trazione dovuta all'assetto dell'aereo lungo l'asse z (Front)
-			var pitchDegree = Mathf.Sin(transform.eulerAngles.x * Mathf.Deg2Rad);
+			var sinPitch = Mathf.Sin(transform.eulerAngles.x * Mathf.Deg2Rad);
 			// Projecting down onto forward gives |sin pitch|. Multiplied by sin pitch, the result
 			// keeps the sign of the nose attitude with magnitude sin². A 30° nose-down attitude
 			// (eulerAngles.x = 30) adds 0.25*9.81 ≈ 2.45 forward acceleration; nose up subtracts
 			// the same.
-			var pitchVector = Vector3.Project(Vector3.down.normalized, transform.forward.normalized).magnitude;
-			Accelerazione += pitchVector * pitchDegree * (9.81f);
+			var noseDownComponent = Vector3.Project(Vector3.down.normalized, transform.forward.normalized).magnitude;
+			Accelerazione += noseDownComponent * sinPitch * (9.81f);
 
 			// Se l'aereo si trova ad una certa altezza subisce maggiormente l'effetto del vettore vento
 			if(Altitude > 10f)
@@ -1411,14 +1411,14 @@ public class Aircraft : AircraftBase
 		goWheelMeshFront.transform.localEulerAngles = new Vector3(goWheelMeshFront.transform.localEulerAngles.x, isSteering, goWheelMeshFront.transform.localEulerAngles.z);
 
 		// Resistenza in funzione dell'inclinazione
-		float angleDelta = Mathf.Cos(transform.eulerAngles.x * Mathf.Deg2Rad) * Mathf.Cos(transform.eulerAngles.z * Mathf.Deg2Rad);
+		float levelFactor = Mathf.Cos(transform.eulerAngles.x * Mathf.Deg2Rad) * Mathf.Cos(transform.eulerAngles.z * Mathf.Deg2Rad);
 
 		// Coefficiente aerodinamico
 		float correctCoefficenteAerodinamico = this.CoefficienteAerodinamica;
 
 		// Applico la formula della portanza sono a terre
 		if(Velocita < StallSpeed * (1f + FattorePortanzaProporzionale))
-			Portanza = (BasePortanzaTerra + CoefficientePortanzaFlap) * (0.5f + (Velocita - StallSpeed) / (StallSpeed * FattorePortanzaProporzionale) * 0.5f) * (1f - angleDelta * InfluenzaAngoloNellaPortanzaTerra) + Mathf.Min((1f - Mathf.Cos(transform.eulerAngles.x * Mathf.Deg2Rad)) * 700f, 9f);
+			Portanza = (BasePortanzaTerra + CoefficientePortanzaFlap) * (0.5f + (Velocita - StallSpeed) / (StallSpeed * FattorePortanzaProporzionale) * 0.5f) * (1f - levelFactor * InfluenzaAngoloNellaPortanzaTerra) + Mathf.Min((1f - Mathf.Cos(transform.eulerAngles.x * Mathf.Deg2Rad)) * 700f, 9f);
 		else
 			Portanza = (BasePortanzaTerra + CoefficientePortanzaFlap) + Mathf.Min((1f - Mathf.Cos(transform.eulerAngles.x * Mathf.Deg2Rad)) * 700f, 9f);
 
