@@ -1309,8 +1309,7 @@ public class Aircraft : AircraftBase
 		// Fattore di reattivita comandi
 		LowPassFilterFactorTarget = 0.02f + ((Velocita - StallSpeed) / (StableFlight - StallSpeed)) * 0.02f;
 
-		Vector3 vProject = Vector3.Project(RigidBody.velocity, this.transform.forward);
-		Velocita = vProject.magnitude;
+		Velocita = Vector3.Project(RigidBody.velocity, this.transform.forward).magnitude;
 
 		// Se la velocita e' negativa rispetto alla direzione in cui sono girato vado a marcia indietro
 		bool isMovingForword = this.transform.InverseTransformDirection(this.RigidBody.velocity).z > 0f;
@@ -1351,21 +1350,21 @@ public class Aircraft : AircraftBase
 
 		// The curve is read at Velocita/100 and scaled to at most 65°. The wheel angle adds a base
 		// 5 and is clamped to ±75°.
-		float speedDelta = Mathf.Clamp01(this.steeringCurve.Evaluate(Mathf.Clamp01(Velocita / 100f))) * 65f;
+		float steeringRange = Mathf.Clamp01(this.steeringCurve.Evaluate(Mathf.Clamp01(Velocita / 100f))) * 65f;
 
 		// Valore per i modi di sterzo via Ctrl o Iphone
-		float isSteering;
+		float noseWheelAngle;
 
 		if(Master.InputKeyboard)
 		{
 			// This is only the visual nose-wheel angle, capped at ±65°.
-			isSteering = Mathf.Clamp(AsseH * 70f, -65, 65);
-			this.wheelFrontScript.steerAngle = Mathf.Clamp((enSteer + AsseH) * (5 + speedDelta), -75f, 75f);
+			noseWheelAngle = Mathf.Clamp(AsseH * 70f, -65, 65);
+			this.wheelFrontScript.steerAngle = Mathf.Clamp((enSteer + AsseH) * (5 + steeringRange), -75f, 75f);
 		}
 		else
 		{
-			isSteering = Mathf.Clamp(-InputManager.ActiveInputManager.YawNoSens / 90f * 70f, -65, 65);
-			this.wheelFrontScript.steerAngle = Mathf.Clamp((enSteer - (InputManager.ActiveInputManager.YawNoSens / 90f)) * (speedDelta + 5), -75f, 75f);
+			noseWheelAngle = Mathf.Clamp(-InputManager.ActiveInputManager.YawNoSens / 90f * 70f, -65, 65);
+			this.wheelFrontScript.steerAngle = Mathf.Clamp((enSteer - (InputManager.ActiveInputManager.YawNoSens / 90f)) * (steeringRange + 5), -75f, 75f);
 		}
 		
 		// Physic steering force
@@ -1404,11 +1403,11 @@ public class Aircraft : AircraftBase
 		}
 
 		// Vapore ruote in curva
-		if(Mathf.Abs(isSteering) > 40 && Velocita > 50 && UnityEngine.Random.Range(0, 100) > 97)
+		if(Mathf.Abs(noseWheelAngle) > 40 && Velocita > 50 && UnityEngine.Random.Range(0, 100) > 97)
 			wheelFront.GetComponent<Wheel>().Skid(Velocita * 0.1f);
 
 		// Sterzo ruote
-		goWheelMeshFront.transform.localEulerAngles = new Vector3(goWheelMeshFront.transform.localEulerAngles.x, isSteering, goWheelMeshFront.transform.localEulerAngles.z);
+		goWheelMeshFront.transform.localEulerAngles = new Vector3(goWheelMeshFront.transform.localEulerAngles.x, noseWheelAngle, goWheelMeshFront.transform.localEulerAngles.z);
 
 		// Resistenza in funzione dell'inclinazione
 		float levelFactor = Mathf.Cos(transform.eulerAngles.x * Mathf.Deg2Rad) * Mathf.Cos(transform.eulerAngles.z * Mathf.Deg2Rad);
