@@ -3,8 +3,8 @@ using Rewired;
 
 public class AircraftCameraRoll : AircraftCamera
 {
-    float h;
-    float b;
+    float height;
+    float forwardOffset;
     public float angleFactor = 80;
 
     public override void Init()
@@ -12,8 +12,8 @@ public class AircraftCameraRoll : AircraftCamera
         base.Init();
         // Height and distance are captured once from the start offset, so later edits to
         // startPosition have no effect until Init runs again.
-        h = base.startPosition.y;
-        b = base.startPosition.z;
+        height = base.startPosition.y;
+        forwardOffset = base.startPosition.z;
     }
 
     public override void Update()
@@ -25,7 +25,7 @@ public class AircraftCameraRoll : AircraftCamera
 
         // The offset follows the aircraft's forward axis, so the camera sits ahead of it when
         // startPosition.z is positive.
-        this.transform.position = Level.ActiveLevel.ActiveAircraft.transform.position + Vector3.up * h + Level.ActiveLevel.ActiveAircraft.transform.forward * b;
+        this.transform.position = Level.ActiveLevel.ActiveAircraft.transform.position + Vector3.up * height + Level.ActiveLevel.ActiveAircraft.transform.forward * forwardOffset;
         this.transform.LookAt(Level.ActiveLevel.ActiveAircraft.transform);
     }
 }
