@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 /// <summary>
@@ -62,29 +61,29 @@ public class Aircraft_R47 : Aircraft
 	protected override void SetAirbrake()
 	{
 		// Full airbrake (1) gives -40 degrees of spoiler pitch.
-		float lastAirBrakeAngle = -this.AirBrake * 40f;
-		if (lastAirBrakeAngle != this.lastAirBrakeAngle)
+		float targetAngle = -this.AirBrake * 40f;
+		if (targetAngle != this.lastAirBrakeAngle)
 		{
 			// Moves a fraction 2*deltaTime of the remaining gap each frame, so spoilers ease
 			// toward the target rather than jump.
-			float num = Mathf.LerpAngle(this.lastAirBrakeAngle, lastAirBrakeAngle, Time.deltaTime * 2f);
+			float angle = Mathf.LerpAngle(this.lastAirBrakeAngle, targetAngle, Time.deltaTime * 2f);
 			// 99999 is the field's starting value, meaning no angle yet; the first call jumps
 			// straight to the target.
 			if (this.lastAirBrakeAngle == 99999f)
 			{
-				num = lastAirBrakeAngle;
+				angle = targetAngle;
 			}
 			// Snaps when within 0.01 degree so the angles become equal and later calls skip all
 			// work.
-			if (Mathf.Abs(num - lastAirBrakeAngle) < 0.01f)
+			if (Mathf.Abs(angle - targetAngle) < 0.01f)
 			{
-				num = lastAirBrakeAngle;
+				angle = targetAngle;
 			}
-			foreach (GameObject gameObject in this.goSpoilersx)
+			foreach (GameObject spoiler in this.goSpoilersx)
 			{
-				gameObject.transform.localEulerAngles = new Vector3(num, gameObject.transform.localEulerAngles.y, gameObject.transform.localEulerAngles.z);
+				spoiler.transform.localEulerAngles = new Vector3(angle, spoiler.transform.localEulerAngles.y, spoiler.transform.localEulerAngles.z);
 			}
-			this.lastAirBrakeAngle = num;
+			this.lastAirBrakeAngle = angle;
 		}
 	}
 
@@ -109,9 +108,9 @@ public class Aircraft_R47 : Aircraft
 		this.wheelLeftScript.SetActive(false);
 		this.wheelRightScript.SetActive(false);
 		this.wheelBackScript.SetActive(false);
-		foreach (GameObject gameObject in this.goLandingMeshesOn)
+		foreach (GameObject landingMesh in this.goLandingMeshesOn)
 		{
-			gameObject.SetActive(false);
+			landingMesh.SetActive(false);
 		}
 	}
 
@@ -149,9 +148,9 @@ public class Aircraft_R47 : Aircraft
 			this.wheelBack.transform.localPosition = this.wheelBackPosition;
 			this.wheelFront.transform.localPosition = this.wheelFrontPosition;
 		}
-		foreach (GameObject gameObject in this.goLandingMeshesOn)
+		foreach (GameObject landingMesh in this.goLandingMeshesOn)
 		{
-			gameObject.SetActive(true);
+			landingMesh.SetActive(true);
 		}
 	}
 
@@ -161,20 +160,20 @@ public class Aircraft_R47 : Aircraft
 		// engines, so both must have the same engine count.
 		for (int i = 0; i < Level.ActiveLevel.ActiveAircraft.goEngineManager.engines.Length; i++)
 		{
-			float num = this.inversori;
+			float targetInversor = this.inversori;
 			// Reversers of engines that are not running are driven back to 0.
 			if (this.goEngineManager.engines[i].CurrentEngineState != Engine.EngineState.Started)
 			{
-				num = 0f;
+				targetInversor = 0f;
 			}
-			if (num != this.inversorLerpingState[i])
+			if (targetInversor != this.inversorLerpingState[i])
 			{
 				// Eases toward the target by deltaTime of the gap per frame, snapping once within
 				// 0.01.
-				this.inversorLerpingState[i] = Mathf.Lerp(this.inversorLerpingState[i], num, Time.deltaTime);
-				if (Mathf.Abs(num - this.inversorLerpingState[i]) < 0.01)
+				this.inversorLerpingState[i] = Mathf.Lerp(this.inversorLerpingState[i], targetInversor, Time.deltaTime);
+				if (Mathf.Abs(targetInversor - this.inversorLerpingState[i]) < 0.01)
 				{
-					this.inversorLerpingState[i] = num;
+					this.inversorLerpingState[i] = targetInversor;
 				}
 				// Full reverser (1) slides the part 0.4 units forward.
 				this.InversorsPositive[i].localPosition = Vector3.forward * 0.4f * this.inversorLerpingState[i];

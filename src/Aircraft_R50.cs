@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 /// <summary>
@@ -61,26 +60,26 @@ public class Aircraft_R50 : Aircraft
 	protected override void SetAirbrake()
 	{
 		// Full airbrake (1) gives -60 degrees of spoiler pitch.
-		float lastAirBrakeAngle = -this.AirBrake * 60f;
-		if (lastAirBrakeAngle != this.lastAirBrakeAngle)
+		float targetAngle = -this.AirBrake * 60f;
+		if (targetAngle != this.lastAirBrakeAngle)
 		{
 			// Each frame closes 2*deltaTime of the remaining gap, easing the spoilers.
-			float num = Mathf.LerpAngle(this.lastAirBrakeAngle, lastAirBrakeAngle, Time.deltaTime * 2f);
+			float angle = Mathf.LerpAngle(this.lastAirBrakeAngle, targetAngle, Time.deltaTime * 2f);
 			// 99999 is the starting "no angle yet" value; the first call jumps to the target.
 			if (this.lastAirBrakeAngle == 99999f)
 			{
-				num = lastAirBrakeAngle;
+				angle = targetAngle;
 			}
 			// Snapping within 0.01 degree makes the angles equal so later calls do nothing.
-			if (Mathf.Abs(num - lastAirBrakeAngle) < 0.01f)
+			if (Mathf.Abs(angle - targetAngle) < 0.01f)
 			{
-				num = lastAirBrakeAngle;
+				angle = targetAngle;
 			}
-			foreach (GameObject gameObject in this.goSpoilersx)
+			foreach (GameObject spoiler in this.goSpoilersx)
 			{
-				gameObject.transform.localEulerAngles = new Vector3(num, gameObject.transform.localEulerAngles.y, gameObject.transform.localEulerAngles.z);
+				spoiler.transform.localEulerAngles = new Vector3(angle, spoiler.transform.localEulerAngles.y, spoiler.transform.localEulerAngles.z);
 			}
-			this.lastAirBrakeAngle = num;
+			this.lastAirBrakeAngle = angle;
 		}
 	}
 
@@ -114,9 +113,9 @@ public class Aircraft_R50 : Aircraft
 		this.wheelLeftScript.SetActive(false);
 		this.wheelRightScript.SetActive(false);
 		this.wheelBackScript.SetActive(false);
-		foreach (GameObject gameObject in this.goLandingMeshesOn)
+		foreach (GameObject landingMesh in this.goLandingMeshesOn)
 		{
-			gameObject.SetActive(false);
+			landingMesh.SetActive(false);
 		}
 	}
 
@@ -151,9 +150,9 @@ public class Aircraft_R50 : Aircraft
 			this.wheelBack.transform.localPosition = this.wheelBackPosition;
 			this.wheelFront.transform.localPosition = this.wheelFrontPosition;
 		}
-		foreach (GameObject gameObject in this.goLandingMeshesOn)
+		foreach (GameObject landingMesh in this.goLandingMeshesOn)
 		{
-			gameObject.SetActive(true);
+			landingMesh.SetActive(true);
 		}
 	}
 
@@ -163,20 +162,20 @@ public class Aircraft_R50 : Aircraft
 		// counts must match.
 		for (int i = 0; i < Level.ActiveLevel.ActiveAircraft.goEngineManager.engines.Length; i++)
 		{
-			float num = this.inversori;
+			float targetInversor = this.inversori;
 			// Reversers on engines not running return to 0.
 			if (this.goEngineManager.engines[i].CurrentEngineState != Engine.EngineState.Started)
 			{
-				num = 0f;
+				targetInversor = 0f;
 			}
-			if (num != this.inversorLerpingState[i])
+			if (targetInversor != this.inversorLerpingState[i])
 			{
 				// Eases by deltaTime of the gap per frame, snapping within 0.01 so the update
 				// stops.
-				this.inversorLerpingState[i] = Mathf.Lerp(this.inversorLerpingState[i], num, Time.deltaTime);
-				if (Mathf.Abs(num - this.inversorLerpingState[i]) < 0.01)
+				this.inversorLerpingState[i] = Mathf.Lerp(this.inversorLerpingState[i], targetInversor, Time.deltaTime);
+				if (Mathf.Abs(targetInversor - this.inversorLerpingState[i]) < 0.01)
 				{
-					this.inversorLerpingState[i] = num;
+					this.inversorLerpingState[i] = targetInversor;
 				}
 				// Full reverser moves the part 0.4 units forward.
 				this.InversorsPositive[i].localPosition = Vector3.forward * 0.4f * this.inversorLerpingState[i];
