@@ -95,22 +95,22 @@ public class Aircraft_R87 : Aircraft
             float target = -this.AirBrake * 60f;
             if (target != this.lastAirBrakeAngle)
             {
-                float num = Mathf.LerpAngle(this.lastAirBrakeAngle, target, Time.deltaTime * 2f);
+                float angle = Mathf.LerpAngle(this.lastAirBrakeAngle, target, Time.deltaTime * 2f);
                 if (this.lastAirBrakeAngle == 99999f)
                 {
-                    num = target;
+                    angle = target;
                 }
                 // The exact comparison above would otherwise keep easing toward the target
                 // forever.
-                if (Mathf.Abs(num - target) < 0.01f)
+                if (Mathf.Abs(angle - target) < 0.01f)
                 {
-                    num = target;
+                    angle = target;
                 }
-                foreach (GameObject gameObject in this.goSpoilersx)
+                foreach (GameObject spoiler in this.goSpoilersx)
                 {
-                    gameObject.transform.localEulerAngles = new Vector3(num, gameObject.transform.localEulerAngles.y, gameObject.transform.localEulerAngles.z);
+                    spoiler.transform.localEulerAngles = new Vector3(angle, spoiler.transform.localEulerAngles.y, spoiler.transform.localEulerAngles.z);
                 }
-                this.lastAirBrakeAngle = num;
+                this.lastAirBrakeAngle = angle;
             }
         }
 
@@ -122,8 +122,8 @@ public class Aircraft_R87 : Aircraft
             this.aileronRightAngle = this.AsseH * 30f;
             this.goAileronLeft.transform.localEulerAngles = new Vector3(-this.aileronLeftAngle, this.goAileronLeft.transform.localEulerAngles.y, this.goAileronLeft.transform.localEulerAngles.z);
             this.goAileronRight.transform.localEulerAngles = new Vector3(-this.aileronRightAngle, this.goAileronRight.transform.localEulerAngles.y, this.goAileronRight.transform.localEulerAngles.z);
-            float num = -this.RudderValue * 15f;
-            this.goRudder.transform.localEulerAngles = new Vector3(this.goRudder.transform.localEulerAngles.x, num, this.goRudder.transform.localEulerAngles.z);
+            float rudder = -this.RudderValue * 15f;
+            this.goRudder.transform.localEulerAngles = new Vector3(this.goRudder.transform.localEulerAngles.x, rudder, this.goRudder.transform.localEulerAngles.z);
             // The ailerons and rudder above update every call, but the elevators are written only
             // when AsseV has changed.
             if (this.AsseV == this.lastAssetV)
@@ -144,9 +144,9 @@ public class Aircraft_R87 : Aircraft
             this.wheelLeftScript.SetActive(false);
             this.wheelRightScript.SetActive(false);
             this.wheelBackScript.SetActive(false);
-            foreach (GameObject gameObject in this.goLandingMeshesOn)
+            foreach (GameObject landingMesh in this.goLandingMeshesOn)
             {
-                gameObject.SetActive(false);
+                landingMesh.SetActive(false);
             }
         }
 
@@ -180,9 +180,9 @@ public class Aircraft_R87 : Aircraft
                 this.wheelBack.transform.localPosition = this.wheelBackPosition;
                 this.wheelFront.transform.localPosition = this.wheelFrontPosition;
             }
-            foreach (GameObject gameObject in this.goLandingMeshesOn)
+            foreach (GameObject landingMesh in this.goLandingMeshesOn)
             {
-                gameObject.SetActive(true);
+                landingMesh.SetActive(true);
             }
         }
 
@@ -190,19 +190,19 @@ public class Aircraft_R87 : Aircraft
         {
             for (int i = 0; i < Level.ActiveLevel.ActiveAircraft.goEngineManager.engines.Length; i++)
             {
-                float num = this.inversori;
+                float targetInversor = this.inversori;
                 if (this.goEngineManager.engines[i].CurrentEngineState != Engine.EngineState.Started)
                 {
-                    num = 0f;
+                    targetInversor = 0f;
                 }
-                if (num != this.inversorLerpingState[i])
+                if (targetInversor != this.inversorLerpingState[i])
                 {
-                    this.inversorLerpingState[i] = Mathf.Lerp(this.inversorLerpingState[i], num, Time.deltaTime);
+                    this.inversorLerpingState[i] = Mathf.Lerp(this.inversorLerpingState[i], targetInversor, Time.deltaTime);
                     // Snaps to the target within 0.01 so easing ends. With a state of 0.5, the
                     // reverser sits 0.2 forward.
-                    if (Mathf.Abs(num - this.inversorLerpingState[i]) < 0.01)
+                    if (Mathf.Abs(targetInversor - this.inversorLerpingState[i]) < 0.01)
                     {
-                        this.inversorLerpingState[i] = num;
+                        this.inversorLerpingState[i] = targetInversor;
                     }
                     this.InversorsPositive[i].localPosition = Vector3.forward * 0.4f * this.inversorLerpingState[i];
                 }
