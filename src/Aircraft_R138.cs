@@ -48,7 +48,7 @@ public class Aircraft_R138 : Aircraft
                     // Transition clips are named by lower then higher index, e.g. going 1 to 3
                     // plays "flaps13" forward from its start.
                     lastFlapsAnimationName = "flaps" + (currenFlapsPositionIndex).ToString() + (targetFlapsPositionIndex).ToString();
-                    goModel.GetComponent<Animation>()[lastFlapsAnimationName].normalizedTime = (float)0;
+                    goModel.GetComponent<Animation>()[lastFlapsAnimationName].normalizedTime = 0;
                     goModel.GetComponent<Animation>()[lastFlapsAnimationName].speed = 1;
                     goModel.GetComponent<Animation>().Blend(lastFlapsAnimationName);
 
@@ -58,7 +58,7 @@ public class Aircraft_R138 : Aircraft
                     // Retracting reuses the same clip played backward from its end, e.g. 3 to 1
                     // plays "flaps13" with speed -1 from normalizedTime 1.
                     lastFlapsAnimationName = "flaps" + (targetFlapsPositionIndex).ToString() + (currenFlapsPositionIndex).ToString();
-                    goModel.GetComponent<Animation>()[lastFlapsAnimationName].normalizedTime = (float)1;
+                    goModel.GetComponent<Animation>()[lastFlapsAnimationName].normalizedTime = 1;
                     goModel.GetComponent<Animation>()[lastFlapsAnimationName].speed = -1;
                     goModel.GetComponent<Animation>().Blend(lastFlapsAnimationName);
                 }

@@ -50,7 +50,7 @@ public class Aircraft_R30 : Aircraft
                 if (targetFlapsPositionIndex > currenFlapsPositionIndex)
                 {
                     lastFlapsAnimationName = "flaps" + (currenFlapsPositionIndex).ToString() + (targetFlapsPositionIndex).ToString();
-                    goModel.GetComponent<Animation>()[lastFlapsAnimationName].normalizedTime = (float)0;
+                    goModel.GetComponent<Animation>()[lastFlapsAnimationName].normalizedTime = 0;
                     goModel.GetComponent<Animation>()[lastFlapsAnimationName].speed = 1;
                     goModel.GetComponent<Animation>().Blend(lastFlapsAnimationName);
 
@@ -60,7 +60,7 @@ public class Aircraft_R30 : Aircraft
                     // Retraction plays the lower-to-higher clip backward, e.g. 4 to 2 runs
                     // "flaps24" from its end at speed -1.
                     lastFlapsAnimationName = "flaps" + (targetFlapsPositionIndex).ToString() + (currenFlapsPositionIndex).ToString();
-                    goModel.GetComponent<Animation>()[lastFlapsAnimationName].normalizedTime = (float)1;
+                    goModel.GetComponent<Animation>()[lastFlapsAnimationName].normalizedTime = 1;
                     goModel.GetComponent<Animation>()[lastFlapsAnimationName].speed = -1;
                     goModel.GetComponent<Animation>().Blend(lastFlapsAnimationName);
                 }
