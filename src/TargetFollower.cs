@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class TargetFollower : MonoBehaviour
@@ -25,55 +24,55 @@ public class TargetFollower : MonoBehaviour
 			this.target = ChallengerCloseCallTarget.instance.transform;
 			return;
 		}
-		Vector3 vector = this.mainCamera.WorldToViewportPoint(this.target.position);
+		Vector3 viewportPoint = this.mainCamera.WorldToViewportPoint(this.target.position);
 		// Behind the camera or outside the viewport, the marker is pinned to the viewport edge
 		// along its direction.
-		if (!(vector.z > 0f) || !this.screenEdgeRect.Contains(vector))
+		if (!(viewportPoint.z > 0f) || !this.screenEdgeRect.Contains(viewportPoint))
 		{
-			Vector2 vector2 = new Vector2(vector.x - 0.5f, vector.y - 0.5f);
-			float num;
-			if (vector.z > 0f)
+			Vector2 fromCentre = new Vector2(viewportPoint.x - 0.5f, viewportPoint.y - 0.5f);
+			float angle;
+			if (viewportPoint.z > 0f)
 			{
 				// Adding instead of subtracting this near quarter turn reverses the direction for
 				// targets behind the camera.
-				num = Mathf.Atan2(vector2.x, vector2.y) - 1.5705f;
+				angle = Mathf.Atan2(fromCentre.x, fromCentre.y) - 1.5705f;
 			}
 			else
 			{
-				num = Mathf.Atan2(vector2.x, vector2.y) + 1.5705f;
+				angle = Mathf.Atan2(fromCentre.x, fromCentre.y) + 1.5705f;
 			}
-			float num2 = Mathf.Cos(num);
-			float num3 = Mathf.Sin(num);
-			float num4 = -0.5f / num2;
-			float num5 = 0.5f / num2;
-			float num6 = -0.5f / num3;
-			float num7 = 0.5f / num3;
+			float cos = Mathf.Cos(angle);
+			float sin = Mathf.Sin(angle);
+			float toLeft = -0.5f / cos;
+			float toRight = 0.5f / cos;
+			float toTop = -0.5f / sin;
+			float toBottom = 0.5f / sin;
 			// Keeps the smallest positive ray length from centre to a border, so the marker sits
 			// on the nearest edge.
-			float num8 = Mathf.Max(0f, num4);
-			num8 = Mathf.Max(num8, num5);
-			num8 = Mathf.Max(num8, num6);
-			num8 = Mathf.Max(num8, num7);
-			if (num4 > 0f)
+			float edgeDistance = Mathf.Max(0f, toLeft);
+			edgeDistance = Mathf.Max(edgeDistance, toRight);
+			edgeDistance = Mathf.Max(edgeDistance, toTop);
+			edgeDistance = Mathf.Max(edgeDistance, toBottom);
+			if (toLeft > 0f)
 			{
-				num8 = Mathf.Min(num8, num4);
+				edgeDistance = Mathf.Min(edgeDistance, toLeft);
 			}
-			if (num5 > 0f)
+			if (toRight > 0f)
 			{
-				num8 = Mathf.Min(num8, num5);
+				edgeDistance = Mathf.Min(edgeDistance, toRight);
 			}
-			if (num6 > 0f)
+			if (toTop > 0f)
 			{
-				num8 = Mathf.Min(num8, num6);
+				edgeDistance = Mathf.Min(edgeDistance, toTop);
 			}
-			if (num7 > 0f)
+			if (toBottom > 0f)
 			{
-				num8 = Mathf.Min(num8, num7);
+				edgeDistance = Mathf.Min(edgeDistance, toBottom);
 			}
-			vector = new Vector3(0.5f + num8 * num2, 0.5f - num8 * num3, 0f);
+			viewportPoint = new Vector3(0.5f + edgeDistance * cos, 0.5f - edgeDistance * sin, 0f);
 		}
 		this.mainCamera = Level.ActiveLevel.getActiveCamera().GetComponent<Camera>();
-		vector = new Vector3(this.mainCamera.rect.xMin + vector.x * this.mainCamera.rect.width, this.mainCamera.rect.yMin + vector.y * this.mainCamera.rect.height, 0f);
-		base.transform.position = this.uicamera.GetComponent<Camera>().ViewportToWorldPoint(vector);
+		viewportPoint = new Vector3(this.mainCamera.rect.xMin + viewportPoint.x * this.mainCamera.rect.width, this.mainCamera.rect.yMin + viewportPoint.y * this.mainCamera.rect.height, 0f);
+		base.transform.position = this.uicamera.GetComponent<Camera>().ViewportToWorldPoint(viewportPoint);
 	}
 }
