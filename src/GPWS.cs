@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 [RequireComponent(typeof(AudioSource))]
@@ -35,10 +34,9 @@ public class GPWS : UpdateEveryBase
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
 		this.audioSource = base.GetComponent<AudioSource>();
-		GPWSLanding[] array = this.landingsAlert;
-		foreach (GPWSLanding gPWSLanding in array)
+		foreach (GPWSLanding landing in this.landingsAlert)
 		{
-			gPWSLanding.notified = false;
+			landing.notified = false;
 		}
 	}
 
@@ -62,11 +60,11 @@ public class GPWS : UpdateEveryBase
 		}
 		// Altitude is converted from metres to feet (0.3048 m per foot), so targets and the 20
 		// threshold are in feet.
-		float num = StateManager.ActiveStateManager.Altitude / 0.3048f;
-		float num2 = num - this.lastAltitude;
-		if (this.gpwsPause == 0f && num2 < 0f && activeAircraft.LandingGearState == eGearState.DOWN)
+		float altitudeFeet = StateManager.ActiveStateManager.Altitude / 0.3048f;
+		float altitudeChange = altitudeFeet - this.lastAltitude;
+		if (this.gpwsPause == 0f && altitudeChange < 0f && activeAircraft.LandingGearState == eGearState.DOWN)
 		{
-			if (num < 20f && InputManager.ActiveInputManager.Potenza > 0f)
+			if (altitudeFeet < 20f && InputManager.ActiveInputManager.Potenza > 0f)
 			{
 				if (!this.audioSource.isPlaying)
 				{
@@ -75,40 +73,38 @@ public class GPWS : UpdateEveryBase
 			}
 			else
 			{
-				GPWSLanding gPWSLanding = null;
-				GPWSLanding[] array = this.landingsAlert;
-				foreach (GPWSLanding gPWSLanding2 in array)
+				GPWSLanding crossed = null;
+				foreach (GPWSLanding landing in this.landingsAlert)
 				{
 					// Picks a target crossed between last frame and this one; if several match,
 					// the last one in array order wins.
-					if (!gPWSLanding2.notified && gPWSLanding2.target >= num && gPWSLanding2.target <= this.lastAltitude)
+					if (!landing.notified && landing.target >= altitudeFeet && landing.target <= this.lastAltitude)
 					{
-						gPWSLanding = gPWSLanding2;
+						crossed = landing;
 					}
 				}
-				if (gPWSLanding != null)
+				if (crossed != null)
 				{
 					// The callout is marked notified even when skipped because audio is busy, so
 					// it is never queued.
 					if (!this.audioSource.isPlaying)
 					{
-						this.audioSource.PlayOneShot(gPWSLanding.clip);
+						this.audioSource.PlayOneShot(crossed.clip);
 					}
-					gPWSLanding.notified = true;
+					crossed.notified = true;
 					// Re-arming every other callout lets each height fire again on a later
 					// approach, while the one just played stays silenced.
-					GPWSLanding[] array2 = this.landingsAlert;
-					foreach (GPWSLanding gPWSLanding3 in array2)
+					foreach (GPWSLanding other in this.landingsAlert)
 					{
-						if (gPWSLanding3 != gPWSLanding)
+						if (other != crossed)
 						{
-							gPWSLanding3.notified = false;
+							other.notified = false;
 						}
 					}
 				}
 			}
 		}
-		this.lastAltitude = num;
+		this.lastAltitude = altitudeFeet;
 		// Counts down by the update interval and never drops below zero, so zero means the pause
 		// has expired.
 		this.gpwsPause = Mathf.Clamp(this.gpwsPause - base.updateEvery, 0f, 20f);
