@@ -23,16 +23,16 @@ public class GUI_CurrentSpeedDelta : UpdateEveryBase {
     { 
         // Delta is normalised by scale and clamped to [-1, 1], so bar height never exceeds
         // maxLenght.
-        float num = Mathf.Clamp( StateManager.ActiveStateManager.DeltaSpeed / scale,-1,1);
+        float deltaRatio = Mathf.Clamp( StateManager.ActiveStateManager.DeltaSpeed / scale,-1,1);
 		// A damaged speed sensor collapses the bar to zero height.
 		if (Level.ActiveLevel.ActiveAircraft.damageManager.speedSensor.isCurrentyDamaged)
-			num = 0;
+			deltaRatio = 0;
 		
-        sprite.height = (int)(maxLenght * Mathf.Abs(num));
+        sprite.height = (int)(maxLenght * Mathf.Abs(deltaRatio));
 
-        if (num > 0)
+        if (deltaRatio > 0)
             sprite.transform.localPosition = startPosition;
         else
-            sprite.transform.localPosition = startPosition - Vector3.down * (maxLenght * num);
+            sprite.transform.localPosition = startPosition - Vector3.down * (maxLenght * deltaRatio);
     }
 }

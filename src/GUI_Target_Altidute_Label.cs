@@ -11,8 +11,8 @@ public class GUI_Target_Altidute_Label : GUI_UpdateEvery_Label
 		else
 		{
 			// Converts metres to feet, truncating toward zero: 1000 m shows as 3280.
-			int num = (int)(RW_NavigationManager.instance.NavigationState.targetAltitude / 0.3048f);
-			label.text = num.ToString();
+			int feet = (int)(RW_NavigationManager.instance.NavigationState.targetAltitude / 0.3048f);
+			label.text = feet.ToString();
 		}
 	}
 }

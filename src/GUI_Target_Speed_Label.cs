@@ -11,8 +11,8 @@ public class GUI_Target_Speed_Label : GUI_UpdateEvery_Label
 		else
 		{
 			// Converts metres per second to knots, truncating toward zero: 100 m/s shows as 194.
-			int num = (int)(RW_NavigationManager.instance.NavigationState.targetSpeed / 0.514444f);
-			label.text = num.ToString();
+			int knots = (int)(RW_NavigationManager.instance.NavigationState.targetSpeed / 0.514444f);
+			label.text = knots.ToString();
 		}
 	}
 }
