@@ -29,19 +29,19 @@ public class GUI_CurrentAltidute_Label : GUI_UpdateEvery_Label
 		else
 		{
 			// Altitude is converted from metres to whole feet, truncated toward zero.
-			int multiplyer =(int)(StateManager.ActiveStateManager.Altitude / 0.3048f);
+			int feet =(int)(StateManager.ActiveStateManager.Altitude / 0.3048f);
 			if (Mode == AltitudeMode.Total)
-				newLabel = multiplyer.ToString();
+				newLabel = feet.ToString();
 
 			if (Mode == AltitudeMode.Kilo)
 			{
-				multiplyer /=1000;
-				newLabel = multiplyer.ToString();
+				feet /=1000;
+				newLabel = feet.ToString();
 			}
 			if (Mode == AltitudeMode.Kilo_Part)
 			{
-				multiplyer %= 1000;
-				newLabel = multiplyer.ToString("000");
+				feet %= 1000;
+				newLabel = feet.ToString("000");
 			}
 		}
 

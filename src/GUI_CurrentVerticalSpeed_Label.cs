@@ -15,10 +15,10 @@ public class GUI_CurrentVerticalSpeed_Label : GUI_UpdateEvery_Label
 		}	
 		
 		// Converts metres per second to feet per minute, clamped to ±6000.
-		int lm = Mathf.Clamp((int)( (StateManager.ActiveStateManager.VerticalSpeed / 0.3048f) * 60), -6000,6000);
+		int feetPerMinute = Mathf.Clamp((int)( (StateManager.ActiveStateManager.VerticalSpeed / 0.3048f) * 60), -6000,6000);
 
 		// Zero gets the "- " prefix because only positive values skip it.
-		string newLable = string.Format("{0} {1}", (lm > 0)?string.Empty:"- ", Mathf.Abs(lm));
+		string newLable = string.Format("{0} {1}", (feetPerMinute > 0)?string.Empty:"- ", Mathf.Abs(feetPerMinute));
 		
 		if (!newLable.Equals(label.text))
 		{
