@@ -6,7 +6,7 @@ public class SingleControlManager_FillHorizontal : SingleControlManager
 	{
 		Vector2 result = base.getTargetSize();
 		// Keeps the base height but stretches width to the screen.
-		result = new Vector2((float)Screen.width, result.y);
+		result = new Vector2(Screen.width, result.y);
 		return result;
 	}
 }
