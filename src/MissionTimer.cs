@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class MissionTimer : UpdateEveryBase
@@ -32,24 +31,24 @@ public class MissionTimer : UpdateEveryBase
 
 	protected virtual void formatTime()
 	{
-		int num = this.getResidualTime();
+		int residualSeconds = this.getResidualTime();
 		// Below zero the label is clamped to 00:00, the level is timed out once, and disabling
 		// stops further updates.
-		if (num < 0)
+		if (residualSeconds < 0)
 		{
-			num = 0;
+			residualSeconds = 0;
 			Level.ActiveLevel.MissionTimeOut();
 			base.enabled = false;
 		}
-		int num2 = num / 60;
-		int num3 = num % 60;
-		string text = string.Format("{0:00}:{1:00}", num2, num3);
+		int minutes = residualSeconds / 60;
+		int seconds = residualSeconds % 60;
+		string timeText = string.Format("{0:00}:{1:00}", minutes, seconds);
 		// The label, sound and colour change only when the shown text changes, so the beep plays
 		// at most once per displayed second.
-		if (!text.Equals(this.timeLabel.text))
+		if (!timeText.Equals(this.timeLabel.text))
 		{
-			this.timeLabel.text = text;
-			if (num < 10)
+			this.timeLabel.text = timeText;
+			if (residualSeconds < 10)
 			{
 				this.timeLabel.GetComponent<AudioSource>().Play();
 				this.timeLabel.color = Color.red;
