@@ -24,12 +24,12 @@ public class LevelCache : MonoBehaviour {
 
     public void FlushCache()
     {
-        string m_orm = string.Empty;
+        string usedNames = string.Empty;
         foreach (var c in usedObjects)
         {
-            m_orm += "\nUsed:" + c.gameObject.name;
+            usedNames += "\nUsed:" + c.gameObject.name;
         }
-        Debug.Log("BEGIN FLUSH CACHE:"+m_orm);
+        Debug.Log("BEGIN FLUSH CACHE:"+usedNames);
         foreach (var go in cachedObjects)
         {
             // Claimed objects survive a flush and every unclaimed one is destroyed. Destroyed
