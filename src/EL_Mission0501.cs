@@ -9,8 +9,8 @@ using UnityEngine.UI;
 public class EL_Mission0501 : Level_BaseSummaryMission
 {
 	LevelStep stepStop;
-	LevelStep stepUltrasonic;
-	LevelStep newFastSpeed;
+	LevelStep stepSupersonic;
+	LevelStep throttleUpStep;
 
     public enum Phases
     {
@@ -53,10 +53,10 @@ public class EL_Mission0501 : Level_BaseSummaryMission
 
 
         // Kept so its message can be swapped for the retry text when the power phase restarts.
-        newFastSpeed = power.Add(new LevelStep_ELThrottleUp(TextMessageEntity.CreateLocalized("msg_mss_51_power"), 0.999f, "0_Throttle", "up", new TextMessagePool(14f, TextMessageEntity.CreateLocalized("msg_mss_51_power_sol1"), TextMessageEntity.CreateLocalized("msg_mss_51_power_sol2"))));
+        throttleUpStep = power.Add(new LevelStep_ELThrottleUp(TextMessageEntity.CreateLocalized("msg_mss_51_power"), 0.999f, "0_Throttle", "up", new TextMessagePool(14f, TextMessageEntity.CreateLocalized("msg_mss_51_power_sol1"), TextMessageEntity.CreateLocalized("msg_mss_51_power_sol2"))));
         // Kept for LateUpdate: leaving the power phase before this speed is passed restarts the
         // phase.
-        stepUltrasonic = power.Add(new LevelStep_ReachSpeed(TextMessageEntity.CreateLocalized("msg_mss_51_wow"), 345f));
+        stepSupersonic = power.Add(new LevelStep_ReachSpeed(TextMessageEntity.CreateLocalized("msg_mss_51_wow"), 345f));
 
         power.Add(new LevelStep(TextMessageEntity.CreateLocalized("msg_mss_51_bang")));
         // The solicit pool reuses the step's own message as a second reminder every 14 seconds.
@@ -105,14 +105,14 @@ public class EL_Mission0501 : Level_BaseSummaryMission
 
 		// Phase 2 is INVERSOR. Getting there without passing speed 345 sends the player back to
 		// the start of the power phase.
-		if(CurrentStep.levelPhaseID == 2 && !stepUltrasonic.isAccomplished() )
+		if(CurrentStep.levelPhaseID == 2 && !stepSupersonic.isAccomplished() )
 		{
             //reset power
             CurrentStep.Stop();
 			
             // Changed before SetStep(0) so the restarted throttle step shows the retry text, not
             // the first one.
-            newFastSpeed.message = TextMessageEntity.CreateLocalized("msg_mss_51_power_redo");
+            throttleUpStep.message = TextMessageEntity.CreateLocalized("msg_mss_51_power_redo");
 			Steps = new List<LevelStep>();
 			Steps.AddRange(power);
 			Steps.AddRange(inversor);
