@@ -98,7 +98,7 @@ public class EL_Mission0500 : Level_BaseSummaryMission
 		
 		// Phase 3 is FLY. Being in it while the takeoff condition no longer holds restarts from
 		// takeoff.
-		if(CurrentStep.levelPhaseID == 3 && !takeoffStep.isAccomplished())
+		if(CurrentStep.levelPhaseID == (int)Phases.FLY && !takeoffStep.isAccomplished())
 		{
             //reset fly & takeoff
             CurrentStep.Stop();
@@ -112,7 +112,7 @@ public class EL_Mission0500 : Level_BaseSummaryMission
 
         // Phase 1 is ENGINEON. If takeoff is already met there, the same reset skips ahead to
         // takeoff.
-        if (CurrentStep.levelPhaseID == 1 && takeoffStep.isAccomplished())
+        if (CurrentStep.levelPhaseID == (int)Phases.ENGINEON && takeoffStep.isAccomplished())
         {
             //reset takeoff + fly
             CurrentStep.Stop();

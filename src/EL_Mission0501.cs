@@ -105,7 +105,7 @@ public class EL_Mission0501 : Level_BaseSummaryMission
 
 		// Phase 2 is INVERSOR. Getting there without passing speed 345 sends the player back to
 		// the start of the power phase.
-		if(CurrentStep.levelPhaseID == 2 && !stepSupersonic.isAccomplished() )
+		if(CurrentStep.levelPhaseID == (int)Phases.INVERSOR && !stepSupersonic.isAccomplished() )
 		{
             //reset power
             CurrentStep.Stop();
