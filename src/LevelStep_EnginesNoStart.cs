@@ -16,12 +16,12 @@ public class LevelStep_EnginesNoStart : LevelStep
     /// </summary>
     public override bool isAccomplished()
     {
-        bool res = Level.ActiveLevel.ActiveAircraft.goEngineManager[EngineType.m1].CurrentEngineState == Engine.EngineState.Started ||
+        bool anyStarted = Level.ActiveLevel.ActiveAircraft.goEngineManager[EngineType.m1].CurrentEngineState == Engine.EngineState.Started ||
                     Level.ActiveLevel.ActiveAircraft.goEngineManager[EngineType.m2].CurrentEngineState == Engine.EngineState.Started ||
                     Level.ActiveLevel.ActiveAircraft.goEngineManager[EngineType.m3].CurrentEngineState == Engine.EngineState.Started ||
                     Level.ActiveLevel.ActiveAircraft.goEngineManager[EngineType.m4].CurrentEngineState == Engine.EngineState.Started;
 
 
-        return !res;
+        return !anyStarted;
     }
 }
