@@ -11,8 +11,7 @@ public class ChallengerController_LowFly : ChallengerController
 
     bool IsInInvalidPosition ()
     {
-        var inInvalidPosition = StateManager.ActiveStateManager.Altitude > 91.44f || StateManager.ActiveStateManager.IsOverSea;
-        return inInvalidPosition;
+        return StateManager.ActiveStateManager.Altitude > 91.44f || StateManager.ActiveStateManager.IsOverSea;
     }
 
     public override void Update()

@@ -149,7 +149,7 @@ public class LevelStep_Do : LevelStep
 	public delegate void StepAction();
 	StepAction action = null;
 
-	public LevelStep_Do(StepAction _action) : base((TextMessageEntity)null)
+	public LevelStep_Do(StepAction _action) : base(null)
 	{
 		this.action = _action;
 	}

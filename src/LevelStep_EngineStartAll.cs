@@ -25,11 +25,10 @@ public class LevelStep_EngineStartAll : LevelStep
 	{		
 		// Indices 0 to 3 are read directly, so the aircraft must have at least four engines and
 		// all must be started.
-		bool output = (Level.ActiveLevel.ActiveAircraft.goEngineManager[0].CurrentEngineState == Engine.EngineState.Started)
+		return (Level.ActiveLevel.ActiveAircraft.goEngineManager[0].CurrentEngineState == Engine.EngineState.Started)
 			&&(Level.ActiveLevel.ActiveAircraft.goEngineManager[1].CurrentEngineState == Engine.EngineState.Started)
 			&&(Level.ActiveLevel.ActiveAircraft.goEngineManager[2].CurrentEngineState == Engine.EngineState.Started)
 			&&(Level.ActiveLevel.ActiveAircraft.goEngineManager[3].CurrentEngineState == Engine.EngineState.Started);
-		return output;
 	}
 	
 	public override void chechForOtherSolicitMessage ()

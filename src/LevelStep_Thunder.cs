@@ -7,7 +7,7 @@ public class LevelStep_Thunder : LevelStep
     /// <summary>
     /// Carries no text message; the step consists only of the thunder sound and the flashing light.
     /// </summary>
-    public LevelStep_Thunder() : base((TextMessageEntity)null) {
+    public LevelStep_Thunder() : base(null) {
         audioClipName = "thunder";
         delayFromAudioClip = 0f;
     }

@@ -1175,7 +1175,7 @@ public class MissionSummary
         } catch (System.InvalidOperationException) {
             // The message shows the same zero-padded id as missionId; for example, scenario 2 and
             // mission 7 are logged as "0207".
-            Debug.LogError( "Missione non trovata!:" + string.Format( string.Format( "{0:00}{1:00}", _scenario, _mission ) ) );
+            Debug.LogError( "Missione non trovata!:" + string.Format( "{0:00}{1:00}", _scenario, _mission ) );
             return null;
         }
     }
