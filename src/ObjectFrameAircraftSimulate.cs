@@ -1,6 +1,3 @@
-using Rewired;
-using UnityEngine;
-
 /// <summary>
 /// Adds only the fumo flag to the recorded frame.
 /// </summary>

@@ -1,6 +1,3 @@
-using System;
-using UnityEngine;
-
 public class RW_Airport : RW_Waypoint
 {
 	public static RW_Airport Parse(string Value)
