@@ -170,19 +170,19 @@ public class FadeOutFadeInStepSupport : MonoBehaviour
 		// extend the timeline.
 		if (!Master.Paused)
 		{
-			float num = Time.time - this.startTime;
-			if (num > 2f * this.timeToFade + this.timeToStart + this.timeBlacked)
+			float elapsed = Time.time - this.startTime;
+			if (elapsed > 2f * this.timeToFade + this.timeToStart + this.timeBlacked)
 			{
 				// Example with defaults: fade-in ends at 3+2+3 = 8 s, fade-out starts at 8+2 = 10 s
 				// and alpha reaches 0 at 13 s.
-				float num2 = Mathf.Clamp01((num - (2f * this.timeToFade + this.timeToStart + this.timeBlacked)) / this.timeToFade);
-				this.tex.SetPixel(0, 0, new Color(0f, 0f, 0f, 1f - num2));
+				float fadeOutProgress = Mathf.Clamp01((elapsed - (2f * this.timeToFade + this.timeToStart + this.timeBlacked)) / this.timeToFade);
+				this.tex.SetPixel(0, 0, new Color(0f, 0f, 0f, 1f - fadeOutProgress));
 				this.tex.Apply();
 				// The rect starts at -5 so no edge row or column is left uncovered.
 				GUI.DrawTexture(new Rect(-5f, -5f, (float)(Screen.width + 5), (float)(Screen.height + 5)), this.tex);
 				// Clamp01 yields exactly 1 once the window has passed, so this end check is
 				// reached.
-				if (num2 == 1f)
+				if (fadeOutProgress == 1f)
 				{
 					// Notifies the level step before this object is destroyed; end runs only once
 					// because the object is gone afterwards.
@@ -190,11 +190,11 @@ public class FadeOutFadeInStepSupport : MonoBehaviour
 					UnityEngine.Object.Destroy(base.gameObject);
 				}
 			}
-			else if (num > this.timeToFade + this.timeToStart)
+			else if (elapsed > this.timeToFade + this.timeToStart)
 			{
 				// Alpha rises from 0 to 1 across the fade-in window.
-				float num3 = Mathf.Clamp01((num - (this.timeToFade + this.timeToStart)) / this.timeToFade);
-				this.tex.SetPixel(0, 0, new Color(0f, 0f, 0f, num3));
+				float fadeInAlpha = Mathf.Clamp01((elapsed - (this.timeToFade + this.timeToStart)) / this.timeToFade);
+				this.tex.SetPixel(0, 0, new Color(0f, 0f, 0f, fadeInAlpha));
 				this.tex.Apply();
 				GUI.DrawTexture(new Rect(-5f, -5f, (float)(Screen.width + 5), (float)(Screen.height + 5)), this.tex);
 			}
@@ -232,15 +232,15 @@ public class LevelStep_FadeOutFadeIn : LevelStep
 	{
 		this.ended = false;
 		base.Init();
-        GameObject gameObject = new GameObject();
-        gameObject.name = "FADER";
-        FadeOutFadeInStepSupport fadeOutFadeInStepSupport = gameObject.AddComponent<FadeOutFadeInStepSupport>();
-		fadeOutFadeInStepSupport.timeToFade = this.fadeTime;
+        GameObject faderObject = new GameObject();
+        faderObject.name = "FADER";
+        FadeOutFadeInStepSupport fader = faderObject.AddComponent<FadeOutFadeInStepSupport>();
+		fader.timeToFade = this.fadeTime;
 		// With fadeTime f: wait 3f, fade in f, hold 2f, fade out f, a total of 7f; for example, f
 		// = 1 gives 7 s.
-		fadeOutFadeInStepSupport.timeToStart = this.fadeTime * 2f;
-		fadeOutFadeInStepSupport.timeBlacked = this.fadeTime * 2f;
-		fadeOutFadeInStepSupport.caller = this;
+		fader.timeToStart = this.fadeTime * 2f;
+		fader.timeBlacked = this.fadeTime * 2f;
+		fader.caller = this;
 	}
 
 	public override bool isAccomplished()
@@ -338,20 +338,20 @@ public class JoypadBridge
 			return string.Empty;
 		}
 		// Gives "key + modifier" order, for example "A + Control".
-		string text = actionElementMap.keyCode.ToString();
+		string keyName = actionElementMap.keyCode.ToString();
 		if (actionElementMap.modifierKey1 != ModifierKey.None)
 		{
-			text = text + " + " + actionElementMap.modifierKey1.ToString();
+			keyName = keyName + " + " + actionElementMap.modifierKey1.ToString();
 		}
 		if (actionElementMap.modifierKey2 != ModifierKey.None)
 		{
-			text = text + " + " + actionElementMap.modifierKey2.ToString();
+			keyName = keyName + " + " + actionElementMap.modifierKey2.ToString();
 		}
 		if (actionElementMap.modifierKey3 != ModifierKey.None)
 		{
-			text = text + " + " + actionElementMap.modifierKey3.ToString();
+			keyName = keyName + " + " + actionElementMap.modifierKey3.ToString();
 		}
-		return text;
+		return keyName;
 	}
 
 	private static Rewired.Player _player = null;
@@ -389,24 +389,24 @@ public class SingleControlManager_Hider : MonoBehaviour
 	{
 		// The hide offset is one full panel size in the chosen direction, so a hidden panel sits
 		// just off its shown spot.
-		Vector3 vector = this.target.getSizeForLocalcoordinate();
+		Vector3 panelSize = this.target.getSizeForLocalcoordinate();
 		this.showCoordinate = base.transform.localPosition;
 		this.hideCoordinate = base.transform.localPosition;
 		if (this.hideDirection == SingleControlManager_Hider.HideDirection.Up)
 		{
-			this.hideCoordinate += Vector3.up * vector.y;
+			this.hideCoordinate += Vector3.up * panelSize.y;
 		}
 		if (this.hideDirection == SingleControlManager_Hider.HideDirection.Down)
 		{
-			this.hideCoordinate -= Vector3.up * vector.y;
+			this.hideCoordinate -= Vector3.up * panelSize.y;
 		}
 		if (this.hideDirection == SingleControlManager_Hider.HideDirection.Right)
 		{
-			this.hideCoordinate += Vector3.right * vector.x;
+			this.hideCoordinate += Vector3.right * panelSize.x;
 		}
 		if (this.hideDirection == SingleControlManager_Hider.HideDirection.Left)
 		{
-			this.hideCoordinate -= Vector3.right * vector.x;
+			this.hideCoordinate -= Vector3.right * panelSize.x;
 		}
 		// Current and target positions are set together so a panel does not animate on its first
 		// frame.
