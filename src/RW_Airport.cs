@@ -2,48 +2,48 @@ public class RW_Airport : RW_Waypoint
 {
 	public static RW_Airport Parse(string Value)
 	{
-		RW_Airport rw_Airport = new RW_Airport();
-		string[] array = Value.Split(new char[]
+		RW_Airport airport = new RW_Airport();
+		string[] fields = Value.Split(new char[]
 		{
 			';'
 		});
 		// Field 0 is skipped; a line with fewer than ten semicolon-separated fields throws
 		// IndexOutOfRangeException.
-		rw_Airport.Ident = array[1];
-		rw_Airport.Type = "X";
-		rw_Airport.Name = array[2];
-		rw_Airport.Latitude = float.Parse(array[3], Master.SysCulture);
-		rw_Airport.Longitude = float.Parse(array[4], Master.SysCulture);
-		rw_Airport.Continent = array[5];
-		rw_Airport.Country = array[6];
-		rw_Airport.City = array[7];
-		rw_Airport.Orientation = float.Parse(array[8], Master.SysCulture);
-		rw_Airport.Lenght = float.Parse(array[9], Master.SysCulture);
+		airport.Ident = fields[1];
+		airport.Type = "X";
+		airport.Name = fields[2];
+		airport.Latitude = float.Parse(fields[3], Master.SysCulture);
+		airport.Longitude = float.Parse(fields[4], Master.SysCulture);
+		airport.Continent = fields[5];
+		airport.Country = fields[6];
+		airport.City = fields[7];
+		airport.Orientation = float.Parse(fields[8], Master.SysCulture);
+		airport.Lenght = float.Parse(fields[9], Master.SysCulture);
 		// Each shortening step runs only while the name still exceeds 35 characters, so milder
 		// edits are tried first; the result can still be longer than 35.
-		if (rw_Airport.Name.Length > 35)
+		if (airport.Name.Length > 35)
 		{
-			rw_Airport.Name = rw_Airport.Name.Replace(" - ", "-");
+			airport.Name = airport.Name.Replace(" - ", "-");
 		}
-		if (rw_Airport.Name.Length > 35)
+		if (airport.Name.Length > 35)
 		{
-			rw_Airport.Name = rw_Airport.Name.Replace(" / ", "/");
+			airport.Name = airport.Name.Replace(" / ", "/");
 		}
-		if (rw_Airport.Name.Length > 35)
+		if (airport.Name.Length > 35)
 		{
-			rw_Airport.Name = rw_Airport.Name.Replace(" Airport", string.Empty);
+			airport.Name = airport.Name.Replace(" Airport", string.Empty);
 		}
 		// Numbers are concatenated with the current culture, not Master.SysCulture, so the uid
 		// text can vary by locale.
-		rw_Airport.uid = string.Concat(new object[]
+		airport.uid = string.Concat(new object[]
 		{
 			"WPX",
-			rw_Airport.Ident,
-			rw_Airport.Longitude,
+			airport.Ident,
+			airport.Longitude,
 			"X",
-			rw_Airport.Latitude
+			airport.Latitude
 		});
-		return rw_Airport;
+		return airport;
 	}
 
 	public string MenuDescription
