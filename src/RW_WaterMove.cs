@@ -16,10 +16,10 @@ public class RW_WaterMove : MonoBehaviour
 	private void Update()
 	{
 		this.t += Time.deltaTime;
-		Vector4 vector = new Vector4(waveScale, waveScale, waveScale * 0.4f, waveScale * 0.45f);
+		Vector4 scales = new Vector4(waveScale, waveScale, waveScale * 0.4f, waveScale * 0.45f);
 		// IEEERemainder wraps each offset into [-0.5, 0.5], keeping it precise as t grows; e.g. 19
 		// × 0.001 × 100 s = 1.9 wraps to -0.1.
-		Vector4 value = new Vector4((float)Math.IEEERemainder((double)(this.waveSpeed.x * vector.x * this.t), 1.0), (float)Math.IEEERemainder((double)(this.waveSpeed.y * vector.y * this.t), 1.0), (float)Math.IEEERemainder((double)(this.waveSpeed.z * vector.z * this.t), 1.0), (float)Math.IEEERemainder((double)(this.waveSpeed.w * vector.w * this.t), 1.0));
-		Shader.SetGlobalVector("_WaveOffset", value);
+		Vector4 offset = new Vector4((float)Math.IEEERemainder(this.waveSpeed.x * scales.x * this.t, 1.0), (float)Math.IEEERemainder(this.waveSpeed.y * scales.y * this.t, 1.0), (float)Math.IEEERemainder(this.waveSpeed.z * scales.z * this.t, 1.0), (float)Math.IEEERemainder(this.waveSpeed.w * scales.w * this.t, 1.0));
+		Shader.SetGlobalVector("_WaveOffset", offset);
 	}
 }
