@@ -117,10 +117,10 @@ public class RW_TerrainManagerHD : MonoBehaviour
                 foreach (Transform child in CloudsTransform)
                     GameObject.Destroy(child.gameObject);
 
-                // Random.Range with ints excludes the maximum, and the loop below runs num+1
+                // Random.Range with ints excludes the maximum, and the loop below runs lastCloudIndex+1
                 // times. With density 0.5 this makes 51 to 100 clouds.
-                int num = Random.Range(Mathf.RoundToInt(RW_WeatherSet.instance.CloudsDensity * 100), Mathf.RoundToInt(RW_WeatherSet.instance.CloudsDensity * 200));
-                for (int i = 0; i <= num; i++)
+                int lastCloudIndex = Random.Range(Mathf.RoundToInt(RW_WeatherSet.instance.CloudsDensity * 100), Mathf.RoundToInt(RW_WeatherSet.instance.CloudsDensity * 200));
+                for (int i = 0; i <= lastCloudIndex; i++)
                 {
                     // Clouds land in a square 125 km wide, centred on CloudsTransform.
                     float offset_X = Random.Range(-1f, 1f) * 62500f;

@@ -121,10 +121,10 @@ public class ReplayCameraDynamic : ReplayCamera {
 	Vector3 position = Vector3.zero;
 
 	public override void AnimationStep() {
-		float dela = Time.timeSinceLevelLoad - lastUpdateTime;
+		float elapsed = Time.timeSinceLevelLoad - lastUpdateTime;
 		lastUpdateTime = Time.timeSinceLevelLoad;
 		// Uses real elapsed time, so speed is in degrees per second.
-		angle += Mathf.Deg2Rad * dela * speed * direction;
+		angle += Mathf.Deg2Rad * elapsed * speed * direction;
 
 		// Circles in the XZ plane with radius distance. For example, 300 units at angle 90° gives
 		// +300 on X.

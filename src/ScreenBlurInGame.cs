@@ -14,19 +14,19 @@ public class ScreenBlurInGame : ScreenBlurBase
 				// With several cameras, flares sit on the detail camera, not the source camera.
 				this.flareCamera = Level.ActiveLevel.MainDetailCamera.GetComponent<Camera>();
 			}
-			Behaviour behaviour = this.flareCamera.GetComponent("FlareLayer") as Behaviour;
-			if (behaviour != null)
+			Behaviour flareLayer = this.flareCamera.GetComponent("FlareLayer") as Behaviour;
+			if (flareLayer != null)
 			{
-				behaviour.enabled = false;
+				flareLayer.enabled = false;
 			}
 		}
 		else
 		{
 			this.flareCamera = (this.sourceCamera = Level.ActiveLevel.CockpitCameraComponent);
-			Behaviour behaviour2 = this.flareCamera.GetComponent("FlareLayer") as Behaviour;
-			if (behaviour2 != null)
+			Behaviour flareLayer = this.flareCamera.GetComponent("FlareLayer") as Behaviour;
+			if (flareLayer != null)
 			{
-				behaviour2.enabled = false;
+				flareLayer.enabled = false;
 			}
 		}
 		this.originalNearClipPlane = this.sourceCamera.nearClipPlane;
@@ -38,10 +38,10 @@ public class ScreenBlurInGame : ScreenBlurBase
 	protected override void UnsetCamera()
 	{
 		// Re-enables the flares of whichever camera InitCamera turned off.
-		Behaviour behaviour = this.flareCamera.GetComponent("FlareLayer") as Behaviour;
-		if (behaviour != null)
+		Behaviour flareLayer = this.flareCamera.GetComponent("FlareLayer") as Behaviour;
+		if (flareLayer != null)
 		{
-			behaviour.enabled = true;
+			flareLayer.enabled = true;
 		}
 		this.sourceCamera.nearClipPlane = this.originalNearClipPlane;
 	}
