@@ -1,8 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): Camera (a plain perspective/orthographic projection on the screen size),
 // RenderSettings, Gizmos - settings are kept, nothing is drawn. Not Unity's code.
 using System;
-using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {

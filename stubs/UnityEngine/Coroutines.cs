@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine (UnityEngine): coroutine and yield instruction types. Not Unity's code.
-using System;
 using System.Collections;
 
 namespace UnityEngine

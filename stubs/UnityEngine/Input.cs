@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): Input fed by the host (stand-in only: SetKey, TapKey, SetAxis), KeyCode, Touch. Not Unity's code.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {

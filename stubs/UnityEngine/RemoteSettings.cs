@@ -1,8 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): RemoteSettings with no server - every key answers its default, and
 // ForceUpdate reports an update at once (the cached settings: empty unless a test fills Values). Not Unity's code.
-using System;
 using System.Collections.Generic;
-using System.Globalization;
 
 namespace UnityEngine
 {

@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine (UnityEngine): Transform (hierarchy and local/world placement). Not Unity's code.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
