@@ -446,7 +446,7 @@ public class Aircraft : AircraftBase
 			fuelManager.FuelMove(FuelMoveValue);
 
 			// Se APU piu entrambi gli engineout abbiamo un problema :)
-			damageManager.control.isCurrentyDamaged = (powerResult.numberOfEngineWord == 0 && !ApuOn);
+			damageManager.control.isCurrentyDamaged = (powerResult.numberOfEnginesWorking == 0 && !ApuOn);
 
 			if(raffica > 0f)
 				raffica -= Time.deltaTime;

@@ -16,7 +16,7 @@ public class EnginesManager : MonoBehaviour
 		public float powerLeft;
 		public float powerRight;
 		public float powerBalance;
-		public int numberOfEngineWord;
+		public int numberOfEnginesWorking;
 		public Engine.EngineNoiseData noiseData;
 	}
 
@@ -94,7 +94,7 @@ public class EnginesManager : MonoBehaviour
 			}
 
 			if (engine.Working)
-				result.numberOfEngineWord++;
+				result.numberOfEnginesWorking++;
 
 			// The loudest engine sets the pitch; the sound leans toward the louder side.
 			result.noiseData.pitch = Mathf.Max(result.noiseData.pitch, noise.pitch);

@@ -204,11 +204,9 @@ public class Master
         
         UserStat userstat = new UserStat();
         userstat.scenariosCompleted = scenariosCompleated;
-        // starsAcquired receives the capped tier and aircraftAquired the raw star sum. newThrophy
-        // divides aircraftAquired by 90, 180, 270 and 360, so these two assignments must stay as
-        // they are.
-        userstat.starsAcquired = starTier;
-        userstat.aircraftAquired = starsAquired;
+        // newThrophy divides the raw star sum by 90, 180, 270 and 360.
+        userstat.starTier = starTier;
+        userstat.starsAcquired = starsAquired;
         userstat.title = Localization.Get("pilot_title_" + Mathf.Clamp(scenariosCompleated, 0, 4));
 
         // Once at least one tier is reached, the star title replaces the rank title.
@@ -242,10 +240,10 @@ public class Master
 
                 // Progress is the percentage of the tier threshold, truncated. For example, 135
                 // stars gives star1 = 150 clamped to 100, star2 = 75, star3 = 50 and star4 = 37.
-                Social.ReportProgress("grp.extremelandings.star1", (int)Mathf.Clamp(uStat.aircraftAquired / 90f * 100f, 0, 100), null);
-                Social.ReportProgress("grp.extremelandings.star2", (int)Mathf.Clamp(uStat.aircraftAquired / 180f * 100f, 0, 100), null);
-                Social.ReportProgress("grp.extremelandings.star3", (int)Mathf.Clamp(uStat.aircraftAquired / 270f * 100f, 0, 100), null);
-                Social.ReportProgress("grp.extremelandings.star4", (int)Mathf.Clamp(uStat.aircraftAquired / 360f * 100f, 0, 100), null);
+                Social.ReportProgress("grp.extremelandings.star1", (int)Mathf.Clamp(uStat.starsAcquired / 90f * 100f, 0, 100), null);
+                Social.ReportProgress("grp.extremelandings.star2", (int)Mathf.Clamp(uStat.starsAcquired / 180f * 100f, 0, 100), null);
+                Social.ReportProgress("grp.extremelandings.star3", (int)Mathf.Clamp(uStat.starsAcquired / 270f * 100f, 0, 100), null);
+                Social.ReportProgress("grp.extremelandings.star4", (int)Mathf.Clamp(uStat.starsAcquired / 360f * 100f, 0, 100), null);
             }
         }
         else if (Market == eMarket.GOOGLE)
@@ -255,10 +253,10 @@ public class Master
             Social.ReportProgress("GPG_ACHIEVEMENT_RANK3_ID", uStat.scenariosCompleted > 2 ? 100.0 : 0.0, null);
             Social.ReportProgress("GPG_ACHIEVEMENT_RANK4_ID", uStat.scenariosCompleted > 3 ? 100.0 : 0.0, null);
 
-            Social.ReportProgress("GPG_ACHIEVEMENT_STAR1_ID", (int)Mathf.Clamp(uStat.aircraftAquired / 90f * 100f, 0, 100), null);
-            Social.ReportProgress("GPG_ACHIEVEMENT_STAR2_ID", (int)Mathf.Clamp(uStat.aircraftAquired / 180f * 100f, 0, 100), null);
-            Social.ReportProgress("GPG_ACHIEVEMENT_STAR3_ID", (int)Mathf.Clamp(uStat.aircraftAquired / 270f * 100f, 0, 100), null);
-            Social.ReportProgress("GPG_ACHIEVEMENT_STAR4_ID", (int)Mathf.Clamp(uStat.aircraftAquired / 360f * 100f, 0, 100), null);
+            Social.ReportProgress("GPG_ACHIEVEMENT_STAR1_ID", (int)Mathf.Clamp(uStat.starsAcquired / 90f * 100f, 0, 100), null);
+            Social.ReportProgress("GPG_ACHIEVEMENT_STAR2_ID", (int)Mathf.Clamp(uStat.starsAcquired / 180f * 100f, 0, 100), null);
+            Social.ReportProgress("GPG_ACHIEVEMENT_STAR3_ID", (int)Mathf.Clamp(uStat.starsAcquired / 270f * 100f, 0, 100), null);
+            Social.ReportProgress("GPG_ACHIEVEMENT_STAR4_ID", (int)Mathf.Clamp(uStat.starsAcquired / 360f * 100f, 0, 100), null);
         }
 
         if (!uStat.title.Equals(LastUserStat.title)) return uStat;

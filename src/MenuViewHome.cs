@@ -53,9 +53,9 @@ public class MenuViewHome : MenuView {
 		// count, and likewise "grado_0_N" for stars.
 		grado.spriteName = string.Format ("grado_{0}_0", userStat.scenariosCompleted);
 
-        star.gameObject.SetActive(userStat.starsAcquired > 0);
-        if (userStat.starsAcquired > 0)
-            star.spriteName = string.Format("grado_0_{0}", userStat.starsAcquired);
+        star.gameObject.SetActive(userStat.starTier > 0);
+        if (userStat.starTier > 0)
+            star.spriteName = string.Format("grado_0_{0}", userStat.starTier);
 	}
 
 	public void FastLand() { 

@@ -11,7 +11,7 @@ public class SlideFlightSimulator : SlideScenario {
 				page = i;
 				// Each page is one world unit to the left, so page 2 puts the slider at x = -2.
 				transform.position = new Vector3 (-page, 0f, 0f);
-				PanelScenario.localPosition = new Vector3 (PanelnitPos.x - page * virtualWidth - virtualWidth, PanelnitPos.y, PanelnitPos.z);
+				PanelScenario.localPosition = new Vector3 (PanelInitPos.x - page * virtualWidth - virtualWidth, PanelInitPos.y, PanelInitPos.z);
 				break;
 			}
 		}

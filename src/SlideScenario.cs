@@ -40,13 +40,13 @@ public class SlideScenario : MonoBehaviour {
 	public GameObject ScrollLeft;
 	public GameObject ScrollRight;
 
-	protected Vector3 PanelnitPos;
+	protected Vector3 PanelInitPos;
 
 	private bool dragging;
 	private float dragStartX;
 
 	protected virtual void Awake() {
-		PanelnitPos = PanelScenario.localPosition;
+		PanelInitPos = PanelScenario.localPosition;
 	}
 
 	protected virtual void OnEnable() {
@@ -103,7 +103,7 @@ public class SlideScenario : MonoBehaviour {
 		bool changed = newPage != page;
 		page = newPage;
 		transform.position = new Vector3(-page, 0f, 0f);
-		PanelScenario.localPosition = new Vector3(PanelnitPos.x - page * virtualWidth - virtualWidth, PanelnitPos.y, PanelnitPos.z);
+		PanelScenario.localPosition = new Vector3(PanelInitPos.x - page * virtualWidth - virtualWidth, PanelInitPos.y, PanelInitPos.z);
 		if (changed) {
 			OnPageChanged();
 		}

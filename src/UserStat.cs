@@ -6,8 +6,8 @@ using UnityEngine;
 public class UserStat  {
 
 	public int scenariosCompleted;
+	public int starTier;
 	public int starsAcquired;
-	public int aircraftAquired;
 	public string title;
 
 }
