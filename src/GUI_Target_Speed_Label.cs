@@ -6,7 +6,7 @@ public class GUI_Target_Speed_Label : GUI_UpdateEvery_Label
 	{
 		if (Level.ActiveLevel.ActiveAircraft.damageManager.speedSensor.isCurrentyDamaged)
 		{
-			label.text = ((!(Time.time % 1f > 0.5f)) ? string.Empty : "ERR");
+			label.text = Time.time % 1f > 0.5f ? "ERR" : string.Empty;
 		}
 		else
 		{

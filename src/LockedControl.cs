@@ -10,11 +10,11 @@ public class LockedControl : MonoBehaviour
     {
         if (Master.LiteVersion && Master.Ads)
         {
-            GetComponent<GUIText>().enabled = (true);
+            GetComponent<GUIText>().enabled = true;
         }
         else
         {
-            GetComponent<GUIText>().enabled = (false);
+            GetComponent<GUIText>().enabled = false;
         }
     }
 }

@@ -32,7 +32,7 @@ public class PopupNoAds : MonoBehaviour
                 Texture2D texture2D = (Texture2D)(Resources.Load(string.Format("Store/{0}", textureName)));
                 if (texture2D != null)
                 {
-                    products[i].mainTexture = (texture2D);
+                    products[i].mainTexture = texture2D;
                 }
             }
         }
@@ -108,8 +108,8 @@ public class PopupNoAds : MonoBehaviour
     {
         RAnalytics.DesignEvents("POPUPNOADS", "Shop", null, null, null);
         MenuViewShopAndMore.SourceMenu = ("Home");
-        MenuViewShopAndMore.ProductID = (-2);
-        MenuViewShopAndMore.TargetPanel = (1);
+        MenuViewShopAndMore.ProductID = -2;
+        MenuViewShopAndMore.TargetPanel = 1;
         // Already in the menu scene, so the view is switched in place. Otherwise the target view
         // is stored for the menu scene to open after loading.
         if (SceneManager.GetActiveScene().name.Equals("menu"))
@@ -124,7 +124,7 @@ public class PopupNoAds : MonoBehaviour
         popup.SetActive(false);
 
         // Only callOnShop runs here; callAtClose is reserved for the "no thanks" path.
-        Time.timeScale = (previousTimeScale);
+        Time.timeScale = previousTimeScale;
         if (callOnShop != null)
         {
             callOnShop();
@@ -135,15 +135,15 @@ public class PopupNoAds : MonoBehaviour
     {
         Debug.Log("SCALE:" + Time.timeScale);
         popup.SetActive(true);
-        previousTimeScale = (Time.timeScale);
-        Time.timeScale = (0f);
+        previousTimeScale = Time.timeScale;
+        Time.timeScale = 0f;
     }
 
     private void HidePopup()
     {
         popup.SetActive(false);
 
-        Time.timeScale = (previousTimeScale);
+        Time.timeScale = previousTimeScale;
         if (callAtClose != null)
         {
             callAtClose();

@@ -35,8 +35,8 @@ public class PopupNoInternet : MonoBehaviour
 
             popup.SetActive(true);
             // Saved before zeroing so Hide can restore whatever speed was active, not just 1.
-            previousTimeScale = (Time.timeScale);
-            Time.timeScale = (0f);
+            previousTimeScale = Time.timeScale;
+            Time.timeScale = 0f;
             this.continueProcess = continueProcess;
         }
         else if (continueProcess != null)
@@ -55,7 +55,7 @@ public class PopupNoInternet : MonoBehaviour
 
             popup.SetActive(false);
 
-            Time.timeScale = (previousTimeScale);
+            Time.timeScale = previousTimeScale;
             if (continueProcess != null)
             {
                 continueProcess();
