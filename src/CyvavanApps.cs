@@ -9,13 +9,7 @@ public class CyvavanApps : MonoBehaviour
 	{
 		// Returns the text after the last dot, so "it.cyvavan.blues" gives "blues"; an id with no
 		// dot comes back whole.
-		return bundleId.Split(new char[]
-		{
-			'.'
-		})[bundleId.Split(new char[]
-		{
-			'.'
-		}).Length - 1];
+		return bundleId.Split('.')[bundleId.Split('.').Length - 1];
 	}
 
 	

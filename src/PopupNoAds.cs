@@ -42,10 +42,7 @@ public class PopupNoAds : MonoBehaviour
         string string_repetitions = PlayerPrefs.GetString("POPUPNOADS_REPETITIONS", "1;5;15");
         try
         {
-            string[] repArray = string_repetitions.Split(new char[]
-            {
-                ';'
-            }, StringSplitOptions.RemoveEmptyEntries);
+            string[] repArray = string_repetitions.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             int[] parsed = new int[repArray.Length];
             for (int j = 0; j < repArray.Length; j++)
             {

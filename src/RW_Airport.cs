@@ -3,10 +3,7 @@ public class RW_Airport : RW_Waypoint
 	public static RW_Airport Parse(string Value)
 	{
 		RW_Airport airport = new RW_Airport();
-		string[] fields = Value.Split(new char[]
-		{
-			';'
-		});
+		string[] fields = Value.Split(';');
 		// Field 0 is skipped; a line with fewer than ten semicolon-separated fields throws
 		// IndexOutOfRangeException.
 		airport.Ident = fields[1];
@@ -35,14 +32,7 @@ public class RW_Airport : RW_Waypoint
 		}
 		// Numbers are concatenated with the current culture, not Master.SysCulture, so the uid
 		// text can vary by locale.
-		airport.uid = string.Concat(new object[]
-		{
-			"WPX",
-			airport.Ident,
-			airport.Longitude,
-			"X",
-			airport.Latitude
-		});
+		airport.uid = "WPX" + airport.Ident + airport.Longitude + "X" + airport.Latitude;
 		return airport;
 	}
 
