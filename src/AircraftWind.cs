@@ -13,7 +13,7 @@ public class AircraftWind : UpdateEveryBase
 	{
 		// The wind's X is negated while Z is kept, so the zone faces a mirrored direction on that
 		// axis.
-		base.transform.LookAt(base.transform.position + new Vector3(0f - Level.ActiveLevel.ActiveAircraft.wind.x, 0f, Level.ActiveLevel.ActiveAircraft.wind.z) * 10f);
+		transform.LookAt(transform.position + new Vector3(0f - Level.ActiveLevel.ActiveAircraft.wind.x, 0f, Level.ActiveLevel.ActiveAircraft.wind.z) * 10f);
 	}
 
 	protected override void UpdateEvery()

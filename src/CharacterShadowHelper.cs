@@ -9,7 +9,7 @@ public class CharacterShadowHelper : MonoBehaviour
 	{
 		// Needs a CharacterShadow on the parent, so a root object or a parent without one fails
 		// here.
-		shadow = (CharacterShadow)base.transform.parent.GetComponent(typeof(CharacterShadow));
+		shadow = (CharacterShadow)transform.parent.GetComponent(typeof(CharacterShadow));
 	}
 
 	private void OnPreCull()

@@ -16,14 +16,14 @@ public class DefuelEffect : MonoBehaviour
 
 	private void Awake()
 	{
-		this.trail = base.GetComponent<TrailRenderer>();
+		this.trail = GetComponent<TrailRenderer>();
 		this.trail.endWidth = this.currentPos * this.TrailMaxSize;
 		this.trail.enabled = false;
 		this.state = DefuelEffect.DefuelEffectState.Off;
 		this.currentPos = 0f;
-		base.GetComponent<AudioSource>().volume = 0f;
+		GetComponent<AudioSource>().volume = 0f;
 		this.defuel = false;
-		base.enabled = false;
+		enabled = false;
 	}
 
 	private void LateUpdate()
@@ -39,14 +39,14 @@ public class DefuelEffect : MonoBehaviour
 			{
 				this.trail.enabled = true;
 				this.currentPos = 0f;
-				base.GetComponent<AudioSource>().volume = 0f;
-				base.GetComponent<AudioSource>().Play();
+				GetComponent<AudioSource>().volume = 0f;
+				GetComponent<AudioSource>().Play();
 				this.state = DefuelEffect.DefuelEffectState.Moving;
 			}
 			// Ramps at 0.5 per second, so a full swell or fade takes 2 s; e.g. at 60 fps each
 			// frame adds about 0.0083.
 			this.currentPos = Mathf.Clamp01(this.currentPos + Time.deltaTime * 0.5f);
-			base.GetComponent<AudioSource>().volume = this.currentPos;
+			GetComponent<AudioSource>().volume = this.currentPos;
 			this.trail.endWidth = this.currentPos * this.TrailMaxSize;
 			if (this.currentPos == 1f)
 			{
@@ -56,16 +56,16 @@ public class DefuelEffect : MonoBehaviour
 		else
 		{
 			this.currentPos = Mathf.Clamp01(this.currentPos - Time.deltaTime * 0.5f);
-			base.GetComponent<AudioSource>().volume = this.currentPos;
+			GetComponent<AudioSource>().volume = this.currentPos;
 			this.trail.endWidth = this.currentPos * this.TrailMaxSize;
 			if (this.currentPos == 0f)
 			{
 				this.state = DefuelEffect.DefuelEffectState.Off;
-				base.GetComponent<AudioSource>().volume = 0f;
+				GetComponent<AudioSource>().volume = 0f;
 				this.trail.endWidth = 0f;
-				base.GetComponent<AudioSource>().Stop();
+				GetComponent<AudioSource>().Stop();
 				// Disabling stops LateUpdate until Defuel re-enables the component.
-				base.enabled = false;
+				enabled = false;
 			}
 		}
 		// Runs after the ramp, so a lapsed notice still leaves one more frame of ramp-up before
@@ -79,7 +79,7 @@ public class DefuelEffect : MonoBehaviour
 	public float Defuel()
 	{
 		this.defuel = true;
-		base.enabled = true;
+		enabled = true;
 		// Each call keeps the draw alive for 0.25 s, so callers must call every frame; once calls
 		// stop, LateUpdate clears defuel and the fade begins.
 		this.ExipiryDefuelNotification = Time.time + 0.25f;
@@ -88,26 +88,26 @@ public class DefuelEffect : MonoBehaviour
 
 	public void DefuelReplay(bool defuel)
 	{
-		if (defuel && !base.GetComponent<AudioSource>().isPlaying)
+		if (defuel && !GetComponent<AudioSource>().isPlaying)
 		{
 			this.trail.enabled = true;
-			base.GetComponent<AudioSource>().Play();
+			GetComponent<AudioSource>().Play();
 		}
-		if (!defuel && base.GetComponent<AudioSource>().isPlaying)
+		if (!defuel && GetComponent<AudioSource>().isPlaying)
 		{
-			base.GetComponent<AudioSource>().Stop();
+			GetComponent<AudioSource>().Stop();
 		}
 		if (defuel && this.currentPos < 1f)
 		{
 			// Replay ramps at 1 per second, twice the live rate.
 			this.currentPos = Mathf.Clamp01(this.currentPos + Time.deltaTime);
-			base.GetComponent<AudioSource>().volume = this.currentPos;
+			GetComponent<AudioSource>().volume = this.currentPos;
 			this.trail.endWidth = this.currentPos * this.TrailMaxSize;
 		}
 		if (!defuel && this.currentPos > 0f)
 		{
 			this.currentPos = Mathf.Clamp01(this.currentPos - Time.deltaTime);
-			base.GetComponent<AudioSource>().volume = this.currentPos;
+			GetComponent<AudioSource>().volume = this.currentPos;
 			this.trail.endWidth = this.currentPos * this.TrailMaxSize;
 		}
 	}

@@ -31,9 +31,9 @@ public class GPWS : UpdateEveryBase
 		// Destroy takes effect at frame end, so the setup below still runs.
 		if (!BackgroundMusicManager.AudioRadioEnabled)
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
-		this.audioSource = base.GetComponent<AudioSource>();
+		this.audioSource = GetComponent<AudioSource>();
 		foreach (GPWSLanding landing in this.landingsAlert)
 		{
 			landing.notified = false;
@@ -107,6 +107,6 @@ public class GPWS : UpdateEveryBase
 		this.lastAltitude = altitudeFeet;
 		// Counts down by the update interval and never drops below zero, so zero means the pause
 		// has expired.
-		this.gpwsPause = Mathf.Clamp(this.gpwsPause - base.updateEvery, 0f, 20f);
+		this.gpwsPause = Mathf.Clamp(this.gpwsPause - updateEvery, 0f, 20f);
 	}
 }

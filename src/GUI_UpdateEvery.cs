@@ -13,7 +13,7 @@ public class GUI_UpdateEvery : MonoBehaviour
 
 	protected virtual void OnDisable()
 	{
-		base.CancelInvoke("UpdateEvery");
+		CancelInvoke("UpdateEvery");
 	}
 
 	public void UpdateNow()

@@ -4,7 +4,7 @@ public class GUI_Wind_Amount : GUI_UpdateEvery
 	protected override void UpdateEvery()
 	{
 		// The wind force is truncated toward zero, so 12.9 shows as "12 KNOTS".
-		base.GetComponent<UILabel>().text = string.Format("{0} KNOTS", (int)Level.ActiveLevel.WindForce);
+		GetComponent<UILabel>().text = string.Format("{0} KNOTS", (int)Level.ActiveLevel.WindForce);
 		base.UpdateEvery();
 	}
 }

@@ -10,7 +10,7 @@ public class GUI_Wind_Heading : UpdateEveryBase
 			// relative to the aircraft's nose; skipped while there is no active state manager.
 			float needleAngle = Level.ActiveLevel.WindWorldDirection + (RW_WorldManager.instance.PoleHeading - StateManager.ActiveStateManager.AircraftEulerAngles.y);
 			// Negated because a positive z rotation turns the needle counterclockwise.
-			base.transform.localEulerAngles = new Vector3(0f, 0f, -needleAngle);
+			transform.localEulerAngles = new Vector3(0f, 0f, -needleAngle);
 		}
 	}
 }

@@ -20,7 +20,7 @@ public class MapLines : MonoBehaviour
     public void Start()
     {
         // Existing children are cleared so the grid is always rebuilt from the current map.
-        foreach (Transform child in base.transform)
+        foreach (Transform child in transform)
         {
             UnityEngine.Object.Destroy(child.gameObject);
         }
@@ -38,8 +38,8 @@ public class MapLines : MonoBehaviour
                 float x_rel = MapManager.ActiveMapManager.CalculateRelativePosition(0f, -180f + i * SpaceX).x / MapManager.ActiveMapManager.MapMove.Map1.transform.lossyScale.x;
                 if (x_rel > -1f && x_rel < 1f)
                 {
-                    GameObject line = (GameObject)(UnityEngine.Object.Instantiate(Resources.Load(string.Format("Menu/{0}", ResourceName)), base.transform.position + new Vector3(x_rel * base.transform.lossyScale.x, 0f, 0f), Quaternion.identity));
-                    line.transform.parent = base.transform;
+                    GameObject line = (GameObject)(UnityEngine.Object.Instantiate(Resources.Load(string.Format("Menu/{0}", ResourceName)), transform.position + new Vector3(x_rel * transform.lossyScale.x, 0f, 0f), Quaternion.identity));
+                    line.transform.parent = transform;
                     // Scale proportional to orthographicSize / screen width keeps a constant pixel
                     // width. Size 5, LineWidth 1, width 1000 gives 0.005.
                     line.transform.localScale = new Vector3(1f / Screen.width * RefCamera.orthographicSize * LineWidth, 1f, 1f);
@@ -54,8 +54,8 @@ public class MapLines : MonoBehaviour
                 float y_rel = MapManager.ActiveMapManager.CalculateRelativePosition(j * SpaceY, 0f).y / MapManager.ActiveMapManager.MapMove.Map1.transform.lossyScale.y;
                 if (y_rel > -1f && y_rel < 1f)
                 {
-                    GameObject line = (GameObject)(UnityEngine.Object.Instantiate(Resources.Load(string.Format("Menu/{0}", ResourceName)), base.transform.position + new Vector3(0f, y_rel * base.transform.lossyScale.y, 0f), Quaternion.identity));
-                    line.transform.parent = base.transform;
+                    GameObject line = (GameObject)(UnityEngine.Object.Instantiate(Resources.Load(string.Format("Menu/{0}", ResourceName)), transform.position + new Vector3(0f, y_rel * transform.lossyScale.y, 0f), Quaternion.identity));
+                    line.transform.parent = transform;
                     line.transform.localScale = new Vector3(1f, 1f / Screen.height * RefCamera.orthographicSize * LineWidth, 1f);
                     line.GetComponent<Renderer>().enabled = true;
                     vLines.Add(line.transform);
@@ -66,17 +66,17 @@ public class MapLines : MonoBehaviour
                 float y_rel2 = MapManager.ActiveMapManager.CalculateRelativePosition(-(float)k * SpaceY, 0f).y / MapManager.ActiveMapManager.MapMove.Map1.transform.lossyScale.y;
                 if (y_rel2 > -1f && y_rel2 < 1f)
                 {
-                    GameObject line = (GameObject)(UnityEngine.Object.Instantiate(Resources.Load(string.Format("Menu/{0}", ResourceName)), base.transform.position + new Vector3(0f, y_rel2 * base.transform.lossyScale.y, 0f), Quaternion.identity));
-                    line.transform.parent = base.transform;
+                    GameObject line = (GameObject)(UnityEngine.Object.Instantiate(Resources.Load(string.Format("Menu/{0}", ResourceName)), transform.position + new Vector3(0f, y_rel2 * transform.lossyScale.y, 0f), Quaternion.identity));
+                    line.transform.parent = transform;
                     line.transform.localScale = new Vector3(1f, 1f / Screen.height * RefCamera.orthographicSize * LineWidth, 1f);
                     line.GetComponent<Renderer>().enabled = true;
                     vLines.Add(line.transform);
                 }
             }
-            base.enabled = true;
+            enabled = true;
             return;
         }
-        base.enabled = false;
+        enabled = false;
     }
 
     private void Update()

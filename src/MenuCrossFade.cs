@@ -19,16 +19,16 @@ public class MenuCrossFade : MonoBehaviour
         // fade.
         lastrealtime = Time.realtimeSinceStartup;
         step = 0;
-        panel = base.GetComponent<UIPanel>();
+        panel = GetComponent<UIPanel>();
         if (ModeIn)
         {
             panel.alpha = 1f;
-            base.enabled = true;
+            enabled = true;
         }
         else
         {
             panel.alpha = 0f;
-            base.gameObject.SetActive(true);
+            gameObject.SetActive(true);
         }
     }
 
@@ -71,7 +71,7 @@ public class MenuCrossFade : MonoBehaviour
                     step = 2;
                     // Snapped to the exact final value before the component stops updating.
                     panel.alpha = 1f;
-                    base.enabled = false;
+                    enabled = false;
                     if (Target != null)
                     {
                         Target.SendMessage("CrossFadeEnd", null, SendMessageOptions.DontRequireReceiver);
@@ -107,7 +107,7 @@ public class MenuCrossFade : MonoBehaviour
                 panel.alpha = 0f;
                 // The outgoing mode ends hidden by deactivating the whole object, not just this
                 // component.
-                base.gameObject.SetActive(false);
+                gameObject.SetActive(false);
                 if (Target != null)
                 {
                     Target.SendMessage("CrossFadeEnd", null, SendMessageOptions.DontRequireReceiver);

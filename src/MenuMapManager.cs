@@ -37,12 +37,12 @@ public class MenuMapManager : MonoBehaviour
             texture.transform.localPosition = Vector3.zero;
             pin.transform.localPosition = new Vector3(longitudeNormalized * texture.width, latitudeNormalized * texture.height + pinMargin, 0f) + texture.transform.localPosition;
             // Started by name so StopCoroutine("animMap") can cancel a zoom still running.
-            base.StopCoroutine("animMap");
-            base.StartCoroutine("animMap");
+            StopCoroutine("animMap");
+            StartCoroutine("animMap");
             return;
         }
         // Stopped first so a running zoom cannot overwrite the final layout set here.
-        base.StopCoroutine("animMap");
+        StopCoroutine("animMap");
         texture.width = (int)mapSizeEnd;
         texture.height = (int)mapSizeEnd;
         // The clamp keeps the map from panning past 30% of its size horizontally and 23%

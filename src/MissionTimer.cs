@@ -38,7 +38,7 @@ public class MissionTimer : UpdateEveryBase
 		{
 			residualSeconds = 0;
 			Level.ActiveLevel.MissionTimeOut();
-			base.enabled = false;
+			enabled = false;
 		}
 		int minutes = residualSeconds / 60;
 		int seconds = residualSeconds % 60;

@@ -8,7 +8,7 @@ public class SingleControlManager_DeltaLabel : SingleControlManager
 
 	protected override void Awake()
 	{
-		this.valueLabel = base.transform.Find("Value").GetComponent<UIWidget>();
+		this.valueLabel = transform.Find("Value").GetComponent<UIWidget>();
 		// Saved so hiding evidence restores the authored color.
 		this.valueLabelOriginalColor = this.valueLabel.color;
 		base.Awake();

@@ -27,17 +27,17 @@ public class SingleControlManager_Fire : SingleControlManager
 	public override UIWidget getBoundWidget()
 	{
 		// Bounds come from the closed, unlit widget, whatever state is shown.
-		return base.transform.Find("closeStateOff").GetComponent<UIWidget>();
+		return transform.Find("closeStateOff").GetComponent<UIWidget>();
 	}
 
 	private void RevealWidget()
 	{
-		this.closeStateOn = base.transform.Find("closeStateOn").GetComponent<UIWidget>();
-		this.closeStateOff = base.transform.Find("closeStateOff").GetComponent<UIWidget>();
-		this.openStateOn = base.transform.Find("openStateOn").GetComponent<UIWidget>();
-		this.openStateOff = base.transform.Find("openStateOff").GetComponent<UIWidget>();
-		this.pressedStateOn = base.transform.Find("pressedStateOn").GetComponent<UIWidget>();
-		this.pressedStateOff = base.transform.Find("pressedStateOff").GetComponent<UIWidget>();
+		this.closeStateOn = transform.Find("closeStateOn").GetComponent<UIWidget>();
+		this.closeStateOff = transform.Find("closeStateOff").GetComponent<UIWidget>();
+		this.openStateOn = transform.Find("openStateOn").GetComponent<UIWidget>();
+		this.openStateOff = transform.Find("openStateOff").GetComponent<UIWidget>();
+		this.pressedStateOn = transform.Find("pressedStateOn").GetComponent<UIWidget>();
+		this.pressedStateOff = transform.Find("pressedStateOff").GetComponent<UIWidget>();
 	}
 
 	protected override void Awake()
@@ -88,9 +88,9 @@ public class SingleControlManager_Fire : SingleControlManager
 
 	public virtual void OnClick()
 	{
-		if (base.GetComponent<AudioSource>())
+		if (GetComponent<AudioSource>())
 		{
-			base.GetComponent<AudioSource>().Play();
+			GetComponent<AudioSource>().Play();
 		}
 		// Clicks cycle Closed to Open to Pressed and back to Open; OnSwitch fires only when
 		// entering or leaving Pressed.
@@ -101,12 +101,12 @@ public class SingleControlManager_Fire : SingleControlManager
 		else if (this.state == SingleControlManager_Fire.State.Open)
 		{
 			this.state = SingleControlManager_Fire.State.Pressed;
-			base.SendMessage("OnSwitch", true, SendMessageOptions.DontRequireReceiver);
+			SendMessage("OnSwitch", true, SendMessageOptions.DontRequireReceiver);
 		}
 		else if (this.state == SingleControlManager_Fire.State.Pressed)
 		{
 			this.state = SingleControlManager_Fire.State.Open;
-			base.SendMessage("OnSwitch", false, SendMessageOptions.DontRequireReceiver);
+			SendMessage("OnSwitch", false, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 

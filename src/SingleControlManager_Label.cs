@@ -8,12 +8,12 @@ public class SingleControlManager_Label : SingleControlManager
 
 	public override UIWidget getBoundWidget()
 	{
-		return base.GetComponent<UIWidget>();
+		return GetComponent<UIWidget>();
 	}
 
 	protected override void Awake()
 	{
-		this.valueLabel = base.GetComponent<UIWidget>();
+		this.valueLabel = GetComponent<UIWidget>();
 		// Saved so hiding evidence restores the authored color.
 		this.valueLabelOriginalColor = this.valueLabel.color;
 		base.Awake();

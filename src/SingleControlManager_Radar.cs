@@ -12,9 +12,9 @@ public class SingleControlManager_Radar : SingleControlManager
 
 	protected override void Awake()
 	{
-		this.background = base.transform.Find("Background").GetComponent<UIWidget>();
-		this.pointTo = base.transform.Find("targetPivot").Find("PointTo").GetComponent<UIWidget>();
-		this.targetOrientation = base.transform.Find("TargetOrientation").GetComponent<UIWidget>();
+		this.background = transform.Find("Background").GetComponent<UIWidget>();
+		this.pointTo = transform.Find("targetPivot").Find("PointTo").GetComponent<UIWidget>();
+		this.targetOrientation = transform.Find("TargetOrientation").GetComponent<UIWidget>();
 		base.Awake();
 	}
 

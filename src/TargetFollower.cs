@@ -73,6 +73,6 @@ public class TargetFollower : MonoBehaviour
 		}
 		this.mainCamera = Level.ActiveLevel.getActiveCamera().GetComponent<Camera>();
 		viewportPoint = new Vector3(this.mainCamera.rect.xMin + viewportPoint.x * this.mainCamera.rect.width, this.mainCamera.rect.yMin + viewportPoint.y * this.mainCamera.rect.height, 0f);
-		base.transform.position = this.uicamera.GetComponent<Camera>().ViewportToWorldPoint(viewportPoint);
+		transform.position = this.uicamera.GetComponent<Camera>().ViewportToWorldPoint(viewportPoint);
 	}
 }

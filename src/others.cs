@@ -187,7 +187,7 @@ public class FadeOutFadeInStepSupport : MonoBehaviour
 					// Notifies the level step before this object is destroyed; end runs only once
 					// because the object is gone afterwards.
 					this.caller.end();
-					UnityEngine.Object.Destroy(base.gameObject);
+					UnityEngine.Object.Destroy(gameObject);
 				}
 			}
 			else if (elapsed > this.timeToFade + this.timeToStart)
@@ -268,7 +268,7 @@ public class GUI_ActionHelp : MonoBehaviour
 	{
 		// The label is set once at Start, so later rebinding is not reflected; it stays empty when
 		// the action has no keyboard key.
-		base.GetComponent<UILabel>().text = JoypadBridge.getKeyCodeOf(this.ActionName);
+		GetComponent<UILabel>().text = JoypadBridge.getKeyCodeOf(this.ActionName);
 	}
 
 	public string ActionName = "Confirm";
@@ -390,8 +390,8 @@ public class SingleControlManager_Hider : MonoBehaviour
 		// The hide offset is one full panel size in the chosen direction, so a hidden panel sits
 		// just off its shown spot.
 		Vector3 panelSize = this.target.getSizeForLocalcoordinate();
-		this.showCoordinate = base.transform.localPosition;
-		this.hideCoordinate = base.transform.localPosition;
+		this.showCoordinate = transform.localPosition;
+		this.hideCoordinate = transform.localPosition;
 		if (this.hideDirection == SingleControlManager_Hider.HideDirection.Up)
 		{
 			this.hideCoordinate += Vector3.up * panelSize.y;
@@ -413,13 +413,13 @@ public class SingleControlManager_Hider : MonoBehaviour
 		this.isHide = this.startOut;
 		if (this.startOut)
 		{
-			base.transform.localPosition = this.hideCoordinate;
+			transform.localPosition = this.hideCoordinate;
 			this.currentPosition = 1f;
 			this.targetPosition = 1f;
 		}
 		else
 		{
-			base.transform.localPosition = this.showCoordinate;
+			transform.localPosition = this.showCoordinate;
 			this.currentPosition = 0f;
 			this.targetPosition = 0f;
 		}
@@ -432,7 +432,7 @@ public class SingleControlManager_Hider : MonoBehaviour
 	{
 		if (this.showAtStart)
 		{
-			base.StartCoroutine(this.autoShow());
+			StartCoroutine(this.autoShow());
 		}
 	}
 
@@ -465,16 +465,16 @@ public class SingleControlManager_Hider : MonoBehaviour
 				this.currentPosition = this.targetPosition;
 				if (this.isHide)
 				{
-					base.gameObject.SendMessage("Hided", SendMessageOptions.DontRequireReceiver);
+					gameObject.SendMessage("Hided", SendMessageOptions.DontRequireReceiver);
 				}
 				else
 				{
-					base.gameObject.SendMessage("Showed", SendMessageOptions.DontRequireReceiver);
+					gameObject.SendMessage("Showed", SendMessageOptions.DontRequireReceiver);
 				}
 			}
 			// Position interpolates linearly from the shown to the hidden coordinate by
 			// currentPosition.
-			base.transform.localPosition = Vector3.Lerp(this.showCoordinate, this.hideCoordinate, this.currentPosition);
+			transform.localPosition = Vector3.Lerp(this.showCoordinate, this.hideCoordinate, this.currentPosition);
 		}
 	}
 
